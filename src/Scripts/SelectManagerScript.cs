@@ -3,7 +3,7 @@ using System.Collections;
 
 public class SelectManagerScript : MonoBehaviour 
 {
-	enum SelectState
+	public enum SelectState
 	{
 		SelectMenu,
 		SelectGun

@@ -485,7 +485,7 @@ public class ZombieBossRaptorScript : ZombieScript
 	private void MoveRand()
 	{
 		this.m_vMoveTarget.x = UnityEngine.Random.RandomRange(-0.75f, 0.75f);
-		this.m_vMoveTarget.z = UnityEngine.Random.RandomRange(this.m_vecFirstPos.z, ZombieScript.END_ZOMBIE_LINE);
+		this.m_vMoveTarget.z = UnityEngine.Random.RandomRange(this.m_vecFirstPos.z, END_ZOMBIE_LINE);
 		Vector3 position = base.transform.position;
 		this.m_fDirX = ((position.x <= this.m_vMoveTarget.x) ? 1f : -1f);
 		this.m_fDirZ = ((position.z <= this.m_vMoveTarget.z) ? 1f : -1f);
@@ -544,14 +544,14 @@ public class ZombieBossRaptorScript : ZombieScript
 	private void UpdateAttackDash_Two()
 	{
 		Vector3 position = base.transform.position;
-		if (position.z == ZombieScript.END_ZOMBIE_LINE)
+		if (position.z == END_ZOMBIE_LINE)
 		{
 			return;
 		}
 		position.z -= this.m_fMoveSpeed_Dash * Time.deltaTime;
-		if (ZombieScript.END_ZOMBIE_LINE >= position.z)
+		if (END_ZOMBIE_LINE >= position.z)
 		{
-			position.z = ZombieScript.END_ZOMBIE_LINE;
+			position.z = END_ZOMBIE_LINE;
 			base.animation.Play(this.m_strAniAttack);
 			this.UpdateMove = new ZombieBossRaptorScript.ProcessMove(this.UpdateAttackDash_Three);
 		}
@@ -596,7 +596,7 @@ public class ZombieBossRaptorScript : ZombieScript
 				this.DefaultAnimation();
 				this.UpdateMove = new ZombieBossRaptorScript.ProcessMove(this.UpdateAttackPowerDash_Three);
 				position.z = this.m_vecFirstPos.z;
-				this.m_fFrontSpeed = (this.m_vecFirstPos.z - ZombieScript.END_ZOMBIE_LINE) / 1f;
+				this.m_fFrontSpeed = (this.m_vecFirstPos.z - END_ZOMBIE_LINE) / 1f;
 				this.SetDamage(true);
 			}
 		}
@@ -619,9 +619,9 @@ public class ZombieBossRaptorScript : ZombieScript
 		}
 		Vector3 position = base.transform.position;
 		position.z -= this.m_fFrontSpeed * Time.deltaTime;
-		if (ZombieScript.END_ZOMBIE_LINE >= position.z)
+		if (END_ZOMBIE_LINE >= position.z)
 		{
-			position.z = ZombieScript.END_ZOMBIE_LINE;
+			position.z = END_ZOMBIE_LINE;
 			base.animation.Play("Zombie_raptor_attack2");
 			this.UpdateMove = new ZombieBossRaptorScript.ProcessMove(this.UpdateAttackPowerDash_Four);
 			this.SetDamage(false);

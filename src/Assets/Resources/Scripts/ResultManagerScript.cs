@@ -1082,7 +1082,7 @@ public class ResultManagerScript : MonoBehaviour {
 	}
 	
 	private void ObjectiveGradeCount() {
-		ArrayList arrAll = GameManager.instance.TotalObjective();
+		ArrayList[] arrAll = GameManager.instance.TotalObjective();
 
 		foreach(ArrayList arrTemp in arrAll) {
 			for(int i=0;i<arrTemp.Count;++i) {

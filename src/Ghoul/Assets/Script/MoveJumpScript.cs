@@ -95,9 +95,9 @@ public class MoveJumpScript : MonoBehaviour {
 
 		if(m_vecFirstPos.y > transform.position.y)
 		{
-			Vector3	vecPosition	= transform.position;
-			vecPosition.y		= m_vecFirstPos.y;
-			transform.position	= vecPosition;
+			Vector3	vecFirstPosition	= transform.position;
+			vecFirstPosition.y		= m_vecFirstPos.y;
+			transform.position	= vecFirstPosition;
 			
 			if(m_bMoveDownStart)
 			{

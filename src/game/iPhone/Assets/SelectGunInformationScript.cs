@@ -142,7 +142,7 @@ public class SelectGunInformationScript : MonoBehaviour {
 		 SetScript(false);
 		 m_objManager.SendMessage("SetScript", true);
 		 m_objBar.SendMessage("SetScript", true);
-		 m_objManager.SendMessage("SetState", SelectState.SelectMenu);
+		 m_objManager.SendMessage("SetState", SelectManagerScript.SelectState.SelectMenu);
 		 m_objSelectGun.SendMessage("UnSelectGun", m_objManager);		
 	}
 	void StartDecal()

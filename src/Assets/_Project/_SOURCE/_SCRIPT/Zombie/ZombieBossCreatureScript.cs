@@ -478,7 +478,7 @@ public class ZombieBossCreatureScript : ZombieScript
     private void MoveRand()
     {
         this.m_vMoveTarget.x = Random.RandomRange(-0.75f, 0.75f);
-        this.m_vMoveTarget.z = Random.RandomRange(this.m_vecFirstPos.z, ZombieScript.END_ZOMBIE_LINE);
+        this.m_vMoveTarget.z = Random.RandomRange(this.m_vecFirstPos.z, END_ZOMBIE_LINE);
         Vector3 position = base.transform.position;
         this.m_fDirX = ((position.x > this.m_vMoveTarget.x) ? -1f : 1f);
         this.m_fDirZ = ((position.z > this.m_vMoveTarget.z) ? -1f : 1f);
@@ -529,7 +529,7 @@ public class ZombieBossCreatureScript : ZombieScript
             this.SetDamage(false);
             this.m_fUpY = this.m_vecFirstPos.y + 1.5f;
             this.m_fUpSpeed = this.fDistanceUp * 2f / 0.5f;
-            this.m_fFrontSpeed = (base.transform.position.z - ZombieScript.END_ZOMBIE_LINE) / 0.5f;
+            this.m_fFrontSpeed = (base.transform.position.z - END_ZOMBIE_LINE) / 0.5f;
             base.animation.Play(this.m_strAniMove);
             this.m_bUp = false;
         }
@@ -560,13 +560,13 @@ public class ZombieBossCreatureScript : ZombieScript
                 position.y = this.m_vecFirstPos.y;
                 base.animation.Play("Zombie_creature_attack1");
                 this.UpdateMove = new ZombieBossCreatureScript.ProcessMove(this.UpdateAttack1_Three);
-                position.z = ZombieScript.END_ZOMBIE_LINE;
+                position.z = END_ZOMBIE_LINE;
             }
         }
         position.z -= this.m_fFrontSpeed * Time.deltaTime;
-        if (ZombieScript.END_ZOMBIE_LINE > position.z)
+        if (END_ZOMBIE_LINE > position.z)
         {
-            position.z = ZombieScript.END_ZOMBIE_LINE;
+            position.z = END_ZOMBIE_LINE;
         }
         base.transform.position = position;
     }
@@ -582,7 +582,7 @@ public class ZombieBossCreatureScript : ZombieScript
     {
         this.m_fUpY = this.m_vecFirstPos.y + 3f;
         this.m_fUpSpeed = 6f;
-        this.m_fFrontSpeed = (base.transform.position.z - ZombieScript.END_ZOMBIE_LINE) / 1f;
+        this.m_fFrontSpeed = (base.transform.position.z - END_ZOMBIE_LINE) / 1f;
         base.animation.Play(this.m_strAniMove);
         this.m_bUp = false;
         this.UpdateMove = new ZombieBossCreatureScript.ProcessMove(this.UpdateAttackMove_Two);
@@ -608,13 +608,13 @@ public class ZombieBossCreatureScript : ZombieScript
                 this.m_fTime = 0f;
                 this.SetDamage(true);
                 this.UpdateMove = new ZombieBossCreatureScript.ProcessMove(this.UpdateAttackMove_Three);
-                position.z = ZombieScript.END_ZOMBIE_LINE;
+                position.z = END_ZOMBIE_LINE;
             }
         }
         position.z -= this.m_fFrontSpeed * Time.deltaTime;
-        if (ZombieScript.END_ZOMBIE_LINE > position.z)
+        if (END_ZOMBIE_LINE > position.z)
         {
-            position.z = ZombieScript.END_ZOMBIE_LINE;
+            position.z = END_ZOMBIE_LINE;
         }
         base.transform.position = position;
     }
