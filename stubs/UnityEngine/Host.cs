@@ -65,6 +65,8 @@ namespace UnityEngine
 			Engine.LoadLevelNow(name);
 		}
 		public static bool HasScene(string name) { return s_Scenes.ContainsKey(name); }
+		/// <summary>Every object of the scene (and kept ones), active or not, in the order made.</summary>
+		public static List<GameObject> Objects() { return Engine.SceneObjects(); }
 		internal static void OnSceneLoaded(string name)
 		{
 			Application.s_LevelLoadTime = Time.time;

@@ -1,0 +1,44 @@
+// Scene stand-in: the buy popups Common/Popup/StorePopup_Gp, _BulletTime and _Grenade (blank).
+using UnityEngine;
+using static Build;
+
+public static class Popups
+{
+	public static void Install()
+	{
+		Host.Prefab("Common/Popup/StorePopup_Gp", () => Store<PopUpGpScript>("StorePopup_Gp", false));
+		Host.Prefab("Common/Popup/StorePopup_BulletTime", () => Store<PopUpBlitTimeScript>("StorePopup_BulletTime", true));
+		Host.Prefab("Common/Popup/StorePopup_Grenade", () => Store<PopUpGrenadeScript>("StorePopup_Grenade", true));
+	}
+
+	// Store_Buy1..4 buttons with their price texts; the item popups also have a GP offer in Store_Buy1, Charge and SmallItem
+	static GameObject Store<T>(string name, bool item) where T : MonoBehaviour
+	{
+		GameObject go = Obj(name, null);
+		Add<AudioSource>(go);
+		Text("Text_NumGp", go, null, 0, 200);
+		for (int i = 1; i <= 4; i++)
+		{
+			GameObject b = Button("Store_Buy" + i, go, -300 + 150 * i, 0, 0, 120, 120);
+			Text("Text_ItemPrice", b, null, 0, -40);
+			if (item && i == 1)
+			{
+				Text("Text_Amount", b); Text("Text_GpPrice", b, null, 0, -20);
+				GameObject buy = Shown("Store_Buy", b, 0, -50);
+				Add<Sprite>(buy);
+				Text("Text_Buy", buy, "store_buy"); Text("Text_BuyShadow", buy, "store_buy");
+			}
+		}
+		Button("Cancel", go, 250, 200);
+		if (item)
+		{
+			Button("Charge", go, 250, 150);
+			GameObject small = Shown("SmallItem", go, -250, 200);
+			Text("Text_ItemText", small);
+		}
+		T script = Add<T>(go);
+		System.Reflection.FieldInfo f = typeof(T).GetField("m_sndSelect");
+		if (f != null) f.SetValue(script, Sound("Select"));
+		return go;
+	}
+}

@@ -1,0 +1,8 @@
+// Scene stand-ins: registers every scene and prefab stand-in with the engine stand-in's host.
+public static class Scenes
+{
+	public static void Install()
+	{
+		GameScene.Install();
+	}
+}
