@@ -43,7 +43,7 @@ public static class Zombies
 		GameObject go = Obj(name, null, 0, 0, 14);
 		go.tag = "Enemy";
 		BoxCollider body = Add<BoxCollider>(go);
-		body.center = new Vector3(0, 0.8f, 0); body.size = new Vector3(1, 1.6f, 0.5f);
+		body.center = new Vector3(0, 0.8f, 0); body.size = new Vector3(1.6f, 1.6f, 0.5f);
 		GameObject head = Obj("Head", go, 0, 1.85f, 0);
 		head.tag = "EnemyHead";
 		BoxCollider hc = Add<BoxCollider>(head);
