@@ -35,6 +35,46 @@ public static class Zombies
 			return go;
 		});
 		Host.Prefab("Game/ZombieTest/Group3/Zombie1", () => Make<ZombieScript>("Armored", ZOMBIE_MOVE.MOVE_BASE, 60));
+		Host.Prefab("Game/Missile", Missile);
+		Host.Prefab("Game/ZombieTest/Group9/Zombie3", Helicopter);
+	}
+
+	/// <summary>A missile (tag Weapon): shot down or it hits the player.</summary>
+	static GameObject Missile()
+	{
+		GameObject go = Shown("Missile", null, 0, 2, 10);
+		go.tag = "Weapon";
+		Add<BoxCollider>(go).size = new Vector3(0.4f, 0.4f, 0.4f);
+		Add<AudioSource>(go);
+		Add<ParticleEmitter>(Obj("MissileExplosion", go));
+		MissileScript m = Add<MissileScript>(go);
+		m.m_sndDestroy = Sound("MissileDestroy");
+		m.m_iEnergy = 2;
+		return go;
+	}
+
+	/// <summary>The helicopter boss: rotor, smoke, weak point with its timers, missiles and the zombies it drops.</summary>
+	static GameObject Helicopter()
+	{
+		GameObject go = Make<ZombieBossHelicopterScript>("Helicopter", ZOMBIE_MOVE.MOVE_FLY, 1000);
+		go.transform.position = new Vector3(0, 2.5f, 12);
+		ZombieBossHelicopterScript h = go.GetComponent<ZombieBossHelicopterScript>();
+		h.m_sprRotor = Add<Sprite>(Shown("Rotor", go, 0, 1.2f));
+		Add<ParticleRenderer>(Obj("HeliSmoke", go));
+		GameObject die = Obj("HeliSmokeDie", go);
+		Add<ParticleRenderer>(die); Add<ParticleAnimator>(die);
+		h.m_objWeakPoint = Host.Asset(() =>
+		{
+			GameObject w = Shown("WeakPoint", null);
+			Add<BoxCollider>(w).size = new Vector3(0.6f, 0.6f, 0.6f);
+			for (int i = 1; i <= 4; i++) Shown("Timer" + i, w);
+			return w;
+		});
+		h.m_objMissile = (GameObject)Resources.Load("Game/Missile");
+		GameObject bat = (GameObject)Resources.Load("Game/ZombieTest/Group2/Zombie1");
+		h.m_arrRespawn10 = h.m_arrRespawn20 = h.m_arrRespawn30 = new[] { bat };
+		h.m_arrBossIn = Sounds("HeliIn", 2); h.m_arrBossOut = Sounds("HeliOut", 2);
+		return go;
 	}
 
 	/// <summary>A zombie: body collider and sprite, head collider, clips, sounds and the script's inspector fields.</summary>
