@@ -1,6 +1,6 @@
 // The start: does the host's part that Unity's player does on a device. It loads the first scene, steps frames
 // at 1/60 s and carries out the commands given, printing the game's log and each scene load as they happen.
-//   dotnet run --project Play -- [--fresh] [scene NAME] [tap NAME] [drag NAME DX DY] [press KEY] [hold KEY SECONDS]
+//   dotnet run --project Play -- [--fresh] [scene NAME] [tap NAME] [drag NAME DX DY] [press KEY] [hold KEY[+KEY] SECONDS]
 //                                 [wait SECONDS] [answer yes|no] [tilt X] [screen] ...
 using System;
 using System.Collections.Generic;
@@ -35,7 +35,7 @@ static class Program
 				case "tap": Driver.Tap(a[++i]); break;
 				case "drag": Driver.Drag(a[i + 1], F(a[i + 2]), F(a[i + 3])); i += 3; break;
 				case "press": Driver.Press(Key(a[++i])); break;
-				case "hold": Driver.Hold(Key(a[i + 1]), F(a[i + 2])); i += 2; break;
+				case "hold": Driver.Hold(F(a[i + 2]), Array.ConvertAll(a[i + 1].Split('+'), Key)); i += 2; break;
 				case "wait": Driver.Wait(F(a[++i])); break;
 				case "answer": EtceteraAndroid.AlertChoice = a[++i] == "yes"; break;
 				case "tilt": Host.Acceleration(new Vector3(F(a[++i]), 0, 0)); Host.Step(); break;

@@ -86,7 +86,14 @@ public static class Driver
 	}
 
 	public static void Press(KeyCode key) { Host.KeyDown(key); Host.Step(); Host.KeyUp(key); Host.Step(); }
-	public static void Hold(KeyCode key, float seconds) { Host.KeyDown(key); Host.Run(seconds); Host.KeyUp(key); Host.Step(); }
+	/// <summary>Keys held down together for that long (the keyboard path: K fires while WASD aims).</summary>
+	public static void Hold(float seconds, params KeyCode[] keys)
+	{
+		foreach (KeyCode k in keys) Host.KeyDown(k);
+		Host.Run(seconds);
+		foreach (KeyCode k in keys) Host.KeyUp(k);
+		Host.Step();
+	}
 
 	/// <summary>The active scene's name and every visible text: TextMesh (ExText) and GUI labels.</summary>
 	public static string Screen()
@@ -103,6 +110,13 @@ public static class Driver
 		TextMesh t = go.GetComponent<TextMesh>();
 		if (t == null || string.IsNullOrEmpty(t.text)) return;
 		if (go.renderer != null && !go.renderer.enabled) return;
+		bool seen = false;
+		foreach (Camera cam in Camera.allCameras)
+		{
+			Vector3 p = cam.WorldToScreenPoint(go.transform.position);
+			if (p.x >= 0 && p.y >= 0 && p.x <= UnityEngine.Screen.width && p.y <= UnityEngine.Screen.height && (cam.orthographic || p.z > 0)) seen = true;
+		}
+		if (!seen) return;
 		sb.Append("  " + go.name + ": " + t.text.Replace("\n", " / ") + "\n");
 	}
 }

@@ -1,4 +1,5 @@
-// Scene stand-in: the buy popups Common/Popup/StorePopup_Gp, _BulletTime and _Grenade (blank).
+// Scene stand-in: the buy popups Common/Popup/StorePopup_Gp, _BulletTime and _Grenade, and the medals
+// Common/Medal/Medal<set>_<group> (blank).
 using UnityEngine;
 using static Build;
 
@@ -9,6 +10,12 @@ public static class Popups
 		Host.Prefab("Common/Popup/StorePopup_Gp", () => Store<PopUpGpScript>("StorePopup_Gp", false));
 		Host.Prefab("Common/Popup/StorePopup_BulletTime", () => Store<PopUpBlitTimeScript>("StorePopup_BulletTime", true));
 		Host.Prefab("Common/Popup/StorePopup_Grenade", () => Store<PopUpGrenadeScript>("StorePopup_Grenade", true));
+		for (int set = 1; set <= 5; set++)
+			for (int group = 1; group <= 4; group++)
+			{
+				string name = "Medal" + set + "_" + group;
+				Host.Prefab("Common/Medal/" + name, () => Shown(name, null));
+			}
 	}
 
 	// Store_Buy1..4 buttons with their price texts; the item popups also have a GP offer in Store_Buy1, Charge and SmallItem

@@ -87,7 +87,7 @@ public static class Zombies
 		GameObject head = Obj("Head", go, 0, 1.85f, 0);
 		head.tag = "EnemyHead";
 		BoxCollider hc = Add<BoxCollider>(head);
-		hc.size = new Vector3(0.5f, 0.5f, 0.5f);
+		hc.size = new Vector3(1.6f, 0.5f, 0.5f);
 		GameObject sprite = Shown("Sprite", go, 0, 0.8f, 0);
 		Add<AudioSource>(go);
 		Animation a = Anim(go, "Default", 1.0f, "Move", 1.0f, "Attack", 0.6f, "HeadShotDie", 0.8f, "Die1", 0.8f, "Die2", 0.8f, "JumpIdle", 0.5f, "JumpUp", 0.5f, "JumpAttack", 0.5f);
