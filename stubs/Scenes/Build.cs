@@ -78,9 +78,12 @@ public static class Build
 	}
 
 	/// <summary>An animation event: the clip sends that message when it reaches the time.</summary>
-	public static void Event(Animation a, string clip, float time, string function)
+	public static void Event(Animation a, string clip, float time, string function, object parameter = null)
 	{
-		a.GetClip(clip).AddEvent(new AnimationEvent { time = time, functionName = function });
+		AnimationEvent e = new AnimationEvent { time = time, functionName = function };
+		if (parameter is int) e.intParameter = (int)parameter;
+		if (parameter is float) e.floatParameter = (float)parameter;
+		a.GetClip(clip).AddEvent(e);
 	}
 
 	public static Material Mat(string name) { Material m = new Material(); m.name = name; return m; }

@@ -54,6 +54,15 @@ public static class GameScene
 		Add<BackGroundScript>(go);
 		GameObject sky = Shown("Back", go);
 		Add<Sprite>(sky);
+		// a cloud drifting from side to side, set going by its clip
+		GameObject cloud = Shown("Cloud", go, 0, 6);
+		Add<ObjectScript>(cloud);
+		Animation a = Anim(cloud, "Cloud", 0.1f);
+		a.playAutomatically = true;
+		Event(a, "Cloud", 0, "SetLeft", 3f); Event(a, "Cloud", 0, "SetRight", 3f); Event(a, "Cloud", 0, "SetMove", 20f);
+		// the sky's clip hides the zombies for a moment (a flash) and shows them again
+		Animation flash = Anim(go, "Flash", 1.0f);
+		Event(flash, "Flash", 0.5f, "View"); Event(flash, "Flash", 0.6f, "NotView");
 		return go;
 	}
 

@@ -92,8 +92,14 @@ public static class Zombies
 		Add<AudioSource>(go);
 		Animation a = Anim(go, "Default", 1.0f, "Move", 1.0f, "Attack", 0.6f, "HeadShotDie", 0.8f, "Die1", 0.8f, "Die2", 0.8f, "JumpIdle", 0.5f, "JumpUp", 0.5f, "JumpAttack", 0.5f);
 		Event(a, "Attack", 0.3f, "AttackUser");
+		// the claw shows while it strikes
+		GameObject claw = Shown("Claw", go, 0, 1, -0.3f);
+		Add<RenderScript>(go).target = claw;
+		Event(a, "Attack", 0.25f, "SetView", 1);
+		Event(a, "Attack", 0.45f, "SetView", 0);
 		T z = Add<T>(go);
 		z.m_sprite = Add<Sprite>(sprite);
+		Add<SpriteUpdateScript>(go).m_arrSprite = new[] { z.m_sprite };
 		z.Energy = energy;
 		z.m_fAttackDamage = 5;
 		z.m_fAttackTime = 1.5f;

@@ -196,10 +196,12 @@ namespace UnityEngine
 				else { s.m_Playing = false; s.time = 0; }
 			}
 		}
+		// the event's parameter goes with the message; a function without one is called without it
 		void Fire(AnimationEvent e)
 		{
-			object arg = e.objectReferenceParameter != null ? (object)e.objectReferenceParameter : e.stringParameter != null ? (object)e.stringParameter : null;
-			if (arg == null) gameObject.SendMessage(e.functionName); else gameObject.SendMessage(e.functionName, arg);
+			object arg = e.objectReferenceParameter != null ? e.objectReferenceParameter : e.stringParameter != null ? e.stringParameter
+				: e.floatParameter != 0 ? (object)e.floatParameter : e.intParameter;
+			gameObject.SendMessage(e.functionName, arg);
 		}
 		internal override Component CloneTo(GameObject go, Func<object, object> map)
 		{
