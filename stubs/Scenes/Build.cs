@@ -22,10 +22,12 @@ public static class Build
 		return go;
 	}
 
-	/// <summary>A text: TextMesh with its renderer and the game's ExText (strAddress is its language key).</summary>
+	/// <summary>A text: TextMesh with its renderer and the game's ExText; one with a language key (strAddress) is
+	/// tagged "Local", so that a language switch redraws it.</summary>
 	public static GameObject Text(string name, GameObject parent, string key = null, float x = 0, float y = 0, float z = 0)
 	{
 		GameObject go = Shown(name, parent, x, y, z);
+		if (key != null) go.tag = "Local";
 		go.AddComponent<TextMesh>();
 		go.AddComponent<ExText>().strAddress = key;
 		return go;

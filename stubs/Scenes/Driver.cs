@@ -26,7 +26,8 @@ public static class Driver
 	{
 		camera = null; point = Vector3.zero;
 		Collider c = go.collider;
-		if (c == null || !c.enabled || !go.activeInHierarchy) return false;
+		if (!go.activeInHierarchy) return false;
+		if (c == null || !c.enabled) return false;
 		Vector3 center = c is BoxCollider ? go.transform.TransformPoint(((BoxCollider)c).center) : go.transform.position;
 		List<Camera> cams = new List<Camera>(Camera.allCameras);
 		cams.Sort((a, b) => b.depth.CompareTo(a.depth));
@@ -36,6 +37,19 @@ public static class Driver
 			if (p.x < 0 || p.y < 0 || p.x > UnityEngine.Screen.width || p.y > UnityEngine.Screen.height || (!cam.orthographic && p.z <= 0)) continue;
 			RaycastHit hit;
 			if (Physics.Raycast(cam.ScreenPointToRay(p), out hit) && hit.collider == c) { camera = cam; point = p; return true; }
+		}
+		return false;
+	}
+
+	// where a camera shows a point (for a drag that starts on something without a collider)
+	static bool Seen(Vector3 world, out Camera camera, out Vector3 point)
+	{
+		camera = null; point = Vector3.zero;
+		foreach (Camera cam in Camera.allCameras)
+		{
+			Vector3 p = cam.WorldToScreenPoint(world);
+			if (p.x < 0 || p.y < 0 || p.x > UnityEngine.Screen.width || p.y > UnityEngine.Screen.height || (!cam.orthographic && p.z <= 0)) continue;
+			camera = cam; point = new Vector3(p.x, p.y, 0); return true;
 		}
 		return false;
 	}
@@ -71,11 +85,11 @@ public static class Driver
 	static bool Find(string name, out Vector3 point)
 	{
 		point = Vector3.zero;
+		Camera cam;
 		foreach (GameObject go in FindAll(name))
-		{
-			Camera cam;
 			if (ScreenPoint(go, out cam, out point)) return true;
-		}
+		foreach (GameObject go in FindAll(name))
+			if (Seen(go.transform.position, out cam, out point)) return true;
 		return false;
 	}
 

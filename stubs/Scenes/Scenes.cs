@@ -4,5 +4,7 @@ public static class Scenes
 	public static void Install()
 	{
 		GameScene.Install();
+		Common.Install();
+		SelectScene.Install();
 	}
 }

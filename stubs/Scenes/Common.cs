@@ -1,0 +1,161 @@
+// Scene stand-in: objects several scenes share (bottom bar, message, medal and objective popups, options,
+// social buttons, the feed bonus) and the Sim_Guns/<gun> prefabs. Blank: names, colliders, fields.
+using UnityEngine;
+using static Build;
+
+public static class Common
+{
+	public static void Install()
+	{
+		foreach (string gun in GameScene.Guns)
+		{
+			string name = gun;
+			Host.Prefab("Sim_Guns/" + name, () => SimGun(name));
+		}
+	}
+
+	/// <summary>Sim_Guns/<gun>: the root (SelectSmallGunScript) with the gun "Gun" (SimGunScript) and its "Fire".</summary>
+	public static GameObject SimGun(string name)
+	{
+		GameObject root = Obj(name, null);
+		Add<SelectSmallGunScript>(root);
+		Gun(root);
+		return root;
+	}
+
+	/// <summary>A gun model child "Gun" that paints, shows decals and fires in the range.</summary>
+	public static SimGunScript Gun(GameObject parent)
+	{
+		GameObject gun = Shown("Gun", parent);
+		Add<AudioSource>(gun);
+		Anim(gun, "Reload", 1.0f, "Fire", 0.1f);
+		Shown("Gunfire", gun);
+		for (int i = 1; i <= 5; i++) Shown("Decal" + i, gun);
+		GameObject trigger = Shown("Trigger", gun);
+		SimGunScript s = Add<SimGunScript>(gun);
+		s.fire = Sound("SimFire", 0.1f); s.reload = Sound("SimReload", 1); s.m_sndTrigger = Sound("Trigger", 0.1f);
+		s.strReLoadAni = "Reload";
+		s.TIME_FIRE = 0.01f; s.vecBound = new Vector3(0, 0.1f, -0.2f); s.fRotate = -20; s.fSpeed = 8;
+		s.m_matGun = Mat("Gun"); s.m_matGun.SetColor("_TintColor", new Color(0.5f, 0.5f, 0.5f, 1));
+		s.m_matShell = Mat("Shell"); s.m_matSmoke = Mat("Smoke"); s.m_matGunShell = Mat("GunShell");
+		s.m_objTrigger = trigger; s.m_fTriggerMove = 2; s.m_fTimeTrigger = 0.05f;
+		s.m_iMaxShell = 10; s.m_fShellWidth = 12;
+		return s;
+	}
+
+	public static GameObject Medals(string name, GameObject parent, float x, float y, float z)
+	{
+		GameObject medals = Obj(name, parent, x, y, z);
+		for (int s = 1; s <= 5; s++) for (int g = 1; g <= 4; g++) Shown("Medal" + s + "_" + g, medals, s * 30 - 90, g * 10);
+		return medals;
+	}
+
+	/// <summary>The menu bar along the view's top edge (it slides up out of view on SetMove(true)): GP, level,
+	/// kills, the set, medals, hints and its three buttons.</summary>
+	public static SelectMenuScript Bar(GameObject parent, GameObject manager)
+	{
+		GameObject bar = Obj("Bar", parent, 0, 290, 50);
+		Add<AudioSource>(bar);
+		Text("Text_NumMp", bar, null, -400, 0); Text("Text_Lv", bar, null, -300, 0); Text("Text_Lv2", bar, null, -300, -15);
+		Text("Text_NumKill", bar, null, -200, 0); Text("Text_Set", bar, null, 0, 20);
+		Shown("UI_icon", bar, -340, 0); Shown("UI_bar_exp", bar, -300, -25).transform.localScale = new Vector3(100, 5, 1);
+		Button("UI_bar_stat", bar, 150, 0, 0, 80, 40); Shown("Touch1", bar, 150, 30);
+		Button("UI_bar_set", bar, 250, 0, 0, 80, 40); Shown("Touch2", bar, 250, 30);
+		Button("UI_bar_store", bar, 350, 0, 0, 80, 40); Shown("Touch3", bar, 350, 30);
+		SelectMenuScript m = Add<SelectMenuScript>(bar);
+		Add<UiBarUpDownScript>(bar);
+		m.m_objManager = manager;
+		m.m_objMedal = Medals("Medal", bar, 0, -10, 0);
+		m.m_sndSelect = Sound("Select");
+		return m;
+	}
+
+	/// <summary>The message popup: Ok, or buy and Cancel when GP is short.</summary>
+	public static PopUpScript Message(GameObject parent)
+	{
+		GameObject go = Obj("PopUpMessage", parent, 0.5f, 550, 10);
+		Text("Text_Message", go, null, 0, 50); Text("Text_Message1", go, null, 0, 20);
+		Button("Ok", go, 0, -60); Button("buy", go, -80, -60); Button("Cancel", go, 80, -60);
+		return Add<PopUpScript>(go);
+	}
+
+	public static GameObject Social(string name, GameObject parent, float x, float y)
+	{
+		GameObject holder = Obj(name, parent, x, y);
+		GameObject button = Button(name, holder, 0, 0);
+		Anim(button, name, 0.5f, name + "_Bonus", 0.5f, name + "_Bonus2", 0.5f);
+		Shown("BonusIcon", button, 20, 20);
+		GameObject balloon = Shown("balloon", button, 0, 40);
+		Text("Text_Bonus", balloon);
+		return holder;
+	}
+
+	/// <summary>The flying "bonus!" that a social post's reward shows.</summary>
+	public static GameObject FeedBonus()
+	{
+		return Host.Asset(() =>
+		{
+			GameObject go = Obj("FeedBonus", null, 0, 0, 5);
+			GameObject a = Obj("Animation", go);
+			Text("Text_Message", a); Shown("UI_Item", a);
+			return go;
+		});
+	}
+
+	/// <summary>The medal popup: the set's medal, its benefit, Ok and the social buttons.</summary>
+	public static PopUpMedalScript MedalPopup(GameObject parent)
+	{
+		GameObject go = Obj("PopUpMedal", parent, 0, 500, 10);
+		Add<AudioSource>(go);
+		Obj("MedalPosition", go, 0, 60);
+		Text("Text_MedalBenefit", go, null, 0, 0);
+		Button("Ok", go, 0, -100);
+		Social("Facebook", go, -150, -100); Social("Twitter", go, 150, -100);
+		PopUpMedalScript p = Add<PopUpMedalScript>(go);
+		p.m_sndLevelUp = Sound("LevelUp"); p.m_sndSelect = Sound("Select"); p.m_sndSns = Sound("Sns");
+		p.m_objFeedBonus = FeedBonus();
+		return p;
+	}
+
+	/// <summary>The options: three tabs (general, shooting range, in game) with their switches and sliders.</summary>
+	public static OptionScript Option(GameObject parent, Camera cam)
+	{
+		GameObject go = Obj("Option", parent, 0, 500, 80);
+		OptionScript o = Add<OptionScript>(go);
+		o.m_cCamera = cam;
+		GameObject general = Obj("General", go), sim = Obj("Sim", go), ingame = Obj("Ingame", go);
+		for (int t = 1; t <= 3; t++)
+		{
+			Button("UI_popup_tab" + t + "1", go, -300 + 150 * t, 250, 0, 120, 40);
+			Button("UI_popup_tab" + t + "2", go, -300 + 150 * t, 250, -1, 120, 40);
+		}
+		Button("UI_popup_quit", go, 380, 250);
+		o.m_arrSound = Switch(general, "Sound", 100);
+		Text("UI_popup_Language", general, "option_language", 0, 0).AddComponent<BoxCollider>().size = new Vector3(120, 40, 1);
+		Slider("UI_popup_scrollbar_Horizontal", sim, 100);
+		Slider("UI_popup_scrollbar_Rotation", sim, 50);
+		o.m_arrSimVibration = Switch(sim, "Vibration", 0);
+		o.m_arrSimShake = Switch(sim, "Shoot", -50);
+		Slider("UI_popup_scrollbar_Control", ingame, 100);
+		o.m_arrGameVibration = Switch(ingame, "GameVibration", 50);
+		o.m_arrGameHandle = Switch(ingame, "Handler", 0, "Left2", "Right2");
+		return o;
+	}
+
+	// [off text, on text, off icon, on icon]: the texts are the buttons
+	static GameObject[] Switch(GameObject tab, string name, float y, string off = "Off2", string on = "On2")
+	{
+		GameObject a = Text("UI_popup_" + name + off, tab, "option_" + off.ToLowerInvariant(), 100, y);
+		a.AddComponent<BoxCollider>().size = new Vector3(60, 40, 1);
+		GameObject b = Text("UI_popup_" + name + on, tab, "option_" + on.ToLowerInvariant(), 200, y);
+		b.AddComponent<BoxCollider>().size = new Vector3(60, 40, 1);
+		return new[] { a, b, Shown(name + "OffIcon", tab, 100, y), Shown(name + "OnIcon", tab, 200, y) };
+	}
+
+	// a slider knob (tag Scroll) on a bar from 100 to 296 in the tab's units
+	static void Slider(string name, GameObject tab, float y)
+	{
+		Shown(name + "_bar", tab, 198, y).transform.localScale = new Vector3(196, 4, 1);
+		Button(name, tab, 150, y, -1, 20, 30).tag = "Scroll";
+	}
+}
