@@ -134,7 +134,7 @@ public class MissionManagerScript : MonoBehaviour
     obj.transform.localPosition = new Vector3(0, 0, 0);
     
     obj.SendMessage("SetMissionSelectTitle");
-    obj.SendMessage("SetName", GameManager.instance.strGun);
+    obj.BroadcastMessage("SetName", GameManager.instance.strGun);
     
     GameObject objControll = GameObject.Find("UI_mission_weaponguage").gameObject;
     

@@ -53,7 +53,7 @@ public class WeaponInfoScript : MonoBehaviour {
 		m_objSmallGun.transform.parent 			= m_objControlScroll.transform;
 		m_objSmallGun.transform.localPosition	= vImagePos;
 		m_objSmallGun.SendMessage("SetInformationSize");
-		m_objSmallGun.SendMessage("SetName", GameManager.instance.strGun);
+		m_objSmallGun.BroadcastMessage("SetName", GameManager.instance.strGun);
 
 		m_txtName.text = GameManager.instance.strGun;
 		string[] strWords = {"Type", "Place\u00A0of\u00A0origin", "In\u00A0service", "Manufacturer", "Weight", "Length", "Barrel\u00A0length", "Action", "Rate\u00A0of\u00A0fire", "Effective\u00A0range", "Information"};

@@ -98,8 +98,8 @@ public class ResultLevelUpScript : MonoBehaviour {
 			m_objSmallGun.transform.parent = transform.FindChild("WeaponImage").transform;
 			m_objSmallGun.transform.localPosition = new Vector3(0, 0, 0);
 			m_objSmallGun.SendMessage("SetUpgradeSize");
-			m_objSmallGun.SendMessage("SetScript", false);
-			m_objSmallGun.SendMessage("SetName", GameManager.instance.strGun);
+			m_objSmallGun.BroadcastMessage("SetScript", false);
+			m_objSmallGun.BroadcastMessage("SetName", GameManager.instance.strGun);
 
 			// Text_Weapon_Name
 			TextMesh objName = transform.FindChild("Text_WeaponName").GetComponent<TextMesh>();

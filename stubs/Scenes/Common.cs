@@ -105,8 +105,9 @@ public static class Common
 	/// <summary>The medal popup: the set's medal, its benefit, Ok and the social buttons.</summary>
 	public static PopUpMedalScript MedalPopup(GameObject parent)
 	{
-		GameObject go = Obj("PopUpMedal", parent, 0, 500, 10);
+		GameObject go = Obj("PopUpMedal", parent, 0, 0, 10);
 		Add<AudioSource>(go);
+		Anim(go, "PopUpMedal", 0.5f);
 		Obj("MedalPosition", go, 0, 60);
 		Text("Text_MedalBenefit", go, null, 0, 0);
 		Button("Ok", go, 0, -100);

@@ -62,6 +62,7 @@ public static class Driver
 		{
 			Host.Touch(0, p, TouchPhase.Began); Host.Step();
 			Host.Touch(0, p, TouchPhase.Ended); Host.Step();
+			Host.Step();
 			return true;
 		}
 		foreach (KeyValuePair<string, Rect> kv in Host.GuiControls)
@@ -79,6 +80,7 @@ public static class Driver
 		const int steps = 10;
 		for (int i = 1; i <= steps; i++) { Host.Touch(0, p + new Vector3(dx * i / steps, dy * i / steps), TouchPhase.Moved); Host.Step(); }
 		Host.Touch(0, p + new Vector3(dx, dy), TouchPhase.Ended); Host.Step();
+		Host.Step();
 		return true;
 	}
 

@@ -15,14 +15,9 @@ public static class SelectScene
 		Camera cam = Cam("2D Camera", null, true, 320, 240, -160, -100);
 		GameObject camera = cam.gameObject;
 		camera.tag = "MainCamera";
-		SelectManagerScript manager = Add<SelectManagerScript>(camera);
-		SelectStartScript start = Add<SelectStartScript>(camera);
-		start.enabled = false;
-		Add<CameraFade>(camera);
-		manager.MovingTime = 0.3f;
-		manager.MaxDeltaMoveX = 960;
-		manager.m_fTouchMove = 100;
-		manager.m_sndSelect = Sound("Select");
+		// its scripts come last: the popups' own Start runs before the manager's (which may open one)
+		SelectManagerScript manager = new SelectManagerScript();
+		SelectStartScript start = new SelectStartScript();
 
 		// pages: 0 the title, 1..5 the sets
 		GameObject title = Page(0);
@@ -44,7 +39,6 @@ public static class SelectScene
 			foreach (string gun in GameScene.Guns)
 				if (GameManager.instance.GetGunData(gun).iCategory == set) GunIcon(pages[set], gun, n++);
 		}
-		start.m_objPageOne = pages[1];
 		UpdatePage(6);
 
 		// the bottom bar and its set scroll
@@ -68,9 +62,23 @@ public static class SelectScene
 		GameObject corner = Obj("TopLeft", camera, -480, 320, 0);
 		bar.m_objMyInfo = MyInformation(corner, bar.gameObject);
 		bar.m_objObjective = Objectives(corner, bar.gameObject);
-		GameObject gunPopup = GunPopup(camera, manager.gameObject, bar.gameObject, message, cam);
+		GameObject gunPopup = GunPopup(camera, camera, bar.gameObject, message, cam);
+
+		SelectManagerScript fields = manager;
+		manager = Add<SelectManagerScript>(camera);
+		manager.m_sPopUpMessage = fields.m_sPopUpMessage; manager.m_objPopUpMedal = fields.m_objPopUpMedal; manager.m_objOption = fields.m_objOption;
+		manager.m_objObjective = fields.m_objObjective; manager.m_objControlBar = fields.m_objControlBar; manager.m_objControlBarScroll = fields.m_objControlBarScroll;
+		manager.m_arrSound = fields.m_arrSound; manager.m_objFacebook = fields.m_objFacebook;
 		manager.m_objPopUpGunInfo = gunPopup;
 		manager.m_objControlWeaponPopUp = gunPopup;
+		manager.MovingTime = 0.3f;
+		manager.MaxDeltaMoveX = 960;
+		manager.m_fTouchMove = 100;
+		manager.m_sndSelect = Sound("Select");
+		start = Add<SelectStartScript>(camera);
+		start.enabled = false;
+		start.m_objPageOne = pages[1];
+		Add<CameraFade>(camera);
 	}
 
 	// a page: PageScript moves it to its place on Awake and counts it with the camera

@@ -1,0 +1,188 @@
+using UnityEngine;
+using Xunit;
+
+// The first scene, "Select", through its stand-in, as a player taps and swipes it.
+[Collection("World")]
+public class SelectTests
+{
+	public SelectTests() { World.Fresh(); }
+
+	static Transform Camera2D { get { return GameObject.Find("2D Camera").transform; } }
+
+	static void Open()
+	{
+		Host.LoadScene("Select");
+		Host.Run(2);
+	}
+
+	static void ToSet(int set)
+	{
+		for (int i = 0; i < set; i++) { Driver.Drag("back", -600, 0); Host.Run(1); }
+	}
+
+	[Fact]
+	public void TheIntroEndsOnTheTitleSwipesMoveBetweenPagesAndTheSoundSwitchIsSaved()
+	{
+		Host.LoadScene("Select");
+		Host.Step();
+		Assert.True(Camera2D.position.x > 1000);
+		Host.Run(2);
+		Assert.Equal(240f, Camera2D.position.x);
+		Assert.True(GameManager.instance.StartSelect);
+
+		ToSet(2);
+		Assert.Equal(240f + 2 * 960, Camera2D.position.x);
+		Assert.Equal(2, GameManager.instance.m_iObjective);
+		Driver.Drag("back", 600, 0); Host.Run(1);
+		Driver.Drag("back", 600, 0); Host.Run(1);
+		Assert.Equal(240f, Camera2D.position.x);
+
+		Assert.True(Driver.Tap("title_sound_off"));
+		Assert.Equal(0, PlayerPrefs.GetInt("SoundOnOFF", 1));
+	}
+
+	[Fact]
+	public void AGunIsBoughtWithGpOrTheGpPopupOffersMore()
+	{
+		GameManager.instance.Gp = 1000;
+		Open();
+		ToSet(1);
+		Assert.True(Driver.Tap("M4A1"));
+		Host.Run(1);
+		Assert.True(Driver.Tap("UI_popup_unlock"));
+		Assert.Equal("Not enough GP.", GameObject.Find("Text_Message").GetComponent<TextMesh>().text);
+		Assert.True(Driver.Tap("buy"));
+		Assert.NotNull(GameObject.Find("StorePopup_Gp(Clone)"));
+		Assert.True(Driver.Tap("Cancel"));
+		Assert.Null(GameObject.Find("StorePopup_Gp(Clone)"));
+
+		GameManager.instance.Gp = 5000;
+		Assert.True(Driver.Tap("UI_popup_unlock"));
+		Assert.Equal(2000, GameManager.instance.Gp);
+		Assert.True(GameManager.instance.GetGunData("M4A1").Purchase);
+		Assert.Equal(2, GameManager.instance.GetGunPurchaseCount(0));
+		Assert.Equal(1, PlayerPrefs.GetInt("Objective1_3_2"));
+	}
+
+	[Fact]
+	public void PlayGoesToTheMissionAfterTheFirstWikiAndHellWaveToTheStage()
+	{
+		World.Reachable("Mission");
+		Open();
+		ToSet(1);
+		Driver.Tap("AK-47");
+		Host.Run(1);
+		Assert.True(Driver.Tap("UI_popup_play"));
+		Assert.Equal("AK-47", GameObject.Find("WeaponInfo").transform.Find("Control/Text_WeaponName").GetComponent<TextMesh>().text);
+		Assert.True(Driver.Tap("UI_popup_WeaponInfo_quit"));
+		Host.Run(0.5f);
+		Assert.Equal("Mission", Application.loadedLevelName);
+		Assert.Equal("AK-47", GameManager.instance.strGun);
+
+		// every stage cleared: the hell wave opens
+		for (int i = 1; i <= 30; i++) PlayerPrefs.SetInt("AK-47Grade" + i, 4);
+		Open();
+		Assert.Equal(240f + 960, Camera2D.position.x);
+		Driver.Tap("AK-47");
+		Host.Run(1);
+		Assert.True(Driver.Tap("UI_popup_hell"));
+		Host.Run(0.5f);
+		Assert.Equal("Game1", Application.loadedLevelName);
+		Assert.Equal(31, GameManager.instance.Stage);
+	}
+
+	[Fact]
+	public void StatsShowTheSavedTotalsAndTheLeaderboardRank()
+	{
+		GameManager.instance.TotalKill = 42;
+		Open();
+		LeaderBoardManager.instance.ReportScore("1016397", 42);
+		Assert.True(Driver.Tap("title_stats"));
+		Host.Run(0.5f);
+		Transform stats = GameObject.Find("MyInformation").transform;
+		Assert.Equal("42", stats.Find("Text_NumTotalKill").GetComponent<TextMesh>().text);
+		Assert.Equal("WORLD RANK: 1", stats.Find("Text_RankTotalKill").GetComponent<TextMesh>().text);
+		Assert.True(Driver.Tap("UI_popup_Info_quit"));
+		Assert.True(Driver.Tap("title_stats"));
+	}
+
+	[Fact]
+	public void ObjectivesShowTheirStateAndAJustCompletedGroupGivesItsMedal()
+	{
+		// groups 1 and 2 of set 1 done and group 3 but for owning a gun of the set, which the start completes
+		foreach (string o in new[] { "1_1_1", "1_1_2", "1_2_1", "1_2_2", "1_3_1" }) PlayerPrefs.SetInt("Objective" + o, 1);
+		Open();
+		Assert.True(GameObject.Find("PopUpMedal").GetComponent<PopUpMedalScript>().enabled);
+		Assert.Equal(150, GameManager.instance.UserExp);
+		Assert.True(Driver.Tap("Ok"));
+		Assert.True(GameManager.instance.HasMedal(0, 2));
+
+		ToSet(1);
+		Assert.True(Driver.Tap("UI_bar_set"));
+		Transform contents = GameObject.Find("Objectives").transform.Find("Contents");
+		Assert.Equal("Kill 20 zombies in one hell wave", contents.Find("Text_Objective1").GetComponent<TextMesh>().text);
+		Assert.Equal(GameSetting.instance.NO_COLOR, contents.Find("ObjectiveCheck1").GetComponent<Sprite>().color);
+		Assert.Equal(1, PlayerPrefs.GetInt("INDICATE_OBJECTIVE"));
+	}
+
+	[Fact]
+	public void OptionsAreSavedAndReadBackAndTheLanguageSwitchRedrawsTheTexts()
+	{
+		Open();
+		Assert.True(Driver.Tap("title_option"));
+		Assert.True(Driver.Tap("UI_popup_Language"));
+		Assert.Equal("켜기", GameObject.Find("UI_popup_SoundOn2").GetComponent<TextMesh>().text);
+		Assert.True(Driver.Tap("UI_popup_tab32"));
+		float sensitivity = GameManager.instance.optionData.GameSensitivity;
+		Assert.True(Driver.Drag("UI_popup_scrollbar_Control", 60, 0));
+		Assert.True(GameManager.instance.optionData.GameSensitivity > sensitivity);
+		Assert.True(Driver.Tap("UI_popup_HandlerLeft2"));
+		Assert.True(Driver.Tap("UI_popup_quit"));
+
+		float saved = GameManager.instance.optionData.GameSensitivity;
+		World.Fresh(keepPrefs: true);
+		Assert.Equal(saved, GameManager.instance.optionData.GameSensitivity);
+		Assert.False(GameManager.instance.optionData.GameHandler);
+		Assert.Equal(LanguageCode.KO, Language.CurrentLanguage());
+	}
+
+	[Fact]
+	public void HintsShowUntilUsedTheStoreOpensAndEscapeQuitsOnYes()
+	{
+		World.Reachable("Store");
+		Open();
+		ToSet(1);
+		Transform bar = GameObject.Find("Bar").transform;
+		Assert.True(bar.Find("Touch1").renderer.enabled);
+		Assert.True(Driver.Tap("UI_bar_stat"));
+		Assert.True(Driver.Tap("UI_popup_Info_quit"));
+		Assert.False(bar.Find("Touch1").renderer.enabled);
+
+		Driver.Press(KeyCode.Escape);
+		Assert.False(Host.QuitRequested);
+		EtceteraAndroid.AlertChoice = true;
+		Driver.Press(KeyCode.Escape);
+		Assert.True(Host.QuitRequested);
+		Host.QuitRequested = false;
+
+		Assert.True(Driver.Tap("UI_bar_store"));
+		Host.Run(0.5f);
+		Assert.Equal("Store", Application.loadedLevelName);
+		Assert.Equal(1, PlayerPrefs.GetInt("INDICATE_STORE"));
+	}
+
+	[Fact]
+	public void TheOutsideLinksReachTheirPlugins()
+	{
+		Open();
+		foreach (string link in new[] { "title_Facebook", "Like", "FacebookLike", "Rate", "title_FeedBack", "title_leaderboards", "title_achievements" })
+			Assert.True(Driver.Tap(link));
+		string log = string.Join("\n", Host.Log);
+		Assert.Contains("[Etcetera] web view", log);
+		Assert.Contains("[Etcetera] ask for review", log);
+		Assert.Contains("[Etcetera] e-mail to", log);
+		Assert.Contains("[GameCenter] leaderboards", log);
+		Assert.Contains("[GameCenter] achievements", log);
+		Assert.Equal(1, PlayerPrefs.GetInt("INDICATE_FACEBOOKLIKE"));
+	}
+}
