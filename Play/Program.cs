@@ -1,7 +1,7 @@
 // The start: does the host's part that Unity's player does on a device. It loads the first scene, steps frames
 // at 1/60 s and carries out the commands given, printing the game's log and each scene load as they happen.
 //   dotnet run --project Play -- [--fresh] [scene NAME] [tap NAME] [drag NAME DX DY] [press KEY] [hold KEY[+KEY] SECONDS]
-//                                 [wait SECONDS] [answer yes|no] [tilt X] [screen] ...
+//                                 [touch X Y SECONDS] [wait SECONDS] [answer yes|no] [tilt X] [screen] ...
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -33,6 +33,7 @@ static class Program
 			{
 				case "scene": Host.LoadScene(a[++i]); Driver.Wait(0.5f); break;
 				case "tap": Driver.Tap(a[++i]); break;
+				case "touch": Driver.Touch(F(a[i + 1]), F(a[i + 2]), F(a[i + 3])); i += 3; break;
 				case "drag": Driver.Drag(a[i + 1], F(a[i + 2]), F(a[i + 3])); i += 3; break;
 				case "press": Driver.Press(Key(a[++i])); break;
 				case "hold": Driver.Hold(F(a[i + 2]), Array.ConvertAll(a[i + 1].Split('+'), Key)); i += 2; break;
@@ -55,7 +56,7 @@ static class Program
 		return 0;
 	}
 
-	static int Arity(string cmd) { return cmd == "drag" ? 3 : cmd == "hold" ? 2 : cmd == "screen" ? 0 : 1; }
+	static int Arity(string cmd) { return cmd == "drag" || cmd == "touch" ? 3 : cmd == "hold" ? 2 : cmd == "screen" ? 0 : 1; }
 	static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 	static KeyCode Key(string s) { return (KeyCode)Enum.Parse(typeof(KeyCode), s.Length == 1 ? s.ToUpperInvariant() : s, true); }
 }

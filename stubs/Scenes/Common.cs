@@ -11,6 +11,13 @@ public static class Common
 		{
 			string name = gun;
 			Host.Prefab("Sim_Guns/" + name, () => SimGun(name));
+			Host.Prefab("Sim_FireShell/" + name + "FireShell", () =>
+			{
+				GameObject shell = Shown(name + "FireShell", null);
+				Add<SimFireShellScript>(shell);
+				return shell;
+			});
+			Host.Prefab("Sim_FireShell/" + name + "FireShellBelt", () => Shown(name + "FireShellBelt", null));
 		}
 	}
 
@@ -19,20 +26,34 @@ public static class Common
 	{
 		GameObject root = Obj(name, null);
 		Add<SelectSmallGunScript>(root);
-		Gun(root);
+		Gun(root, name);
+		GameObject fire = Shown("Fire", root, 0, 0, -1);
+		Anim(fire, "Fire_02", 0.05f);
 		return root;
 	}
 
-	/// <summary>A gun model child "Gun" that paints, shows decals and fires in the range.</summary>
-	public static SimGunScript Gun(GameObject parent)
+	/// <summary>A gun model child "Gun" that paints, shows decals and fires in the range: the machine gun drops a
+	/// belt, the shotgun and the rifle work a bolt.</summary>
+	public static SimGunScript Gun(GameObject parent, string name)
 	{
 		GameObject gun = Shown("Gun", parent);
 		Add<AudioSource>(gun);
-		Anim(gun, "Reload", 1.0f, "Fire", 0.1f);
-		Shown("Gunfire", gun);
+		Animation a = Anim(gun, "Reload", 1.0f, "Fire", 0.1f);
+		Event(a, "Reload", 1.0f, "CompleteReload");
+		Shown("Gunfire", gun); Shown("shadow", gun);
 		for (int i = 1; i <= 5; i++) Shown("Decal" + i, gun);
 		GameObject trigger = Shown("Trigger", gun);
-		SimGunScript s = Add<SimGunScript>(gun);
+		SimGunScript s;
+		if (name == "M249") s = Add<SimGunMachineScript>(gun);
+		else if (name == "SPAS-12" || name == "Barrett")
+		{
+			SimGunPistolScript p = Add<SimGunPistolScript>(gun);
+			p.m_objBolt = Shown("Bolt", gun); p.m_vecMoveBolt = new Vector3(-10, 0, 0); p.m_fSpeedBolt = 100;
+			s = p;
+		}
+		else s = Add<SimGunScript>(gun);
+		s.objShell = Host.Asset(() => Shown("Shell", null));
+		s.m_effSmoke = Host.Asset(() => Shown("Smoke", null));
 		s.fire = Sound("SimFire", 0.1f); s.reload = Sound("SimReload", 1); s.m_sndTrigger = Sound("Trigger", 0.1f);
 		s.strReLoadAni = "Reload";
 		s.TIME_FIRE = 0.01f; s.vecBound = new Vector3(0, 0.1f, -0.2f); s.fRotate = -20; s.fSpeed = 8;

@@ -101,6 +101,16 @@ public static class Driver
 			if (go.name == name && go.activeInHierarchy) yield return go;
 	}
 
+	/// <summary>A touch held at a screen point for that long (bottom-left origin, in screen points).</summary>
+	public static void Touch(float x, float y, float seconds)
+	{
+		Vector2 p = new Vector2(x, y);
+		Host.Touch(0, p, TouchPhase.Began); Host.Step();
+		for (float t = 0; t < seconds; t += Host.FrameTime) { Host.Touch(0, p, TouchPhase.Stationary); Host.Step(); }
+		Host.Touch(0, p, TouchPhase.Ended); Host.Step();
+		Host.Step();
+	}
+
 	public static void Press(KeyCode key) { Host.KeyDown(key); Host.Step(); Host.KeyUp(key); Host.Step(); }
 	/// <summary>Keys held down together for that long (the keyboard path: K fires while WASD aims).</summary>
 	public static void Hold(float seconds, params KeyCode[] keys)

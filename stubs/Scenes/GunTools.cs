@@ -10,9 +10,11 @@ public static class GunTools
 		GameObject go = Obj("WeaponInfo", camera, 0, 2000, 50);
 		Add<AudioSource>(go);
 		GameObject control = Obj("Control", go);
-		Text("Text_WeaponName", control, null, 0, 200); Text("Text_Title", control, null, -200, 100); Text("Text_Contents", control, null, 100, 100);
+		// the name leaving the view above starts the scroll again from below, the contents' end does the same
+		Add<WeaponNameScript>(Text("Text_WeaponName", control, null, 0, 200)).m_objScroll = go;
+		Text("Text_Title", control, null, -200, 100);
+		Add<WeaponContentsScript>(Text("Text_Contents", control, null, 100, -300)).m_objScroll = go;
 		Button("UI_popup_WeaponInfo_quit", go, 400, 280);
-		Button("Scroll", go, 0, 0, 5, 600, 400).layer = 0;
 		WeaponInfoScript w = Add<WeaponInfoScript>(go);
 		w.m_fSpeed = 40; w.m_fDelayTime = 2;
 		return go;
@@ -44,6 +46,7 @@ public static class GunTools
 		Shown("UI_sim_shot3", go, 300, 250); Shown("UI_sim_shotc", go, 300, 250);
 		SimControlScript s = Add<SimControlScript>(go);
 		s.m_objFire = Shown("SimFire", go, 0, 0, 1);
+		Anim(s.m_objFire, "Fire_02", 0.05f);
 		s.m_objControlWeaponPopUp = popup;
 		s.m_arrDecreaseShell = Sounds("Shell", 2);
 		return go;

@@ -6,5 +6,6 @@ public static class Scenes
 		GameScene.Install();
 		Common.Install();
 		SelectScene.Install();
+		SimScene.Install();
 	}
 }

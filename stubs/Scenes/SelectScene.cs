@@ -116,7 +116,7 @@ public static class SelectScene
 		GameObject icon = Button(gun, page, x, -140, 30, 200, 120);
 		icon.tag = "Ui_Gun";
 		Shown("lock", icon, 0, 0, -1); Shown("light", icon, 0, 0, 1);
-		Common.Gun(icon);
+		Common.Gun(icon, gun);
 		GameObject info = Obj(gun + "_GunInfoBar", page, x, -230, 30);
 		Shown("PerfectS", info); Shown("AllClear", info); Shown("UI_bar_gp", info);
 		Text("Text_NumGp", info, null, 20, 0);

@@ -26,7 +26,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in s_Objects.ToArray())
 				if (!go.m_Destroyed && go.transform.parent == null) DestroyNow(go);
-			s_Objects.Clear(); s_Components.Clear(); s_Coroutines.Clear(); s_Timers.Clear(); s_DestroyQueue.Clear();
+			s_Objects.Clear(); s_Components.Clear(); s_Seen.Clear(); s_Coroutines.Clear(); s_Timers.Clear(); s_DestroyQueue.Clear();
 			s_PendingLevel = null; s_PendingOps.Clear(); s_Loading = false; s_BuildingAsset = false;
 		}
 
@@ -94,10 +94,39 @@ namespace UnityEngine
 				if (b != null && !(b is MonoBehaviour) && !b.m_Destroyed && b.m_On) b.Tick();
 			}
 			ForEachOn("LateUpdate");
+			Visibility();
 			GUI.BeginFrame();
 			ForEachOn("OnGUI");
 			GUI.EndFrame();
 			EndOfFrame();
+		}
+
+		// OnBecameVisible/OnBecameInvisible: a renderer is seen while it is on and some camera's view holds it
+		static readonly Dictionary<Renderer, bool> s_Seen = new Dictionary<Renderer, bool>();
+		static void Visibility()
+		{
+			Camera[] cams = null;
+			foreach (Component c in s_Components.ToArray())
+			{
+				MonoBehaviour mb = c as MonoBehaviour;
+				if (mb == null || mb.m_Destroyed || !mb.gameObject.activeInHierarchy) continue;
+				bool onVisible = Has(mb, "OnBecameVisible"), onInvisible = Has(mb, "OnBecameInvisible");
+				Renderer r = mb.renderer;
+				if (r == null || !onVisible && !onInvisible) continue;
+				if (cams == null) cams = Camera.allCameras;
+				bool seen = false;
+				if (r.enabled)
+					foreach (Camera cam in cams)
+					{
+						Vector3 p = cam.WorldToScreenPoint(r.transform.position);
+						if (p.x >= 0 && p.y >= 0 && p.x <= Screen.width && p.y <= Screen.height && (cam.orthographic || p.z > 0)) { seen = true; break; }
+					}
+				bool was;
+				if (!s_Seen.TryGetValue(r, out was)) { s_Seen[r] = seen; continue; }
+				if (was == seen) continue;
+				s_Seen[r] = seen;
+				Call(mb, seen ? "OnBecameVisible" : "OnBecameInvisible", null, false);
+			}
 		}
 
 		static void ForEachOn(string method)
@@ -382,8 +411,8 @@ namespace UnityEngine
 
 		internal static void Send(GameObject go, string name, object[] args, bool broadcast)
 		{
-			if (go == null || go.m_Destroyed) return;
-			if (!go.activeInHierarchy && !go.m_Asset) return;
+			// an inactive object, or a prefab asset (not in the scene), gets no message
+			if (go == null || go.m_Destroyed || !go.activeInHierarchy) return;
 			bool any = false;
 			foreach (Component c in go.m_Components.ToArray())
 			{

@@ -70,6 +70,9 @@ public class SimManagerScript : MonoBehaviour
 		objFire.renderer.enabled = false;
 		selectGun.SendMessage("SetManager", gameObject);
 		selectGun.SendMessage("SetFire", objFire.gameObject);
+		obj.BroadcastMessage("SetName", GameManager.instance.strGun);
+		selectGun.SendMessage("SetScript", true);
+		selectGun.SendMessage("Init");
 
 		// 연사방식
 		m_eFireMode = GameManager.instance.m_eSimFireMode;
@@ -129,6 +132,15 @@ public class SimManagerScript : MonoBehaviour
 		{
 			CompleteReload();
 		}
+	}
+
+	private void OnStart()
+	{
+		SetScript(true);
+	}
+
+	private void DecreaseShellComplete()
+	{
 	}
 
 	// 개조 버튼 클릭후 총 색상 적용
