@@ -286,7 +286,7 @@ public class MissionManagerScript : MonoBehaviour
         {
           m_objPopUpMessage.SendMessage("SetControl", m_objBar);
           
-          m_objPopUpMessage.SendMessage("SetMessage", "Now, You can play " + (GameManager.instance.Set + 1).ToString() + " set");
+          m_objPopUpMessage.GetComponent<PopUpScript>().SetMessage(PopUpScript.eMessagePopUp.UnLock, "Now, You can play " + (GameManager.instance.Set + 1).ToString() + " set");
 
           m_objPopUpMessage.SendMessage("SetEnable", true);
 

@@ -139,6 +139,22 @@ public static class Common
 		return p;
 	}
 
+	/// <summary>The supply popup: the items granted, their texts, Ok and the social buttons.</summary>
+	public static SupplyPopUpScript SupplyPopup(GameObject parent)
+	{
+		GameObject go = Obj("PopUpSupply", parent, 0, 500, 10);
+		Add<AudioSource>(go);
+		Anim(go, "PopUpSupply", 0.5f);
+		Text("Text_Subtitle", go, null, 0, 100); Text("Text_Benefit", go, null, 0, 60);
+		for (int i = 1; i <= 3; i++) Shown("UI_Item" + i, go, -100 + 100 * (i - 1), 0);
+		Button("Ok", go, 0, -100);
+		Social("Facebook", go, -150, -100); Social("Twitter", go, 150, -100);
+		SupplyPopUpScript p = Add<SupplyPopUpScript>(go);
+		p.m_sndSupplyUp = Sound("SupplyUp"); p.m_sndSelect = Sound("Select"); p.m_sndSns = Sound("Sns");
+		p.m_objFeedBonus = FeedBonus();
+		return p;
+	}
+
 	/// <summary>The options: three tabs (general, shooting range, in game) with their switches and sliders.</summary>
 	public static OptionScript Option(GameObject parent, Camera cam)
 	{

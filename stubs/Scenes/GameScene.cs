@@ -252,7 +252,7 @@ public static class GameScene
 		GameObject go = Obj("Tutorial", ui, 0, 0, 70);
 		Add<AudioSource>(go);
 		foreach (string n in new[] { "Indicator_BulletTime", "Indicator_Move", "Indicator_Reload", "Indicator_Shoot", "Indicator_Cross", "Indicator_FingerRight" })
-			Shown(n, go);
+			Anim(Shown(n, go), "Indicator_FingerL", 1.0f, "Indicator_FingerL2", 1.0f, "Indicator_FingerR", 1.0f);
 		GameObject text = Text("txtTutorial", go, null, 0, 150);
 		TutorialScript t = Add<TutorialScript>(go);
 		t.UiCamera = uiCam;

@@ -7,5 +7,6 @@ public static class Scenes
 		Common.Install();
 		SelectScene.Install();
 		SimScene.Install();
+		MissionScene.Install();
 	}
 }

@@ -1,0 +1,142 @@
+using UnityEngine;
+using Xunit;
+
+// The "Mission" scene, the tutorial stage and "PopUpTotorial", through their stand-ins.
+[Collection("World")]
+public class MissionTests
+{
+	public MissionTests() { World.Fresh(); }
+
+	static GameObject Slot(int stage)
+	{
+		return Host.Objects().Find(o => o.activeInHierarchy && o.GetComponent<MissionScript>() != null && o.GetComponent<MissionScript>().GetStage() == stage);
+	}
+
+	static bool TapSlot(int stage)
+	{
+		Camera cam; Vector3 p;
+		if (!Driver.ScreenPoint(Slot(stage), out cam, out p)) return false;
+		Host.Touch(0, p, TouchPhase.Began); Host.Step();
+		Host.Touch(0, p, TouchPhase.Ended); Host.Step();
+		Host.Run(0.5f);
+		return true;
+	}
+
+	[Fact]
+	public void TheMissionShowsTheGunAndOpensOnlyTheStagesItReached()
+	{
+		GameManager.instance.MissionPlayCount = 2;
+		PlayerPrefs.SetInt("AK-47Grade1", 3);
+		Host.LoadScene("Mission");
+		Host.Run(1);
+		Assert.Equal("AK-47", GameObject.Find("Text_WeaponName").GetComponent<TextMesh>().text);
+		Assert.Equal("Lv. 0/5", GameObject.Find("Text_NumWeaponLv").GetComponent<TextMesh>().text);
+		Assert.NotNull(GameObject.Find("GunPosition").transform.Find("AK-47(Clone)"));
+		Assert.Equal("MissionCleared(Clone)", Slot(1).name);
+
+		Assert.True(TapSlot(3));
+		Assert.Equal("Mission", Application.loadedLevelName);
+		Transform camera = Camera.main.transform;
+		Driver.Drag("Text_WeaponName", -300, 0); Host.Run(1);
+		Assert.Equal(240f + 480, camera.position.x);
+		Driver.Drag("Text_WeaponName", 300, 0); Host.Run(1);
+		Assert.Equal(240f, camera.position.x);
+
+		Assert.True(TapSlot(2));
+		Assert.Equal("Game1", Application.loadedLevelName);
+		Assert.Equal(2, GameManager.instance.Stage);
+	}
+
+	[Fact]
+	public void HellWaveQuitEscapeAndTheStoreLeaveTheMission()
+	{
+		World.Reachable("Select"); World.Reachable("Store");
+		GameManager.instance.MissionPlayCount = 2;
+		GameManager.instance.HellWaveMaxKill = 12;
+		Host.LoadScene("Mission");
+		Host.Run(1);
+		for (int i = 0; i < 3; i++) { Driver.Drag("Text_WeaponName", -300, 0); Host.Run(1); }
+		Assert.Equal("12", GameObject.Find("Text_NumHell").GetComponent<TextMesh>().text);
+		Assert.True(Driver.Tap("UI_mission_hell"));
+		Host.Run(0.5f);
+		Assert.Equal("Game1", Application.loadedLevelName);
+		Assert.Equal(31, GameManager.instance.Stage);
+
+		Host.LoadScene("Mission"); Host.Run(1);
+		Assert.True(Driver.Tap("UI_mission_quit"));
+		Host.Run(0.5f);
+		Assert.Equal("Select", Application.loadedLevelName);
+		Host.LoadScene("Mission"); Host.Run(1);
+		Driver.Press(KeyCode.Escape);
+		Host.Run(0.5f);
+		Assert.Equal("Select", Application.loadedLevelName);
+		Host.LoadScene("Mission"); Host.Run(1);
+		Assert.True(Driver.Tap("UI_bar_store"));
+		Host.Run(0.5f);
+		Assert.Equal("Store", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void TheFirstPlayIsTheTutorialWhichWalksThroughItsStatesToTheSupply()
+	{
+		Host.LoadScene("Mission");
+		Host.Run(1);
+		Assert.True(TapSlot(1));
+		Assert.Equal("Game1", Application.loadedLevelName);
+		Assert.Equal(0, GameManager.instance.Stage);
+		TutorialScript tutorial = GameObject.Find("Tutorial").GetComponent<TutorialScript>();
+		Assert.True(Host.RunUntil(() => tutorial.m_eState == TUTORIAL.TUTORIAL_MOVELEFT, 15));
+		Driver.Drag("txtTutorial", -300, 0);
+		Assert.True(Host.RunUntil(() => tutorial.m_eState == TUTORIAL.TUTORIAL_SHOT, 5));
+		// each wave shot down brings the next lesson
+		Driver.Touch(700, 320, 4);
+		Assert.True(Host.RunUntil(() => tutorial.m_eState == TUTORIAL.TUTORIAL_RELOAD, 5));
+		Assert.True(Driver.Tap("reload"));
+		Host.Run(1.6f);
+		Driver.Touch(700, 320, 4);
+		Assert.True(Host.RunUntil(() => tutorial.m_eState == TUTORIAL.TUTORIAL_BLITTIME, 5));
+		Assert.True(Driver.Tap("BlitTime"));
+		Assert.Equal(0.5f, Time.timeScale);
+		for (int i = 0; i < 4 && Application.loadedLevelName == "Game1"; i++) { Driver.Touch(700, 320, 3); Host.Run(1); }
+		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "PopUpTotorial", 5));
+		Assert.True(GameManager.instance.CompleteTutorial);
+	}
+
+	[Fact]
+	public void TheTutorialSupplyIsGrantedAndItsOkStartsTheFirstStage()
+	{
+		SupplyData supply = (SupplyData)GameManager.instance.GetArrSupply()[0];
+		int gp = GameManager.instance.Gp, grenades = GameManager.instance.Grenade, bullets = GameManager.instance.BlitTime;
+		Host.LoadScene("PopUpTotorial");
+		Host.Run(1);
+		Assert.Equal(gp + supply.m_iBonus_Gp, GameManager.instance.Gp);
+		Assert.Equal(grenades + supply.m_iBonus_Granade, GameManager.instance.Grenade);
+		Assert.Equal(bullets + supply.m_iBonus_Bullet, GameManager.instance.BlitTime);
+		Assert.True(Driver.Tap("Ok"));
+		Assert.Equal("Game1", Application.loadedLevelName);
+		Assert.Equal(1, GameManager.instance.Set);
+		Assert.Equal(1, GameManager.instance.Stage);
+	}
+
+	[Fact]
+	public void OnlyTheFirstStageAsksForTheSensitivityAndDoneTwiceSavesIt()
+	{
+		GameManager.instance.Set = 1; GameManager.instance.Stage = 1;
+		Host.LoadScene("Game1");
+		Host.Run(3.5f);
+		Assert.Equal(0f, Time.timeScale);
+		Assert.True(ZombieManagerScript.STAGE_OPTION_NOTI);
+		Assert.True(Driver.Drag("UI_popup_scrollbar_Control", 0, 0));
+		Assert.True(Driver.Tap("Done"));
+		Assert.True(Driver.Tap("Done"));
+		Assert.False(ZombieManagerScript.STAGE_OPTION_NOTI);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal(GameManager.instance.optionData.GameSensitivity, PlayerPrefs.GetFloat("Sensitivity"));
+
+		GameManager.instance.Stage = 2;
+		Host.LoadScene("Game1");
+		Host.Run(3.5f);
+		Assert.False(ZombieManagerScript.STAGE_OPTION_NOTI);
+		Assert.Equal(1f, Time.timeScale);
+	}
+}
