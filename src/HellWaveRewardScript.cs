@@ -30,7 +30,7 @@ public class HellWaveRewardScript : MonoBehaviour
 		m_objFaceBook = transform.FindChild("Facebook").transform.FindChild("Facebook").gameObject;
 		m_objTwitter = transform.FindChild("Twitter").transform.FindChild("Twitter").gameObject;
 
-		SetScript( false );
+		SetScript( true );
 	}
 
 	void OnEnable()
@@ -277,7 +277,7 @@ public class HellWaveRewardScript : MonoBehaviour
 				{
 					if("UI_popup_ok" == sHit.collider.gameObject.name )
 					{
-						m_objControl.SendMessage("SetPopUp");	
+						Application.LoadLevel("mission");	
 						SetScript( false );
 					}
 					

@@ -100,15 +100,41 @@ public static class Common
 		return Add<PopUpScript>(go);
 	}
 
+	/// <summary>A social button (Facebook or Twitter) in a holder of the same name.</summary>
 	public static GameObject Social(string name, GameObject parent, float x, float y)
 	{
 		GameObject holder = Obj(name, parent, x, y);
-		GameObject button = Button(name, holder, 0, 0);
+		SocialButton(name, holder, 0, 0);
+		return holder;
+	}
+
+	/// <summary>The button itself: its clips, the bonus icon and the balloon that names the bonus.</summary>
+	public static GameObject SocialButton(string name, GameObject parent, float x, float y)
+	{
+		GameObject button = Button(name, parent, x, y);
 		Anim(button, name, 0.5f, name + "_Bonus", 0.5f, name + "_Bonus2", 0.5f);
 		Shown("BonusIcon", button, 20, 20);
 		GameObject balloon = Shown("balloon", button, 0, 40);
 		Text("Text_Bonus", balloon);
-		return holder;
+		return button;
+	}
+
+	/// <summary>A popup with its clip, sounds (by the fields the script has), Ok or UI_popup_ok, and social buttons.</summary>
+	public static T Popup<T>(string name, GameObject parent, string ok, bool social) where T : MonoBehaviour
+	{
+		GameObject go = Obj(name, parent, 0, 500, 10);
+		Add<AudioSource>(go);
+		Anim(go, name, 0.5f);
+		// popups that follow one another keep their Ok apart, so that one touch closes one popup
+		if (ok != null) Button(ok, go, (name.Length % 5) * 30 - 60, -150);
+		if (social) { Social("Facebook", go, -150, -150); Social("Twitter", go, 150, -150); }
+		T p = Add<T>(go);
+		foreach (System.Reflection.FieldInfo f in typeof(T).GetFields())
+		{
+			if (f.FieldType == typeof(AudioClip)) f.SetValue(p, Sound(f.Name));
+			if (f.Name == "m_objFeedBonus") f.SetValue(p, FeedBonus());
+		}
+		return p;
 	}
 
 	/// <summary>The flying "bonus!" that a social post's reward shows.</summary>
@@ -117,6 +143,7 @@ public static class Common
 		return Host.Asset(() =>
 		{
 			GameObject go = Obj("FeedBonus", null, 0, 0, 5);
+			Anim(go, "FeedBonus", 2.0f);
 			GameObject a = Obj("Animation", go);
 			Text("Text_Message", a); Shown("UI_Item", a);
 			return go;
@@ -131,7 +158,7 @@ public static class Common
 		Anim(go, "PopUpMedal", 0.5f);
 		Obj("MedalPosition", go, 0, 60);
 		Text("Text_MedalBenefit", go, null, 0, 0);
-		Button("Ok", go, 0, -100);
+		Button("Ok", go, -60, -100);
 		Social("Facebook", go, -150, -100); Social("Twitter", go, 150, -100);
 		PopUpMedalScript p = Add<PopUpMedalScript>(go);
 		p.m_sndLevelUp = Sound("LevelUp"); p.m_sndSelect = Sound("Select"); p.m_sndSns = Sound("Sns");
@@ -147,7 +174,7 @@ public static class Common
 		Anim(go, "PopUpSupply", 0.5f);
 		Text("Text_Subtitle", go, null, 0, 100); Text("Text_Benefit", go, null, 0, 60);
 		for (int i = 1; i <= 3; i++) Shown("UI_Item" + i, go, -100 + 100 * (i - 1), 0);
-		Button("Ok", go, 0, -100);
+		Button("Ok", go, 60, -100);
 		Social("Facebook", go, -150, -100); Social("Twitter", go, 150, -100);
 		SupplyPopUpScript p = Add<SupplyPopUpScript>(go);
 		p.m_sndSupplyUp = Sound("SupplyUp"); p.m_sndSelect = Sound("Select"); p.m_sndSns = Sound("Sns");

@@ -8,5 +8,6 @@ public static class Scenes
 		SelectScene.Install();
 		SimScene.Install();
 		MissionScene.Install();
+		ResultScene.Install();
 	}
 }
