@@ -21,7 +21,9 @@ public static class Popups
 	// Store_Buy1..4 buttons with their price texts; the item popups also have a GP offer in Store_Buy1, Charge and SmallItem
 	static GameObject Store<T>(string name, bool item) where T : MonoBehaviour
 	{
-		GameObject go = Obj(name, null);
+		// where the store (which does not place it) shows it: the middle of its view, at half size
+		GameObject go = Obj(name, null, 240, -160, -50);
+		go.transform.localScale = new Vector3(0.5f, 0.5f, 1);
 		Add<AudioSource>(go);
 		Text("Text_NumGp", go, null, 0, 200);
 		for (int i = 1; i <= 4; i++)

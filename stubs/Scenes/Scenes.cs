@@ -9,5 +9,6 @@ public static class Scenes
 		SimScene.Install();
 		MissionScene.Install();
 		ResultScene.Install();
+		StoreScene.Install();
 	}
 }
