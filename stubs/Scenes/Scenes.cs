@@ -10,5 +10,6 @@ public static class Scenes
 		MissionScene.Install();
 		ResultScene.Install();
 		StoreScene.Install();
+		DebugScenes.Install();
 	}
 }

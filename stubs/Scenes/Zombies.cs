@@ -36,7 +36,48 @@ public static class Zombies
 		});
 		Host.Prefab("Game/ZombieTest/Group3/Zombie1", () => Make<ZombieScript>("Armored", ZOMBIE_MOVE.MOVE_BASE, 60));
 		Host.Prefab("Game/Missile", Missile);
+		// the bosses (group 9): 1 big, 2 ultra big, 3 helicopter, 4 raptor, 5 creature
+		Host.Prefab("Game/ZombieTest/Group9/Zombie1", () => Boss<ZombieBossBigScript>("BossBig"));
+		Host.Prefab("Game/ZombieTest/Group9/Zombie2", () =>
+		{
+			GameObject go = Boss<ZombieBossUltraBigScript>("BossUltraBig");
+			go.GetComponent<ZombieBossUltraBigScript>().m_strAniFail = "Zombie_big_fail";
+			return go;
+		});
 		Host.Prefab("Game/ZombieTest/Group9/Zombie3", Helicopter);
+		Host.Prefab("Game/ZombieTest/Group9/Zombie4", () => Boss<ZombieBossRaptorScript>("BossRaptor"));
+		Host.Prefab("Game/ZombieTest/Group9/Zombie5", () =>
+		{
+			GameObject go = Boss<ZombieBossCreatureScript>("BossCreature");
+			go.GetComponent<ZombieBossCreatureScript>().ArrAttack = new[] { new Vector2(0.5f, 0.5f), new Vector2(0.5f, 0.5f), new Vector2(0.5f, 0.5f) };
+			return go;
+		});
+	}
+
+	/// <summary>A boss: a big zombie with its weak point, the zombies it calls and its sounds; its clips are blank.</summary>
+	static GameObject Boss<T>(string name) where T : ZombieScript
+	{
+		GameObject go = Make<T>(name, ZOMBIE_MOVE.MOVE_BASE, 1000);
+		go.transform.localScale = new Vector3(2, 2, 2);
+		T b = go.GetComponent<T>();
+		System.Type t = typeof(T);
+		GameObject bat = (GameObject)Resources.Load("Game/ZombieTest/Group0/Zombie1");
+		foreach (string f in new[] { "m_arrRespawn10", "m_arrRespawn20", "m_arrRespawn30" }) t.GetField(f).SetValue(b, new[] { bat });
+		t.GetField("m_arrBossIn").SetValue(b, Sounds(name + "In", 2));
+		t.GetField("m_arrBossOut").SetValue(b, Sounds(name + "Out", 2));
+		t.GetField("m_objWeakPoint").SetValue(b, WeakPoint());
+		return go;
+	}
+
+	static GameObject WeakPoint()
+	{
+		return Host.Asset(() =>
+		{
+			GameObject w = Shown("WeakPoint", null);
+			Add<BoxCollider>(w).size = new Vector3(0.6f, 0.6f, 0.6f);
+			for (int i = 1; i <= 4; i++) Shown("Timer" + i, w);
+			return w;
+		});
 	}
 
 	/// <summary>A missile (tag Weapon): shot down or it hits the player.</summary>
@@ -63,13 +104,7 @@ public static class Zombies
 		Add<ParticleRenderer>(Obj("HeliSmoke", go));
 		GameObject die = Obj("HeliSmokeDie", go);
 		Add<ParticleRenderer>(die); Add<ParticleAnimator>(die);
-		h.m_objWeakPoint = Host.Asset(() =>
-		{
-			GameObject w = Shown("WeakPoint", null);
-			Add<BoxCollider>(w).size = new Vector3(0.6f, 0.6f, 0.6f);
-			for (int i = 1; i <= 4; i++) Shown("Timer" + i, w);
-			return w;
-		});
+		h.m_objWeakPoint = WeakPoint();
 		h.m_objMissile = (GameObject)Resources.Load("Game/Missile");
 		GameObject bat = (GameObject)Resources.Load("Game/ZombieTest/Group2/Zombie1");
 		h.m_arrRespawn10 = h.m_arrRespawn20 = h.m_arrRespawn30 = new[] { bat };

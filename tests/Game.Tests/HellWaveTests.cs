@@ -1,0 +1,92 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// Hell wave, a boss stage, the legacy game-over screen and the debug scenes, through their stand-ins.
+[Collection("World")]
+public class HellWaveTests
+{
+	public HellWaveTests() { World.Fresh(); }
+
+	static int Kills() { return int.Parse(GameObject.Find("txtNumCurrentKill").GetComponent<TextMesh>().text); }
+
+	[Fact]
+	public void HellWavesFollowOneAnotherAndDeathKeepsTheRecords()
+	{
+		World.Reachable("Result");
+		LeaderBoardManager.instance.Init();
+		GameManager.instance.Stage = 31;
+		GameManager.instance.Grenade = 20;
+		Host.LoadScene("Game1");
+		Assert.Equal("HELL WAVE 1", GameObject.Find("txtMission").GetComponent<TextMesh>().text);
+		// the first wave (set 1, stages 21 and 22): six zombies, two waves of grenades as they come
+		for (int i = 0; i < 12 && Kills() < 6; i++) { Host.Run(2); Driver.Press(KeyCode.B); }
+		Assert.Equal(6, Kills());
+		Host.Run(0.5f);
+		Assert.Equal(2, PlayerPrefs.GetInt("AK-47HellWave"));
+		Assert.Equal(6, PlayerPrefs.GetInt("AK-47HellWaveKill"));
+		Assert.Equal("HELL WAVE 2", GameObject.Find("txtMission").GetComponent<TextMesh>().text);
+
+		// no more shots: the next wave wears the gun down
+		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "ResultHell", 90));
+		Assert.Equal(6, GameManager.instance.HellWaveMaxKill);
+		Assert.True(GameManager.instance.HellTotalKill >= 6);
+	}
+
+	[Fact]
+	public void ABossStageIsClearedAndTheSetsLastBossReportsItsAchievement()
+	{
+		World.Reachable("Result");
+		GameManager.instance.Set = 2;
+		GameManager.instance.Stage = 30;
+		GameManager.instance.Grenade = 50;
+		Host.LoadScene("Game1");
+		Host.Run(4);
+		GameObject gauge = GameObject.Find("BossGuage");
+		Assert.True(gauge.renderer.enabled);
+		float full = gauge.transform.localScale.x;
+		bool hurt = false;
+		for (int i = 0; i < 40 && Application.loadedLevelName == "Game1"; i++)
+		{
+			Driver.Press(KeyCode.B); Host.Run(1);
+			hurt |= gauge && gauge.transform.localScale.x < full;
+		}
+		Assert.True(hurt);
+		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "Result", 5));
+		Assert.Equal(100f, GameCenterBinding.Achievements["s1"]);
+		Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors));
+	}
+
+	[Fact]
+	public void TheGameOverScreensButtonsRetryOrLeave()
+	{
+		World.Reachable("mission");
+		Host.LoadScene("GameOver");
+		Assert.True(Driver.Tap("Button_Retry"));
+		Assert.Equal("Game1", Application.loadedLevelName);
+		Host.LoadScene("GameOver");
+		Assert.True(Driver.Tap("Button_Quit"));
+		Assert.Equal("mission", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void TheDebugScenesCountTheStagesZombiesAndTuneTheHellWave()
+	{
+		Host.LoadScene("Test");
+		string contain = File.ReadAllText("Contain.txt");
+		Assert.Contains("Set: 5 Stage: 30", contain);
+		Assert.Contains("group:9 Index:5", contain);
+
+		float time = ZombieManagerScript.HELLWAVE_TIME_DOWNPERCENT;
+		try
+		{
+			Host.Step();
+			Assert.True(Driver.Tap("H_DnTm_Up"));
+			Assert.Equal(time + 0.001f, ZombieManagerScript.HELLWAVE_TIME_DOWNPERCENT, 5);
+			Assert.True(Driver.Tap("Back"));
+			Host.Step();
+			Assert.Equal("Test3", Application.loadedLevelName);
+		}
+		finally { ZombieManagerScript.HELLWAVE_TIME_DOWNPERCENT = time; }
+	}
+}
