@@ -56,6 +56,15 @@ public static class Build
 		return c;
 	}
 
+	/// <summary>A menu scene's camera: orthographic, tagged MainCamera, with the screen fade its scripts use.</summary>
+	public static GameObject MainCamera(float size, float x, float y)
+	{
+		Camera cam = Cam("Main Camera", null, true, size, x, y, -100);
+		cam.gameObject.tag = "MainCamera";
+		cam.gameObject.AddComponent<CameraFade>();
+		return cam.gameObject;
+	}
+
 	/// <summary>A blank sound of that length.</summary>
 	public static AudioClip Sound(string name, float length = 0.5f) { return new AudioClip(name, length); }
 	public static AudioClip[] Sounds(string name, int count)

@@ -11,19 +11,16 @@ public static class DebugScenes
 		Host.Scene("Test3", Tuning);
 		Host.Scene("GameOver", () =>
 		{
-			Camera cam = Cam("Main Camera", null, true, 320, 0, 0, -100);
-			cam.gameObject.tag = "MainCamera";
-			Button("Button_Quit", cam.gameObject, -150, -100, 50, 120, 50);
-			Button("Button_Retry", cam.gameObject, 150, -100, 50, 120, 50);
-			Text("Text_GameOver", cam.gameObject, "ingame_gameover", 0, 100, 50);
-			Add<GameOverScript>(cam.gameObject);
+			GameObject camera = MainCamera(320, 0, 0);
+			Button("Button_Quit", camera, -150, -100, 50, 120, 50);
+			Button("Button_Retry", camera, 150, -100, 50, 120, 50);
+			Text("Text_GameOver", camera, "ingame_gameover", 0, 100, 50);
+			Add<GameOverScript>(camera);
 		});
 	}
 
 	static void Tuning()
 	{
-		Camera cam = Cam("Main Camera", null, true, 320, 0, 0, -100);
-		cam.gameObject.tag = "MainCamera";
-		Add<TestSceneFourScript>(cam.gameObject);
+		Add<TestSceneFourScript>(MainCamera(320, 0, 0));
 	}
 }

@@ -15,10 +15,7 @@ public static class MissionScene
 
 	static void Make()
 	{
-		Camera cam = Cam("Main Camera", null, true, 160, 240, -160, -100);
-		GameObject camera = cam.gameObject;
-		camera.tag = "MainCamera";
-		Add<CameraFade>(camera);
+		GameObject camera = MainCamera(160, 240, -160);
 
 		Shown("UI_mission_back", null, 960, -160, 20);
 		GameObject hell = Button("UI_mission_hell", null, 1710, -192, -50, 160, 80);
@@ -76,10 +73,9 @@ public static class MissionScene
 
 	static void Tutorial()
 	{
-		Camera cam = Cam("Main Camera", null, true, 320, 0, 0, -100);
-		cam.gameObject.tag = "MainCamera";
-		SupplyPopUpScript supply = Common.SupplyPopup(cam.gameObject);
-		GameObject guide = Obj("Guide", cam.gameObject, 0, 0, 50);
+		GameObject camera = MainCamera(320, 0, 0);
+		SupplyPopUpScript supply = Common.SupplyPopup(camera);
+		GameObject guide = Obj("Guide", camera, 0, 0, 50);
 		Add<AudioSource>(guide);
 		Anim(guide, "Guide1", 1.0f, "Guide2", 1.0f);
 		PopUpGuideScript g = Add<PopUpGuideScript>(guide);

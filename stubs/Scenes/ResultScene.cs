@@ -11,17 +11,9 @@ public static class ResultScene
 		Host.Scene("ResultHell", Hell);
 	}
 
-	static GameObject Camera2D()
-	{
-		Camera cam = Cam("Main Camera", null, true, 320, 0, 0, -100);
-		cam.gameObject.tag = "MainCamera";
-		Add<CameraFade>(cam.gameObject);
-		return cam.gameObject;
-	}
-
 	static void Make()
 	{
-		GameObject camera = Camera2D();
+		GameObject camera = MainCamera(320, 0, 0);
 		GameObject panel = Obj("Result", camera, 0, 0, 50);
 		Add<AudioSource>(panel);
 		Anim(panel, "UI_result", 1.0f, "UI_result_default", 0.1f);
@@ -105,7 +97,7 @@ public static class ResultScene
 
 	static void Hell()
 	{
-		GameObject camera = Camera2D();
+		GameObject camera = MainCamera(320, 0, 0);
 		HellWaveRewardScript h = Common.Popup<HellWaveRewardScript>("HellWaveReward", camera, "UI_popup_ok", true);
 		Text("Text_NumGpPlus", h.gameObject, null, 0, 100);
 		GameObject benefit = Obj("Benefit", h.gameObject, 0, 150);

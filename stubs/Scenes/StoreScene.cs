@@ -14,10 +14,7 @@ public static class StoreScene
 
 	static void Make()
 	{
-		Camera cam = Cam("Main Camera", null, true, 160, 240, -160, -100);
-		GameObject camera = cam.gameObject;
-		camera.tag = "MainCamera";
-		Add<CameraFade>(camera);
+		GameObject camera = MainCamera(160, 240, -160);
 		Add<StoreCameraScript>(camera);
 
 		GameObject ui = Obj("Ui", camera, 0, 0, 50);
