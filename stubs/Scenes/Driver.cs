@@ -14,6 +14,7 @@ public static class Driver
 		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Host.Reset(prefsFile == null);
+		UnityEngine.Random.seed = 1;
 		Host.PrefsFile = prefsFile;
 		if (prefsFile != null) Host.LoadPrefs(prefsFile);
 		Scenes.Install();
