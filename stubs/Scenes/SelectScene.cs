@@ -16,8 +16,6 @@ public static class SelectScene
 		GameObject camera = cam.gameObject;
 		camera.tag = "MainCamera";
 		// its scripts come last: the popups' own Start runs before the manager's (which may open one)
-		SelectManagerScript manager = new SelectManagerScript();
-		SelectStartScript start = new SelectStartScript();
 
 		// pages: 0 the title, 1..5 the sets
 		GameObject title = Page(0);
@@ -27,10 +25,9 @@ public static class SelectScene
 			"title_Facebook", "title_FeedBack", "title_Editor", "title_Editor2", "Like", "Rate" };
 		for (int i = 0; i < buttons.Length; i++) Button(buttons[i], title, 0 + 80 * (i % 6), -60 - 60 * (i / 6), 5, 70, 40);
 		GameObject sound = GameObject.Find("title_sound_off") ?? title.transform.Find("title_sound_off").gameObject;
-		manager.m_arrSound = new[] { Shown("SoundOff", sound), Shown("SoundOn", sound) };
+		GameObject[] soundSwitch = { Shown("SoundOff", sound), Shown("SoundOn", sound) };
 		GameObject like = Button("FacebookLike", title, 400, 100, 5);
 		Add<FacebookLikeScript>(like);
-		manager.m_objFacebook = like;
 		GameObject[] pages = new GameObject[6];
 		for (int set = 1; set <= 5; set++)
 		{
@@ -43,39 +40,34 @@ public static class SelectScene
 
 		// the bottom bar and its set scroll
 		SelectMenuScript bar = Common.Bar(camera, camera);
-		manager.m_objControlBar = bar.gameObject;
 		GameObject scroll = Obj("BarScroll", camera, 0, -240, 50);
 		BarScrollScript bs = Add<BarScrollScript>(scroll);
 		List<GameObject> texts = new List<GameObject>(), bars = new List<GameObject>();
 		for (int i = 0; i <= 6; i++) { texts.Add(Text("Text_Scroll" + i, scroll, null, -150 + 50 * i)); bars.Add(Shown("Bar_Scroll" + i, scroll, -150 + 50 * i, -10)); }
 		bs.m_arrTextScroll = texts.ToArray(); bs.m_arrOnBarScroll = bars.ToArray();
-		manager.m_objControlBarScroll = scroll;
 
 		// popups
 		PopUpScript message = Common.Message(camera);
-		manager.m_sPopUpMessage = message;
-		manager.m_objPopUpMedal = Common.MedalPopup(camera).gameObject;
-		manager.m_objOption = Common.Option(camera, cam).gameObject;
+		GameObject medal = Common.MedalPopup(camera).gameObject;
+		GameObject option = Common.Option(camera, cam).gameObject;
 		UiObjectiveScript objective = GameScene.Objective(camera);
-		manager.m_objObjective = objective.gameObject;
 		// the stats and objectives popups are placed from the view's top-left corner
 		GameObject corner = Obj("TopLeft", camera, -480, 320, 0);
 		bar.m_objMyInfo = MyInformation(corner, bar.gameObject);
 		bar.m_objObjective = Objectives(corner, bar.gameObject);
 		GameObject gunPopup = GunPopup(camera, camera, bar.gameObject, message, cam);
 
-		SelectManagerScript fields = manager;
-		manager = Add<SelectManagerScript>(camera);
-		manager.m_sPopUpMessage = fields.m_sPopUpMessage; manager.m_objPopUpMedal = fields.m_objPopUpMedal; manager.m_objOption = fields.m_objOption;
-		manager.m_objObjective = fields.m_objObjective; manager.m_objControlBar = fields.m_objControlBar; manager.m_objControlBarScroll = fields.m_objControlBarScroll;
-		manager.m_arrSound = fields.m_arrSound; manager.m_objFacebook = fields.m_objFacebook;
+		SelectManagerScript manager = Add<SelectManagerScript>(camera);
+		manager.m_sPopUpMessage = message; manager.m_objPopUpMedal = medal; manager.m_objOption = option;
+		manager.m_objObjective = objective.gameObject; manager.m_objControlBar = bar.gameObject; manager.m_objControlBarScroll = scroll;
+		manager.m_arrSound = soundSwitch; manager.m_objFacebook = like;
 		manager.m_objPopUpGunInfo = gunPopup;
 		manager.m_objControlWeaponPopUp = gunPopup;
 		manager.MovingTime = 0.3f;
 		manager.MaxDeltaMoveX = 960;
 		manager.m_fTouchMove = 100;
 		manager.m_sndSelect = Sound("Select");
-		start = Add<SelectStartScript>(camera);
+		SelectStartScript start = Add<SelectStartScript>(camera);
 		start.enabled = false;
 		start.m_objPageOne = pages[1];
 		Add<CameraFade>(camera);
