@@ -58,6 +58,37 @@ public class HellWaveTests
 	}
 
 	[Fact]
+	public void ArmoredZombiesNeedIronBulletsAndADogsDeathCountsAsAHeadshot()
+	{
+		GameManager.instance.Stage = 2;
+		Host.LoadScene("Game1");
+		Assert.True(Host.RunUntil(() => Time.timeScale == 1 && Time.frameCount > 10, 5));
+		ZombieManagerScript manager = GameObject.Find("ZombieManager").GetComponent<ZombieManagerScript>();
+		GunScript gun = GameObject.Find("Main Camera").GetComponent<FpsManagerScript>().m_sGunScript;
+		System.Func<string, ZombieScript> inFront = path =>
+		{
+			ZombieScript z = ((GameObject)Object.Instantiate(Resources.Load(path))).GetComponent<ZombieScript>();
+			z.SendMessage("SetManager", manager);
+			z.gameObject.AddComponent("MoveDirectScript");
+			z.SendMessage("Show");
+			z.transform.position = new Vector3(0, 0, 5);
+			return z;
+		};
+		System.Action shot = () => { gun.StartFire(FireRateMode.ONE_SHOT); Host.Run(0.05f); gun.EndFire(); Host.Run(0.2f); };
+
+		ZombieScript armored = inFront("Game/ZombieTest/Group3/Zombie1");
+		armored.SendMessage("SetGroup", (int)ZOMBIEGROUP.ZOMBIE_DEFENSE2);
+		shot();
+		Assert.Equal(60f, armored.Energy);
+		Object.DestroyImmediate(armored.gameObject);
+
+		ZombieScript dog = inFront("Game/ZombieTest/Group1/Zombie1");
+		shot(); shot();
+		Assert.True(dog.GetDead());
+		Assert.StartsWith("COMBO HEADSHOT x", GameObject.Find("txtHeadShot").GetComponent<TextMesh>().text);
+	}
+
+	[Fact]
 	public void TheGameOverScreensButtonsRetryOrLeave()
 	{
 		World.Reachable("mission");
