@@ -498,7 +498,6 @@ namespace UnityEngine
 			s_Timers.Add(new Timer { owner = mb, name = name, at = Time.time + time, repeat = repeat });
 		}
 		internal static void CancelInvoke(MonoBehaviour mb, string name) { s_Timers.RemoveAll(t => t.owner == mb && (name == null || t.name == name)); }
-		internal static bool IsInvoking(MonoBehaviour mb, string name) { return s_Timers.Exists(t => t.owner == mb && t.name == name); }
 		static void RunTimers()
 		{
 			foreach (Timer t in s_Timers.ToArray())
@@ -532,6 +531,5 @@ namespace UnityEngine
 	{
 		public bool isDone { get; internal set; }
 		public float progress { get { return isDone ? 1 : 0; } }
-		public bool allowSceneActivation = true;
 	}
 }

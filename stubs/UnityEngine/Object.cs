@@ -40,12 +40,6 @@ namespace UnityEngine
 			GameObject go = obj as GameObject ?? (obj is Component ? ((Component)obj).gameObject : null);
 			if (go) go.transform.root.gameObject.m_DontDestroy = true;
 		}
-		public static Object FindObjectOfType(Type type)
-		{
-			foreach (GameObject go in Engine.SceneObjects())
-				if (go.activeInHierarchy) { Component c = go.GetComponent(type); if (c) return c; }
-			return null;
-		}
 	}
 
 	public sealed class GameObject : Object
@@ -135,11 +129,6 @@ namespace UnityEngine
 					list.AddRange(t.gameObject.GetComponents<T>());
 			return list.ToArray();
 		}
-		public T GetComponentInChildren<T>() where T : Component
-		{
-			T[] all = GetComponentsInChildren<T>();
-			return all.Length > 0 ? all[0] : null;
-		}
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(string className)
@@ -163,11 +152,6 @@ namespace UnityEngine
 		public void BroadcastMessage(string methodName, object value) { Engine.Broadcast(this, methodName, new object[] { value }); }
 
 		public static GameObject Find(string name) { return Engine.Find(name); }
-		public static GameObject FindWithTag(string tag)
-		{
-			GameObject[] all = FindGameObjectsWithTag(tag);
-			return all.Length > 0 ? all[0] : null;
-		}
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
 			List<GameObject> list = new List<GameObject>();
@@ -199,7 +183,6 @@ namespace UnityEngine
 		public T[] GetComponents<T>() where T : Component { return m_GameObject.GetComponents<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return m_GameObject.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
-		public T GetComponentInChildren<T>() where T : Component { return m_GameObject.GetComponentInChildren<T>(); }
 		public bool CompareTag(string t) { return m_GameObject.tag == t; }
 		public void SendMessage(string methodName) { m_GameObject.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { m_GameObject.SendMessage(methodName, value); }
@@ -247,8 +230,6 @@ namespace UnityEngine
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.Invoke(this, methodName, time, repeatRate); }
 		public void CancelInvoke() { Engine.CancelInvoke(this, null); }
 		public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
-		public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
-		public static void print(object message) { Debug.Log(message); }
 
 		internal override Component CloneTo(GameObject go, Func<object, object> map)
 		{

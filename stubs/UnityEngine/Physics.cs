@@ -13,7 +13,6 @@ namespace UnityEngine
 		public float nearClipPlane = 0.3f, farClipPlane = 1000;
 		public float depth;
 		public int cullingMask = -1;
-		public Color backgroundColor = Color.black;
 		public float aspect { get { return Screen.height > 0 ? (float)Screen.width / Screen.height : 1; } }
 
 		public static Camera main
@@ -78,7 +77,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger;
 		// the ray in the collider's local space meets its shape at distance t along the local ray
 		internal virtual bool Intersect(Vector3 o, Vector3 d, out float t) { return Box(o, d, Vector3.zero, Vector3.one, out t); }
 
@@ -126,8 +124,6 @@ namespace UnityEngine
 		}
 	}
 
-	public class MeshCollider : Collider { }
-	public class CapsuleCollider : Collider { }
 
 	public static class Physics
 	{

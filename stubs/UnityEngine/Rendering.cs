@@ -22,8 +22,6 @@ namespace UnityEngine
 			}
 			set { m_Shared = value; m_Instanced = true; }
 		}
-		public Material[] materials { get { return new[] { material }; } set { material = value.Length > 0 ? value[0] : null; } }
-		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
 		internal override Component CloneTo(GameObject go, Func<object, object> map)
 		{
 			Renderer r = (Renderer)base.CloneTo(go, map);
@@ -94,7 +92,6 @@ namespace UnityEngine
 		public string text = "";
 		public Font font;
 		public Color color = Color.white;
-		public float characterSize = 1;
 	}
 
 	public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
@@ -130,11 +127,9 @@ namespace UnityEngine
 		public string name { get; internal set; }
 		public float speed = 1;
 		public float time;
-		public float weight = 1;
 		public bool enabled { get { return m_Playing; } set { m_Playing = value; } }
 		public WrapMode wrapMode = WrapMode.Default;
 		public float length { get { return clip.length; } }
-		public float normalizedTime { get { return length > 0 ? time / length : 0; } set { time = value * length; } }
 	}
 
 	/// <summary>The legacy Animation component: clips play by name and run their length in scaled time.
@@ -159,7 +154,6 @@ namespace UnityEngine
 		}
 		public void AddClip(AnimationClip c, string name) { AnimationState old = State(name); if (old != null) m_States.Remove(old); Add(c, name); }
 		public AnimationClip GetClip(string name) { AnimationState s = State(name); return s == null ? null : s.clip; }
-		public int GetClipCount() { return m_States.Count; }
 
 		public bool Play() { return m_Clip != null && Play(m_Clip.name); }
 		public bool Play(string animation)
@@ -226,12 +220,11 @@ namespace UnityEngine
 	{
 		float m_Left;
 		public AudioClip clip;
-		public bool loop, mute, playOnAwake = true;
-		public float volume = 1, pitch = 1;
+		public bool loop, playOnAwake = true;
+		public float volume = 1;
 		public bool isPlaying { get { return m_Left > 0; } }
 		public void Play() { m_Left = clip != null ? (loop ? float.MaxValue : clip.length) : 0; }
 		public void Stop() { m_Left = 0; }
-		public void Pause() { m_Left = 0; }
 		public void PlayOneShot(AudioClip c) { }
 		public void PlayOneShot(AudioClip c, float volumeScale) { }
 		internal override void OnStateChanged(bool on) { if (on && playOnAwake && clip != null) Play(); else if (!on) Stop(); }
@@ -247,10 +240,8 @@ namespace UnityEngine
 	public class ParticleEmitter : Component
 	{
 		public bool enabled = true, emit = true;
-		public float minEmission, maxEmission, minSize, maxSize, minEnergy, maxEnergy;
 		public void Emit() { }
 		public void Emit(int count) { }
-		public void ClearParticles() { }
 	}
 
 	public class ParticleAnimator : Component

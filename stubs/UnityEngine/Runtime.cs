@@ -15,8 +15,6 @@ namespace UnityEngine
 		public static float realtimeSinceStartup { get; internal set; }
 		public static float timeSinceLevelLoad { get { return time - Application.s_LevelLoadTime; } }
 		public static int frameCount { get; internal set; }
-		public static float fixedDeltaTime = 0.02f;
-		public static float smoothDeltaTime { get { return deltaTime; } }
 		public static float timeScale
 		{
 			get { return s_Scale; }
@@ -55,7 +53,6 @@ namespace UnityEngine
 		public static int touchCount { get { return s_Touches.Count; } }
 		public static Touch[] touches { get { return s_Touches.ToArray(); } }
 		public static Touch GetTouch(int index) { return s_Touches[index]; }
-		public static bool multiTouchEnabled = true;
 		public static Vector3 mousePosition { get { return s_Mouse; } }
 		public static bool GetMouseButton(int button) { return button == 0 && s_MouseHeld; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && s_MouseDown; }
@@ -63,7 +60,6 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) { return s_Held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return s_Down.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return s_Up.Contains(key); }
-		public static bool anyKeyDown { get { return s_Down.Count > 0 || s_MouseDown; } }
 		public static Vector3 acceleration { get; internal set; }
 
 		/// <summary>After a frame: presses and releases are over, a touch that began or moved stands still, an ended one is gone.</summary>
@@ -85,7 +81,6 @@ namespace UnityEngine
 	public enum iPhoneGeneration { Unknown, iPhone, iPhone3G, iPhone3GS, iPodTouch1Gen, iPodTouch2Gen, iPodTouch3Gen, iPad1Gen, iPhone4, iPodTouch4Gen, iPad2Gen, iPhone4S, iPad3Gen, iPhone5, iPodTouch5Gen, iPadMini1Gen, iPad4Gen }
 	public static class iPhoneSettings { public static iPhoneGeneration generation { get { return iPhoneGeneration.Unknown; } } }
 	public static class iPhoneUtils { public static void Vibrate() { Host.Vibrations++; } }
-	public static class Handheld { public static void Vibrate() { Host.Vibrations++; } }
 
 	public static class Screen
 	{
@@ -127,17 +122,13 @@ namespace UnityEngine
 			return op;
 		}
 		public static void Quit() { Host.QuitRequested = true; Debug.Log("Application.Quit"); }
-		public static void OpenURL(string url) { Debug.Log("Application.OpenURL " + url); }
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) { Host.Write("Log", message); }
-		public static void LogWarning(object message) { Host.Write("Warning", message); }
 		public static void LogError(object message) { Host.Write("Error", message); }
 		public static void LogException(Exception e) { Host.Write("Exception", e); }
-		public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
-		public static void DrawRay(Vector3 a, Vector3 d, Color c) { }
 	}
 
 	public static class PlayerPrefs
@@ -207,6 +198,5 @@ namespace UnityEngine
 			return s_ClickThisFrame.HasValue && position.Contains(s_ClickThisFrame.Value);
 		}
 		public static void Box(Rect position, string text) { s_Controls.Add(new KeyValuePair<string, Rect>(text, position)); }
-		public static void Label(Rect position, string text) { s_Controls.Add(new KeyValuePair<string, Rect>(text, position)); }
 	}
 }
