@@ -44,8 +44,8 @@ public static class Common
 		for (int i = 1; i <= 5; i++) Shown("Decal" + i, gun);
 		GameObject trigger = Shown("Trigger", gun);
 		SimGunScript s;
-		if (name == "M249") s = Add<SimGunMachineScript>(gun);
-		else if (name == "SPAS-12" || name == "Barrett")
+		if (name == "M249" || name == "M60") s = Add<SimGunMachineScript>(gun);
+		else if (name == "SPAS-12" || name == "M1014" || name == "Barrett" || name == "M24")
 		{
 			SimGunPistolScript p = Add<SimGunPistolScript>(gun);
 			p.m_objBolt = Shown("Bolt", gun); p.m_vecMoveBolt = new Vector3(-10, 0, 0); p.m_fSpeedBolt = 100;

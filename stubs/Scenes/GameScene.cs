@@ -9,7 +9,7 @@ public static class GameScene
 {
 	public const float UI_X = 5000;
 	/// <summary>The guns of Scripts/Gun: each has its model prefabs.</summary>
-	public static readonly string[] Guns = { "AK-47", "M4A1", "MP5", "SPAS-12", "M249", "Barrett" };
+	public static readonly string[] Guns = { "AK-47", "M4A1", "MP5", "M1014", "SPAS-12", "M60", "M249", "M24", "Barrett" };
 
 	public static void Install()
 	{

@@ -105,13 +105,14 @@ public class MissionTests
 	[Fact]
 	public void TheTutorialSupplyIsGrantedAndItsOkStartsTheFirstStage()
 	{
-		SupplyData supply = (SupplyData)GameManager.instance.GetArrSupply()[0];
 		int gp = GameManager.instance.Gp, grenades = GameManager.instance.Grenade, bullets = GameManager.instance.BlitTime;
 		Host.LoadScene("PopUpTotorial");
 		Host.Run(1);
-		Assert.Equal(gp + supply.m_iBonus_Gp, GameManager.instance.Gp);
-		Assert.Equal(grenades + supply.m_iBonus_Granade, GameManager.instance.Grenade);
-		Assert.Equal(bullets + supply.m_iBonus_Bullet, GameManager.instance.BlitTime);
+		// the popup grants what it says
+		Assert.Equal("GRENADE x2 / BULLET TIME x3", GameObject.Find("Text_Benefit").GetComponent<TextMesh>().text);
+		Assert.Equal(gp, GameManager.instance.Gp);
+		Assert.Equal(grenades + 2, GameManager.instance.Grenade);
+		Assert.Equal(bullets + 3, GameManager.instance.BlitTime);
 		Assert.True(Driver.Tap("Ok"));
 		Assert.Equal("Game1", Application.loadedLevelName);
 		Assert.Equal(1, GameManager.instance.Set);

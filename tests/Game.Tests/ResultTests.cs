@@ -22,6 +22,7 @@ public class ResultTests
 		Host.Run(1);
 	}
 
+	static string SupplyText(string name) { return GameObject.Find("PopUpSupply").transform.Find(name).GetComponent<TextMesh>().text; }
 	static ResultManagerScript Manager { get { return GameObject.Find("Result").GetComponent<ResultManagerScript>(); } }
 	static string Text(string path) { return GameObject.Find("Result").transform.Find(path).GetComponent<TextMesh>().text; }
 
@@ -52,6 +53,7 @@ public class ResultTests
 		Cleared(2, 10, 1, 0.5f);
 		List<string> popups = CloseEachPopup();
 		Assert.Contains("PopUpGrade", popups);
+		Assert.Equal("EXP +20% / DURABILITY +20%", GameObject.Find("PopUpGrade").transform.Find("Text_LvBenefit").GetComponent<TextMesh>().text);
 		Assert.Equal(4, PlayerPrefs.GetInt("AK-47Grade2"));
 		int gp = int.Parse(Text("Result_Back2/Text_NumGpPlus").TrimStart('+'));
 		Assert.True(gp > 0);
@@ -75,13 +77,30 @@ public class ResultTests
 		PlayerPrefs.SetInt("AK-47TotalKill", 45);
 		PlayerPrefs.SetInt("Exp", 95);
 		GameSetting.instance.OBJECTIVE_CLEAR = true;
-		int bullets = GameManager.instance.BlitTime;
+		int bullets = GameManager.instance.BlitTime, grenades = GameManager.instance.Grenade;
 		Cleared(30, 10, 10, 0);
 		List<string> seen = CloseEachPopup();
 		Assert.Equal(new[] { "PopUpObjective", "PopUpGrade", "PopUpSupply", "PopUpLevelUp", "PopUpSetComplete", "PopUpRate" }, seen);
-		Assert.Equal(bullets + 2, GameManager.instance.BlitTime);
+		// the first S grade's supply grants what its popup says
+		Assert.Equal("Set 1 grade S supplies", SupplyText("Text_Subtitle"));
+		Assert.Equal("GRENADE x1 / BULLET TIME x1", SupplyText("Text_Benefit"));
+		Assert.Equal(bullets + 1, GameManager.instance.BlitTime);
+		Assert.Equal(grenades + 1, GameManager.instance.Grenade);
 		Assert.Equal(1, PlayerPrefs.GetInt("Supply3"));
 		Assert.Equal(2000, GameManager.instance.ClearBonusGp(1, 1));
+	}
+
+	[Fact]
+	public void AStageClearSupplyGivesItsGpAlone()
+	{
+		int grenades = GameManager.instance.Grenade, bullets = GameManager.instance.BlitTime;
+		Cleared(5, 10, 1, 0.5f);
+		Assert.Contains("PopUpSupply", CloseEachPopup());
+		Assert.Equal("Stage 5 clear supplies", SupplyText("Text_Subtitle"));
+		Assert.Equal("1000 GP", SupplyText("Text_Benefit"));
+		Assert.Equal(int.Parse(Text("Result_Back2/Text_NumGpPlus").TrimStart('+')) + 1000, GameManager.instance.Gp);
+		Assert.Equal(grenades, GameManager.instance.Grenade);
+		Assert.Equal(bullets, GameManager.instance.BlitTime);
 	}
 
 	[Fact]

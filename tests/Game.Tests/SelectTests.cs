@@ -65,6 +65,34 @@ public class SelectTests
 	}
 
 	[Fact]
+	public void AnExpertGunOpensOnlyAfterAnotherGunOfItsSetHasPlayedStage20()
+	{
+		PlayerPrefs.SetInt("MP5Purchase", 1); // a gun of set 2 is owned: set 3's guns are for sale
+		World.Fresh(keepPrefs: true);
+		GameManager.instance.Gp = 20000;
+		Open();
+		ToSet(3);
+		Assert.True(Driver.Tap("SPAS-12"));
+		Assert.Equal("Play stage 20 with another gun of this set to unlock.", GameObject.Find("Text_Message").GetComponent<TextMesh>().text);
+		Assert.True(Driver.Tap("Ok"));
+
+		Assert.True(Driver.Tap("M1014"));
+		Host.Run(1);
+		Assert.True(Driver.Tap("UI_popup_unlock"));
+		Assert.True(GameManager.instance.GetGunData("M1014").Purchase);
+		Assert.Equal(12000, GameManager.instance.Gp);
+		Assert.True(Driver.Tap("UI_popup_WeaponInfo_quit"));
+		Assert.True(Driver.Tap("UI_popup_Weapon_quit"));
+		Host.Run(1);
+
+		GameManager.instance.SetStageGrade("M1014", 20, 0);
+		Assert.True(Driver.Tap("SPAS-12"));
+		Host.Run(1);
+		Assert.True(Driver.Tap("UI_popup_unlock"));
+		Assert.True(GameManager.instance.GetGunData("SPAS-12").Purchase);
+	}
+
+	[Fact]
 	public void PlayGoesToTheMissionAfterTheFirstWikiAndHellWaveToTheStage()
 	{
 		World.Reachable("Mission");

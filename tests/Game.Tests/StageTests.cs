@@ -27,6 +27,7 @@ public class StageTests
 	public void StageOneIsClearedWithHeadshotsAndItsKillsAreKept()
 	{
 		World.Reachable("Result");
+		GameManager.instance.TotalKill = 47;
 		StartStage(1, 1);
 		for (int i = 0; i < 3 && Application.loadedLevelName == "Game1"; i++)
 		{
@@ -39,7 +40,9 @@ public class StageTests
 		GameData data = GameManager.instance.m_DataGame;
 		Assert.Equal(3, data.iCountZombieKill);
 		Assert.True(data.iCountZombieHeadShot > 0);
-		Assert.Equal(3, GameManager.instance.TotalKill);
+		Assert.Equal(50, GameManager.instance.TotalKill);
+		// the set's first objective counts every kill: "Kill 50 zombies"
+		Assert.Equal(1, PlayerPrefs.GetInt("Objective1_1_1"));
 		Assert.Equal(data.iCountZombieHeadShot, GameManager.instance.TotalHeadShot);
 		Assert.True(data.m_fAccuracy > 0);
 	}
