@@ -77,7 +77,7 @@ public static class Common
 	{
 		GameObject bar = Obj("Bar", parent, 0, 290, 50);
 		Add<AudioSource>(bar);
-		Text("Text_NumMp", bar, null, -400, 0); Text("Text_Lv", bar, null, -300, 0); Text("Text_Lv2", bar, null, -300, -15);
+		Text("Text_NumMp", bar, null, -400, 0); Text("Text_Lv", bar, null, -300, 0).tag = "Local"; Text("Text_Lv2", bar, null, -300, -15).tag = "Local";
 		Text("Text_NumKill", bar, null, -200, 0); Text("Text_Set", bar, null, 0, 20);
 		Shown("UI_icon", bar, -340, 0); Shown("UI_bar_exp", bar, -300, -25).transform.localScale = new Vector3(100, 5, 1);
 		Button("UI_bar_stat", bar, 150, 0, 0, 80, 40); Shown("Touch1", bar, 150, 30);
@@ -89,6 +89,49 @@ public static class Common
 		m.m_objMedal = Medals("Medal", bar, 0, -10, 0);
 		m.m_sndSelect = Sound("Select");
 		return m;
+	}
+
+	/// <summary>The bar's stats and objectives popups, placed from the view's top-left corner.</summary>
+	public static void BarPopups(GameObject parent, SelectMenuScript bar)
+	{
+		GameObject corner = Obj("TopLeft", parent, -480, 320, 0);
+		bar.m_objMyInfo = MyInformation(corner, bar.gameObject);
+		bar.m_objObjective = Objectives(corner, bar.gameObject);
+	}
+
+	static GameObject MyInformation(GameObject parent, GameObject bar)
+	{
+		GameObject go = Obj("MyInformation", parent, 0, 500, 10);
+		Add<AudioSource>(go);
+		foreach (string n in new[] { "Text_Lv", "Text_LvBenefit", "Text_NumTotalKill", "Text_NumHellWaveBest", "Text_NumHeadShot", "Text_NumHeadShotCombo",
+			"Text_NumGunCollection", "Text_NumMissionPlayCount", "Text_NumTotalEarn", "Text_NumBossKill", "Text_RankTotalKill", "Text_RankHellWaveBest" })
+			Text(n, go, null, 0, 250 - 40 * go.transform.childCount);
+		Shown("UI_bar_exp", go, -100, 220).transform.localScale = new Vector3(100, 5, 1);
+		Shown("UI_icon", go, -200, 220);
+		Button("UI_popup_Info_quit", go, 380, 250); Button("UI_popup_LeaderBoard", go, 300, -250);
+		SelectMyInformationScript s = Add<SelectMyInformationScript>(go);
+		s.m_objBar = bar; s.m_sndSelect = Sound("Select");
+		return go;
+	}
+
+	static GameObject Objectives(GameObject parent, GameObject bar)
+	{
+		GameObject go = Obj("Objectives", parent, 0, 500, 10);
+		Add<AudioSource>(go);
+		Text("Text_Set", go, null, 0, 250); Text("Text_Complete", go, "ingame_complete", 0, 0);
+		GameObject contents = Obj("Contents", go);
+		Obj("MedalPosition", contents, -200, 100);
+		Text("Text_MedalBenefit", contents, null, 0, 150);
+		for (int i = 1; i <= 4; i++)
+		{
+			Text("Text_Objective" + i, contents, null, 0, 60 - 40 * i);
+			Add<Sprite>(Shown("ObjectiveCheck" + i, contents, -200, 60 - 40 * i));
+		}
+		Button("UI_popup_Objective_quit", go, 380, 250); Button("UI_popup_gamecenter", go, 300, -250);
+		SelectObjectiveScript s = Add<SelectObjectiveScript>(go);
+		s.m_objBar = bar; s.m_sndSelect = Sound("Select");
+		s.m_objMedalGroup = Medals("Medals", go, 0, -200, 0);
+		return go;
 	}
 
 	/// <summary>The message popup: Ok, or buy and Cancel when GP is short.</summary>

@@ -229,6 +229,7 @@ public static class GameScene
 		p.m_objMedalGroup = medals;
 		p.m_arrSound = new[] { Shown("SoundOff", sound), Shown("SoundOn", sound) };
 		p.m_objManager = GameObject.Find("Main Camera");
+		p.m_objControlOption = Common.Option(ui, uiCam).gameObject;
 		return p;
 	}
 
@@ -258,9 +259,9 @@ public static class GameScene
 		t.UiCamera = uiCam;
 		t.m_objMgrControl = player;
 		t.m_txtTurorial = text.GetComponent<ExText>();
-		t.m_sndTutorialStart = Sounds("TutorialStart", 2); t.m_sndTutorialMove = Sound("TutorialMove", 1);
+		t.m_sndTutorialStart = Sounds("TutorialStart", 4); t.m_sndTutorialMove = Sound("TutorialMove", 1);
 		t.m_sndTutorialShot = Sound("TutorialShot", 1); t.m_sndTutorialReload = Sound("TutorialReload", 1);
-		t.m_sndTutorialBlitTime = Sound("TutorialBlitTime", 1); t.m_sndTutorialFight = Sounds("TutorialFight", 2);
+		t.m_sndTutorialBlitTime = Sound("TutorialBlitTime", 1); t.m_sndTutorialFight = Sounds("TutorialFight", 3);
 		t.m_sndTutorialReaction = Sounds("TutorialReaction", 2);
 		return t;
 	}

@@ -48,6 +48,7 @@ public static class GunTools
 		s.m_objFire = Shown("SimFire", go, 0, 0, 1);
 		Anim(s.m_objFire, "Fire_02", 0.05f);
 		s.m_objControlWeaponPopUp = popup;
+		s.m_objControlOption = camera.transform.Find("Option").gameObject;
 		s.m_arrDecreaseShell = Sounds("Shell", 2);
 		return go;
 	}

@@ -1,4 +1,4 @@
-// Scene stand-in for "Mission" (the code loads it as "Mission" and as "mission"): the chosen gun, its level,
+// Scene stand-in for "mission" (the code loads it as "Mission" and as "mission"): the chosen gun, its level,
 // the set's thirty stage slots on three pages and the hell wave page, the bar and its popups. The camera shows
 // 480 x 320 units. Also "PopUpTotorial", the tutorial's supply popup. Blank.
 using UnityEngine;
@@ -8,7 +8,6 @@ public static class MissionScene
 {
 	public static void Install()
 	{
-		Host.Scene("Mission", Make);
 		Host.Scene("mission", Make);
 		Host.Scene("PopUpTotorial", Tutorial);
 	}
@@ -52,8 +51,10 @@ public static class MissionScene
 		m.m_objMissionCleared = Host.Asset(() => Slot("MissionCleared", true));
 		m.m_objLock = Host.Asset(() => Shown("Lock", null));
 		m.m_objSmallItem = Host.Asset(() => { GameObject s = Shown("SmallItem", null); Text("Text_ItemText", s); return s; });
-		bar.GetComponent<SelectMenuScript>().m_objMyInfo = Obj("MyInformation", null);
-		bar.GetComponent<SelectMenuScript>().m_objObjective = Obj("Objectives", null);
+		// the bar's stats and objectives, laid out as in Select and shown at half size
+		GameObject barPopups = Obj("BarPopups", camera);
+		Common.BarPopups(barPopups, bar.GetComponent<SelectMenuScript>());
+		barPopups.transform.localScale = new Vector3(0.5f, 0.5f, 1);
 	}
 
 	// a stage slot (tag MissionSlot): its number, and for a cleared one its grade

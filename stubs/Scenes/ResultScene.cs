@@ -16,7 +16,8 @@ public static class ResultScene
 		GameObject camera = MainCamera(320, 0, 0);
 		GameObject panel = Obj("Result", camera, 0, 0, 50);
 		Add<AudioSource>(panel);
-		Anim(panel, "UI_result", 1.0f, "UI_result_default", 0.1f);
+		// the panel's clip starts the GP total's count as it ends
+		Event(Anim(panel, "UI_result", 1.0f, "UI_result_default", 0.1f), "UI_result", 1.0f, "StartGaugeAnimation");
 		GameObject left = Obj("Result_Back1", panel, -240, 0);
 		foreach (string n in new[] { "Text_NumKills", "Text_NumCombo", "Text_NumDamageTaken", "Text_Lv" })
 			Text(n, left, null, 0, 150 - 40 * left.transform.childCount);

@@ -51,10 +51,7 @@ public static class SelectScene
 		GameObject medal = Common.MedalPopup(camera).gameObject;
 		GameObject option = Common.Option(camera, cam).gameObject;
 		UiObjectiveScript objective = GameScene.Objective(camera);
-		// the stats and objectives popups are placed from the view's top-left corner
-		GameObject corner = Obj("TopLeft", camera, -480, 320, 0);
-		bar.m_objMyInfo = MyInformation(corner, bar.gameObject);
-		bar.m_objObjective = Objectives(corner, bar.gameObject);
+		Common.BarPopups(camera, bar);
 		GameObject gunPopup = GunPopup(camera, camera, bar.gameObject, message, cam);
 
 		SelectManagerScript manager = Add<SelectManagerScript>(camera);
@@ -114,45 +111,10 @@ public static class SelectScene
 		Text("Text_NumGp", info, null, 20, 0);
 		GameObject difficulty = Obj("Difficulty", info, 0, -20);
 		for (int i = 1; i <= 4; i++) Shown("Difficulty" + i, difficulty);
-		Text("Text_Difficulty", difficulty);
+		Text("Text_Difficulty", difficulty).tag = "Local";
 		SelectGunScript s = Add<SelectGunScript>(icon);
 		s.m_sndSelect = Sound("Select");
 		s.m_vDecalMoveGun = new Vector3(0, 60, 0);
-	}
-
-	static GameObject MyInformation(GameObject camera, GameObject bar)
-	{
-		GameObject go = Obj("MyInformation", camera, 0, 500, 10);
-		Add<AudioSource>(go);
-		foreach (string n in new[] { "Text_Lv", "Text_LvBenefit", "Text_NumTotalKill", "Text_NumHellWaveBest", "Text_NumHeadShot", "Text_NumHeadShotCombo",
-			"Text_NumGunCollection", "Text_NumMissionPlayCount", "Text_NumTotalEarn", "Text_NumBossKill", "Text_RankTotalKill", "Text_RankHellWaveBest" })
-			Text(n, go, null, 0, 250 - 40 * go.transform.childCount);
-		Shown("UI_bar_exp", go, -100, 220).transform.localScale = new Vector3(100, 5, 1);
-		Shown("UI_icon", go, -200, 220);
-		Button("UI_popup_Info_quit", go, 380, 250); Button("UI_popup_LeaderBoard", go, 300, -250);
-		SelectMyInformationScript s = Add<SelectMyInformationScript>(go);
-		s.m_objBar = bar; s.m_sndSelect = Sound("Select");
-		return go;
-	}
-
-	static GameObject Objectives(GameObject camera, GameObject bar)
-	{
-		GameObject go = Obj("Objectives", camera, 0, 500, 10);
-		Add<AudioSource>(go);
-		Text("Text_Set", go, null, 0, 250); Text("Text_Complete", go, "ingame_complete", 0, 0);
-		GameObject contents = Obj("Contents", go);
-		Obj("MedalPosition", contents, -200, 100);
-		Text("Text_MedalBenefit", contents, null, 0, 150);
-		for (int i = 1; i <= 4; i++)
-		{
-			Text("Text_Objective" + i, contents, null, 0, 60 - 40 * i);
-			Add<Sprite>(Shown("ObjectiveCheck" + i, contents, -200, 60 - 40 * i));
-		}
-		Button("UI_popup_Objective_quit", go, 380, 250); Button("UI_popup_gamecenter", go, 300, -250);
-		SelectObjectiveScript s = Add<SelectObjectiveScript>(go);
-		s.m_objBar = bar; s.m_sndSelect = Sound("Select");
-		s.m_objMedalGroup = Common.Medals("Medals", go, 0, -200, 0);
-		return go;
 	}
 
 	// the gun popup: the gun's numbers, buy or play, and the wiki, paint and shooting range tools
@@ -175,7 +137,7 @@ public static class SelectScene
 		Text("Text_NumMp", buy, null, 0, 40);
 		Button("UI_popup_unlock", buy, 0, 0, 0, 120, 50);
 		GameObject play = Obj("Play", go, 250, -220);
-		Text("Text_Difficulty", play, null, 0, 40);
+		Text("Text_Difficulty", play, null, 0, 40).tag = "Local";
 		GameObject playButton = Button("UI_popup_play", play, 0, 0, 0, 120, 50);
 		Anim(playButton, "UI_popup_play", 1.0f).wrapMode = WrapMode.Loop;
 		Shown("UI_popup_glow", playButton);

@@ -9,7 +9,6 @@ public static class StoreScene
 	public static void Install()
 	{
 		Host.Scene("store", Make);
-		Host.Scene("Store", Make);
 	}
 
 	static void Make()

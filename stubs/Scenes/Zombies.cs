@@ -57,7 +57,8 @@ public static class Zombies
 	/// <summary>A boss: a big zombie with its weak point, the zombies it calls and its sounds; its clips are blank.</summary>
 	static GameObject Boss<T>(string name) where T : ZombieScript
 	{
-		GameObject go = Make<T>(name, ZOMBIE_MOVE.MOVE_BASE, 1000);
+		// a boss moves itself (its SetSpeed is empty): no move kind, so it gets no move script
+		GameObject go = Make<T>(name, (ZOMBIE_MOVE)(-1), 1000);
 		go.transform.localScale = new Vector3(2, 2, 2);
 		T b = go.GetComponent<T>();
 		System.Type t = typeof(T);
@@ -74,6 +75,7 @@ public static class Zombies
 		return Host.Asset(() =>
 		{
 			GameObject w = Shown("WeakPoint", null);
+			w.tag = "EnemyHead"; // a shot on it is a shot on the boss's head
 			Add<BoxCollider>(w).size = new Vector3(0.6f, 0.6f, 0.6f);
 			for (int i = 1; i <= 4; i++) Shown("Timer" + i, w);
 			return w;

@@ -150,6 +150,7 @@ namespace UnityEngine
 		// ---- scenes -----------------------------------------------------------------------------
 		internal static void LoadLevelNow(string name)
 		{
+			name = Host.SceneName(name);
 			foreach (GameObject go in s_Objects.ToArray())
 				if (!go.m_Destroyed && go.transform.parent == null && !go.m_DontDestroy) DestroyNow(go);
 			s_Objects.RemoveAll(g => g.m_Destroyed);

@@ -10,7 +10,9 @@ namespace UnityEngine
 {
 	public static class Host
 	{
-		internal static readonly Dictionary<string, Action> s_Scenes = new Dictionary<string, Action>();
+		/// <summary>Scenes by name: a name is found as the code spells it either way (the player loads "Mission" and
+		/// "mission" alike); the name registered first is the scene's name.</summary>
+		internal static readonly Dictionary<string, Action> s_Scenes = new Dictionary<string, Action>(StringComparer.OrdinalIgnoreCase);
 		internal static readonly Dictionary<string, Func<GameObject>> s_Prefabs = new Dictionary<string, Func<GameObject>>();
 
 		/// <summary>One frame's time, as the host steps frames.</summary>
@@ -65,6 +67,12 @@ namespace UnityEngine
 			Engine.LoadLevelNow(name);
 		}
 		public static bool HasScene(string name) { return s_Scenes.ContainsKey(name); }
+		internal static string SceneName(string name)
+		{
+			foreach (string registered in s_Scenes.Keys)
+				if (string.Equals(registered, name, StringComparison.OrdinalIgnoreCase)) return registered;
+			return name;
+		}
 		/// <summary>Every object of the scene (and kept ones), active or not, in the order made.</summary>
 		public static List<GameObject> Objects() { return Engine.SceneObjects(); }
 		internal static void OnSceneLoaded(string name)

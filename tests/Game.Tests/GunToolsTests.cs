@@ -21,7 +21,7 @@ public class GunToolsTests
 	[Fact]
 	public void TheWikiShowsTheGunsRecordScrollsAndMarksTheFirstView()
 	{
-		World.Reachable("Mission");
+		World.Reachable("mission");
 		OpenGun("AK-47");
 		Assert.True(Driver.Tap("UI_popup_Weapon_info"));
 		Transform control = GameObject.Find("WeaponInfo").transform.Find("Control");
@@ -81,6 +81,13 @@ public class GunToolsTests
 		Host.Acceleration(new Vector3(1.5f, 0, 0)); Host.Step();
 		Host.Acceleration(Vector3.zero); Host.Run(0.2f);
 		Assert.Equal(9, Shells());
+
+		// the options open over the range and hand it back
+		SimControlScript range = GameObject.Find("SimControl").GetComponent<SimControlScript>();
+		Assert.True(Driver.Tap("UI_sim_option"));
+		Assert.False(range.enabled);
+		Assert.True(Driver.Tap("UI_popup_quit"));
+		Assert.True(range.enabled);
 		Assert.True(Driver.Tap("UI_sim_back"));
 		Assert.Equal(0, Shells());
 	}
@@ -88,7 +95,7 @@ public class GunToolsTests
 	[Fact]
 	public void TheSimSceneMenuSetsTheColourAndModeAndItsButtonsLeave()
 	{
-		World.Reachable("Mission");
+		World.Reachable("mission");
 		Host.LoadScene("Sim");
 		Host.Run(1);
 		Assert.Equal(10, Shells());
@@ -113,7 +120,7 @@ public class GunToolsTests
 
 		Assert.True(Driver.Tap("UI_sim_mission"));
 		Host.Run(0.5f);
-		Assert.Equal("Mission", Application.loadedLevelName);
+		Assert.Equal("mission", Application.loadedLevelName);
 		Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors));
 	}
 }

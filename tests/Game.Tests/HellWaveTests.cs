@@ -58,6 +58,19 @@ public class HellWaveTests
 	}
 
 	[Fact]
+	public void TheFirstBossOpensItsWeakPointAndFallsToGrenadesThrownAtIt()
+	{
+		World.Reachable("Result");
+		GameManager.instance.Set = 1;
+		GameManager.instance.Stage = 10;
+		GameManager.instance.Grenade = 50;
+		Host.LoadScene("Game1");
+		Host.Run(4);
+		for (int i = 0; i < 40 && Application.loadedLevelName == "Game1"; i++) { Driver.Press(KeyCode.B); Host.Run(1); }
+		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "Result", 5));
+	}
+
+	[Fact]
 	public void ArmoredZombiesNeedIronBulletsAndADogsDeathCountsAsAHeadshot()
 	{
 		GameManager.instance.Stage = 2;

@@ -35,7 +35,7 @@ public class MissionTests
 		Assert.Equal("MissionCleared(Clone)", Slot(1).name);
 
 		Assert.True(TapSlot(3));
-		Assert.Equal("Mission", Application.loadedLevelName);
+		Assert.Equal("mission", Application.loadedLevelName);
 		Transform camera = Camera.main.transform;
 		Driver.Drag("Text_WeaponName", -300, 0); Host.Run(1);
 		Assert.Equal(240f + 480, camera.position.x);
@@ -50,7 +50,7 @@ public class MissionTests
 	[Fact]
 	public void HellWaveQuitEscapeAndTheStoreLeaveTheMission()
 	{
-		World.Reachable("Select"); World.Reachable("Store");
+		World.Reachable("Select"); World.Reachable("store");
 		GameManager.instance.MissionPlayCount = 2;
 		GameManager.instance.HellWaveMaxKill = 12;
 		Host.LoadScene("Mission");
@@ -73,7 +73,28 @@ public class MissionTests
 		Host.LoadScene("Mission"); Host.Run(1);
 		Assert.True(Driver.Tap("UI_bar_store"));
 		Host.Run(0.5f);
-		Assert.Equal("Store", Application.loadedLevelName);
+		Assert.Equal("store", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void TheBarsStatsAndObjectivesOpenAndHandTheBarBack()
+	{
+		World.Reachable("Select");
+		Host.LoadScene("Mission");
+		Host.Run(1);
+		SelectMenuScript bar = GameObject.Find("Bar").GetComponent<SelectMenuScript>();
+		Assert.True(Driver.Tap("UI_bar_stat"));
+		Assert.False(bar.enabled);
+		Assert.Equal("1", GameObject.Find("MyInformation").transform.Find("Text_NumMissionPlayCount").GetComponent<TextMesh>().text);
+		Assert.True(Driver.Tap("UI_popup_Info_quit"));
+		Assert.True(bar.enabled);
+		Assert.True(Driver.Tap("UI_bar_set"));
+		Assert.Equal("SET 1", GameObject.Find("Objectives").transform.Find("Text_Set").GetComponent<TextMesh>().text);
+		Assert.True(Driver.Tap("UI_popup_Objective_quit"));
+		Assert.True(bar.enabled);
+		Assert.True(Driver.Tap("UI_mission_quit"));
+		Host.Run(0.5f);
+		Assert.Equal("Select", Application.loadedLevelName);
 	}
 
 	[Fact]
@@ -85,7 +106,8 @@ public class MissionTests
 		Assert.Equal("Game1", Application.loadedLevelName);
 		Assert.Equal(0, GameManager.instance.Stage);
 		TutorialScript tutorial = GameObject.Find("Tutorial").GetComponent<TutorialScript>();
-		Assert.True(Host.RunUntil(() => tutorial.m_eState == TUTORIAL.TUTORIAL_MOVELEFT, 15));
+		Assert.True(Host.RunUntil(() => GameObject.Find("txtTutorial").GetComponent<TextMesh>().text == "Let's begin.", 15));
+		Assert.True(Host.RunUntil(() => tutorial.m_eState == TUTORIAL.TUTORIAL_MOVELEFT, 5));
 		Driver.Drag("txtTutorial", -300, 0);
 		Assert.True(Host.RunUntil(() => tutorial.m_eState == TUTORIAL.TUTORIAL_SHOT, 5));
 		// each wave shot down brings the next lesson

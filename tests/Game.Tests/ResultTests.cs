@@ -58,6 +58,9 @@ public class ResultTests
 		int gp = int.Parse(Text("Result_Back2/Text_NumGpPlus").TrimStart('+'));
 		Assert.True(gp > 0);
 		Assert.Equal(gp, GameManager.instance.Gp);
+		// the panel's clip, played as the last popup closes, counts the total up
+		Host.Run(1.1f);
+		Assert.Equal(gp.ToString(), Text("Result_Back2/Text_NumGp"));
 		Assert.Equal(gp, GameManager.instance.TotalEarn);
 		Assert.True(GameManager.instance.UserExp > 95);
 

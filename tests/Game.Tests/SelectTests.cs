@@ -95,7 +95,7 @@ public class SelectTests
 	[Fact]
 	public void PlayGoesToTheMissionAfterTheFirstWikiAndHellWaveToTheStage()
 	{
-		World.Reachable("Mission");
+		World.Reachable("mission");
 		Open();
 		ToSet(1);
 		Driver.Tap("AK-47");
@@ -104,7 +104,7 @@ public class SelectTests
 		Assert.Equal("AK-47", GameObject.Find("WeaponInfo").transform.Find("Control/Text_WeaponName").GetComponent<TextMesh>().text);
 		Assert.True(Driver.Tap("UI_popup_WeaponInfo_quit"));
 		Host.Run(0.5f);
-		Assert.Equal("Mission", Application.loadedLevelName);
+		Assert.Equal("mission", Application.loadedLevelName);
 		Assert.Equal("AK-47", GameManager.instance.strGun);
 
 		// every stage cleared: the hell wave opens
@@ -160,6 +160,9 @@ public class SelectTests
 		Assert.True(Driver.Tap("title_option"));
 		Assert.True(Driver.Tap("UI_popup_Language"));
 		Assert.Equal("켜기", GameObject.Find("UI_popup_SoundOn2").GetComponent<TextMesh>().text);
+		// texts keyed at run time switch too: the bar's level name, the guns' difficulty
+		Assert.Equal("훈련병", GameObject.Find("Bar").transform.Find("Text_Lv").GetComponent<TextMesh>().text);
+		Assert.Equal("노멀", GameObject.Find("AK-47_GunInfoBar").transform.Find("Difficulty/Text_Difficulty").GetComponent<TextMesh>().text);
 		Assert.True(Driver.Tap("UI_popup_tab32"));
 		float sensitivity = GameManager.instance.optionData.GameSensitivity;
 		Assert.True(Driver.Drag("UI_popup_scrollbar_Control", 60, 0));
@@ -177,7 +180,7 @@ public class SelectTests
 	[Fact]
 	public void HintsShowUntilUsedTheStoreOpensAndEscapeQuitsOnYes()
 	{
-		World.Reachable("Store");
+		World.Reachable("store");
 		Open();
 		ToSet(1);
 		Transform bar = GameObject.Find("Bar").transform;
@@ -195,7 +198,7 @@ public class SelectTests
 
 		Assert.True(Driver.Tap("UI_bar_store"));
 		Host.Run(0.5f);
-		Assert.Equal("Store", Application.loadedLevelName);
+		Assert.Equal("store", Application.loadedLevelName);
 		Assert.Equal(1, PlayerPrefs.GetInt("INDICATE_STORE"));
 	}
 

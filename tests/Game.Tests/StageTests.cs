@@ -87,11 +87,17 @@ public class StageTests
 	[Fact]
 	public void PauseStopsTimeAndItsButtonsResumeRestartAndLeave()
 	{
-		World.Reachable("Mission");
+		World.Reachable("mission");
 		StartStage(1, 2);
 		Driver.Press(KeyCode.P);
 		Assert.Equal(0f, Time.timeScale);
 		Assert.False(Player().enabled);
+		// the options open over the pause screen and hand it back
+		PauseScript pause = GameObject.Find("Pause").GetComponent<PauseScript>();
+		Assert.True(Driver.Tap("UI_pause_option"));
+		Assert.False(pause.enabled);
+		Assert.True(Driver.Tap("UI_popup_quit"));
+		Assert.True(pause.enabled);
 		Driver.Tap("UI_pause_resume");
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(Player().enabled);
@@ -102,6 +108,8 @@ public class StageTests
 
 		Driver.Press(KeyCode.P);
 		Driver.Tap("UI_pause_mission");
-		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "Mission", 2));
+		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "mission", 2));
+		Host.Run(0.5f);
+		Assert.Equal("SET 1", GameObject.Find("Bar").transform.Find("Text_Set").GetComponent<TextMesh>().text);
 	}
 }
