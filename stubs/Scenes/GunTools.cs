@@ -5,9 +5,9 @@ using static Build;
 
 public static class GunTools
 {
-	public static GameObject WeaponInfo(GameObject camera)
+	public static GameObject WeaponInfo(GameObject view)
 	{
-		GameObject go = Obj("WeaponInfo", camera, 0, 2000, 50);
+		GameObject go = Obj("WeaponInfo", view, 0, 2000, 50);
 		Add<AudioSource>(go);
 		GameObject control = Obj("Control", go);
 		// the name leaving the view above starts the scroll again from below, the contents' end does the same
@@ -36,7 +36,7 @@ public static class GunTools
 		return go;
 	}
 
-	public static GameObject Sim(GameObject popup, GameObject camera, Camera cam)
+	public static GameObject Sim(GameObject popup, GameObject view, Camera cam)
 	{
 		GameObject go = Obj("SimControl", popup, 0, 0, -10);
 		Add<AudioSource>(go);
@@ -48,7 +48,7 @@ public static class GunTools
 		s.m_objFire = Shown("SimFire", go, 0, 0, 1);
 		Anim(s.m_objFire, "Fire_02", 0.05f);
 		s.m_objControlWeaponPopUp = popup;
-		s.m_objControlOption = camera.transform.Find("Option").gameObject;
+		s.m_objControlOption = view.transform.Find("Option").gameObject;
 		s.m_arrDecreaseShell = Sounds("Shell", 2);
 		return go;
 	}

@@ -1,6 +1,7 @@
 // Scene stand-in for "Select", the first scene: the title page and the five set pages the 2D camera slides over,
 // the bottom bar, the gun popup with its tools, the stats, objectives, option, message and medal popups.
-// Blank: the objects, colliders and fields the scripts look up. One screen point is one unit of the 2D camera.
+// Blank: the objects, colliders and fields the scripts look up. The 2D camera shows 480 x 320 units, one page
+// (GameSetting.SCREEN_WIDTH); what rides on it is laid out in the 960 x 640 screen points and shown at half size.
 using System.Collections.Generic;
 using UnityEngine;
 using static Build;
@@ -12,10 +13,11 @@ public static class SelectScene
 	static void Make()
 	{
 		// the 2D camera: the page the player looks at; its children stay on screen
-		Camera cam = Cam("2D Camera", null, true, 320, 240, -160, -100);
+		Camera cam = Cam("2D Camera", null, true, 160, 240, -160, -100);
 		GameObject camera = cam.gameObject;
 		camera.tag = "MainCamera";
 		// its scripts come last: the popups' own Start runs before the manager's (which may open one)
+		GameObject view = Obj("View", camera);
 
 		// pages: 0 the title, 1..5 the sets
 		GameObject title = Page(0);
@@ -23,10 +25,10 @@ public static class SelectScene
 		Shown("title_backa", t); Shown("title_backb", t);
 		string[] buttons = { "title_store", "title_stats", "title_option", "title_achievements", "title_leaderboards", "title_sound_off",
 			"title_Facebook", "title_FeedBack", "title_Editor", "title_Editor2", "Like", "Rate" };
-		for (int i = 0; i < buttons.Length; i++) Button(buttons[i], title, 0 + 80 * (i % 6), -60 - 60 * (i / 6), 5, 70, 40);
+		for (int i = 0; i < buttons.Length; i++) Button(buttons[i], title, 40 + 80 * (i % 6), -60 - 60 * (i / 6), 5, 70, 40);
 		GameObject sound = GameObject.Find("title_sound_off") ?? title.transform.Find("title_sound_off").gameObject;
 		GameObject[] soundSwitch = { Shown("SoundOff", sound), Shown("SoundOn", sound) };
-		GameObject like = Button("FacebookLike", title, 400, 100, 5);
+		GameObject like = Button("FacebookLike", title, 420, -220, 5);
 		Add<FacebookLikeScript>(like);
 		GameObject[] pages = new GameObject[6];
 		for (int set = 1; set <= 5; set++)
@@ -39,20 +41,21 @@ public static class SelectScene
 		UpdatePage(6);
 
 		// the bottom bar and its set scroll
-		SelectMenuScript bar = Common.Bar(camera, camera);
-		GameObject scroll = Obj("BarScroll", camera, 0, -240, 50);
+		SelectMenuScript bar = Common.Bar(view, camera);
+		GameObject scroll = Obj("BarScroll", view, 0, -240, 50);
 		BarScrollScript bs = Add<BarScrollScript>(scroll);
 		List<GameObject> texts = new List<GameObject>(), bars = new List<GameObject>();
 		for (int i = 0; i <= 6; i++) { texts.Add(Text("Text_Scroll" + i, scroll, null, -150 + 50 * i)); bars.Add(Shown("Bar_Scroll" + i, scroll, -150 + 50 * i, -10)); }
 		bs.m_arrTextScroll = texts.ToArray(); bs.m_arrOnBarScroll = bars.ToArray();
 
 		// popups
-		PopUpScript message = Common.Message(camera);
-		GameObject medal = Common.MedalPopup(camera).gameObject;
-		GameObject option = Common.Option(camera, cam).gameObject;
-		UiObjectiveScript objective = GameScene.Objective(camera);
-		Common.BarPopups(camera, bar);
-		GameObject gunPopup = GunPopup(camera, camera, bar.gameObject, message, cam);
+		PopUpScript message = Common.Message(view);
+		GameObject medal = Common.MedalPopup(view).gameObject;
+		GameObject option = Common.Option(view, cam).gameObject;
+		UiObjectiveScript objective = GameScene.Objective(view);
+		Common.BarPopups(view, bar);
+		GameObject gunPopup = GunPopup(view, camera, bar.gameObject, message, cam);
+		view.transform.localScale = new Vector3(0.5f, 0.5f, 1);
 
 		SelectManagerScript manager = Add<SelectManagerScript>(camera);
 		manager.m_sPopUpMessage = message; manager.m_objPopUpMedal = medal; manager.m_objOption = option;
@@ -61,8 +64,8 @@ public static class SelectScene
 		manager.m_objPopUpGunInfo = gunPopup;
 		manager.m_objControlWeaponPopUp = gunPopup;
 		manager.MovingTime = 0.3f;
-		manager.MaxDeltaMoveX = 960;
-		manager.m_fTouchMove = 100;
+		manager.MaxDeltaMoveX = 480;
+		manager.m_fTouchMove = 50;
 		manager.m_sndSelect = Sound("Select");
 		SelectStartScript start = Add<SelectStartScript>(camera);
 		start.enabled = false;
@@ -77,7 +80,7 @@ public static class SelectScene
 		Add<Sprite>(Shown("back", page, 240, -160, 60)).color = Color.white;
 		if (set > 0)
 		{
-			GameObject gp = Obj("GpBonus", page, 240, 100, 20);
+			GameObject gp = Obj("GpBonus", page, 240, -40, 20);
 			Text("Text_Gp", gp); Text("Text_GpBonus", gp, null, 0, -20);
 		}
 		PageScript p = Add<PageScript>(page);
@@ -118,9 +121,9 @@ public static class SelectScene
 	}
 
 	// the gun popup: the gun's numbers, buy or play, and the wiki, paint and shooting range tools
-	static GameObject GunPopup(GameObject camera, GameObject manager, GameObject bar, PopUpScript message, Camera cam)
+	static GameObject GunPopup(GameObject view, GameObject manager, GameObject bar, PopUpScript message, Camera cam)
 	{
-		GameObject go = Obj("GunPopup", camera, 0, 400, 20);
+		GameObject go = Obj("GunPopup", view, 0, 400, 20);
 		Add<AudioSource>(go);
 		Text("Text_NumUserMp", go, null, -350, 280);
 		Button("UI_popup_Weapon_quit", go, 400, 280);
@@ -146,9 +149,9 @@ public static class SelectScene
 		SelectGunInformationScript s = Add<SelectGunInformationScript>(go);
 		s.m_objBar = bar; s.m_sPopUpMessage = message; s.m_objManager = manager;
 		s.m_objControlBarInfo = barInfo; s.m_objControlDefault = def; s.m_objControlBuy = buy; s.m_objControlPlay = play;
-		s.m_objControlWeaonInfo = GunTools.WeaponInfo(camera);
+		s.m_objControlWeaonInfo = GunTools.WeaponInfo(view);
 		s.m_objControlDecal = GunTools.Decal(go);
-		s.m_objControlSim = GunTools.Sim(go, camera, cam);
+		s.m_objControlSim = GunTools.Sim(go, view, cam);
 		s.m_sndSelect = Sound("Select");
 		return go;
 	}

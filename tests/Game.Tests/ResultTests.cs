@@ -91,6 +91,14 @@ public class ResultTests
 		Assert.Equal(grenades + 1, GameManager.instance.Grenade);
 		Assert.Equal(1, PlayerPrefs.GetInt("Supply3"));
 		Assert.Equal(2000, GameManager.instance.ClearBonusGp(1, 1));
+
+		// the first clear of stage 30 opened the next set: the mission says so, and its Ok goes on
+		Driver.Press(KeyCode.Escape);
+		Host.Run(1);
+		Assert.Equal("mission", Application.loadedLevelName);
+		Assert.Equal("Now, You can play 2 set", GameObject.Find("Text_Message").GetComponent<TextMesh>().text);
+		Assert.True(Driver.Tap("Ok"));
+		Assert.True(GameObject.Find("Bar").GetComponent<SelectMenuScript>().enabled);
 	}
 
 	[Fact]

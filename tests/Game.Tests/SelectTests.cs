@@ -15,6 +15,12 @@ public class SelectTests
 		Host.Run(2);
 	}
 
+	static bool BarShown()
+	{
+		Camera cam; Vector3 point;
+		return Driver.ScreenPoint(GameObject.Find("UI_bar_set"), out cam, out point);
+	}
+
 	static void ToSet(int set)
 	{
 		for (int i = 0; i < set; i++) { Driver.Drag("back", -600, 0); Host.Run(1); }
@@ -29,13 +35,27 @@ public class SelectTests
 		Host.Run(2);
 		Assert.Equal(240f, Camera2D.position.x);
 		Assert.True(GameManager.instance.StartSelect);
+		Assert.False(BarShown());
 
-		ToSet(2);
-		Assert.Equal(240f + 2 * 960, Camera2D.position.x);
-		Assert.Equal(2, GameManager.instance.m_iObjective);
-		Driver.Drag("back", 600, 0); Host.Run(1);
-		Driver.Drag("back", 600, 0); Host.Run(1);
+		// a page is 480 wide: the top bar shows on each set's page, not on the title's or the last one
+		for (int set = 1; set <= 5; set++)
+		{
+			ToSet(1);
+			Assert.Equal(240f + set * 480, Camera2D.position.x);
+			Assert.Equal(set, GameManager.instance.m_iObjective);
+			Assert.True(BarShown());
+		}
+		ToSet(1);
+		Assert.False(BarShown());
+		// a swipe past the last page comes back to it
+		Driver.Drag("back_black", -300, 0); Host.Run(1);
+		Assert.Equal(240f + 6 * 480, Camera2D.position.x);
+		Driver.Drag("back_black", 300, 0); Host.Run(1);
+		Assert.Equal(240f + 5 * 480, Camera2D.position.x);
+		Assert.Equal("SET 5", GameObject.Find("Bar").transform.Find("Text_Set").GetComponent<TextMesh>().text);
+		for (int i = 0; i < 6; i++) { Driver.Drag("back", 300, 0); Host.Run(1); }
 		Assert.Equal(240f, Camera2D.position.x);
+		Assert.False(BarShown());
 
 		Assert.True(Driver.Tap("title_sound_off"));
 		Assert.Equal(0, PlayerPrefs.GetInt("SoundOnOFF", 1));
@@ -110,7 +130,7 @@ public class SelectTests
 		// every stage cleared: the hell wave opens
 		for (int i = 1; i <= 30; i++) PlayerPrefs.SetInt("AK-47Grade" + i, 4);
 		Open();
-		Assert.Equal(240f + 960, Camera2D.position.x);
+		Assert.Equal(240f + 480, Camera2D.position.x);
 		Driver.Tap("AK-47");
 		Host.Run(1);
 		Assert.True(Driver.Tap("UI_popup_hell"));
@@ -124,7 +144,11 @@ public class SelectTests
 	{
 		GameManager.instance.TotalKill = 42;
 		Open();
-		LeaderBoardManager.instance.ReportScore("1016397", 42);
+		// a stage played and left: the game reports the total kills
+		GameManager.instance.Stage = 2;
+		Host.LoadScene("Game1");
+		Host.Run(4);
+		Open();
 		Assert.True(Driver.Tap("title_stats"));
 		Host.Run(0.5f);
 		Transform stats = GameObject.Find("MyInformation").transform;

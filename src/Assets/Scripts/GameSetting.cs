@@ -8,7 +8,7 @@ public class GameSetting
 	private static GameSetting s_Instance = null;
 
 	// 선택 화면 한 페이지의 폭
-	public const float SCREEN_WIDTH = 960.0f;
+	public const float SCREEN_WIDTH = 480.0f;
 
 	// 이전 씬 (상점의 나가기가 돌아가는 곳)
 	public string S_PRESCENE = "Select";

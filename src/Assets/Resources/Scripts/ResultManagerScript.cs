@@ -161,6 +161,7 @@ public class ResultManagerScript : MonoBehaviour {
 		if(iSaveGrade < m_iGrade) {
 			if(iSaveGrade == -1 && GameManager.instance.Stage == 30) {
 				SetComplete();
+				MissionManagerScript.m_bMissionCompletePopUp = true;
 			}
 			
 			iSaveGrade = m_iGrade;

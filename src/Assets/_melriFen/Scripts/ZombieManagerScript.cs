@@ -447,7 +447,7 @@ public class ZombieManagerScript : MonoBehaviour {
 
         GameManager.instance.TotalHeadShot = m_iTotalHeadShot;
 
-		LeaderBoardManager.instance.ReportScore("YOUR_TOTAL_KILL_LEADERBOARD_ID",GameManager.instance.TotalKill);
+		LeaderBoardManager.instance.ReportScore("1016397",GameManager.instance.TotalKill);
 
 
 		GameSetting.instance.S_PRESCENE = "Game1";
