@@ -10,15 +10,6 @@ public class GlowEffect : MonoBehaviour
 	public Color glowTint = new Color(1, 1, 1, 0);
 }
 
-public class BlurEffect : MonoBehaviour
-{
-	public int iterations = 3;
-	public float blurSpread = 0.6f;
-}
+public class BlurEffect : MonoBehaviour { }
 
-public class TwirlEffect : MonoBehaviour
-{
-	public Vector2 radius = new Vector2(0.3f, 0.3f);
-	public float angle = 50;
-	public Vector2 center = new Vector2(0.5f, 0.5f);
-}
+public class TwirlEffect : MonoBehaviour { }

@@ -3,7 +3,6 @@
 // written to the log; the host answers an alert. Billing never charges anyone: a purchase answers failed
 // (unpaid); only a test's own call (internal, reached from the tests) makes it answer paid.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 public static class EtceteraAndroid
@@ -35,16 +34,13 @@ public static class EtceteraAndroidManager
 public static class TwitterAndroid
 {
 	static bool s_LoggedIn;
-	public static readonly List<string> Posts = new List<string>();
 
 	public static bool isLoggedIn() { return s_LoggedIn; }
 	/// <summary>The sign-in dialog: the player signs in.</summary>
 	public static void showLoginDialog() { Debug.Log("[Twitter] login dialog"); s_LoggedIn = true; }
-	public static void logout() { s_LoggedIn = false; }
 	public static void postUpdate(string update)
 	{
 		if (!s_LoggedIn) { Debug.Log("[Twitter] not logged in: " + update); return; }
-		Posts.Add(update);
 		Debug.Log("[Twitter] posted: " + update);
 		if (TwitterAndroidManager.requestSucceededEvent != null) TwitterAndroidManager.requestSucceededEvent(update);
 	}
@@ -57,11 +53,9 @@ public static class TwitterAndroidManager
 
 public static class FacebookAndroid
 {
-	public static readonly List<string> Posts = new List<string>();
 	/// <summary>The feed dialog: the player signs in within it and posts.</summary>
 	public static void showPostMessageDialogWithOptions(string link, string name, string picture, string caption)
 	{
-		Posts.Add(name);
 		Debug.Log("[Facebook] posted: " + name + " " + caption + " " + link);
 		if (FacebookAndroidManager.dialogDidSucceedEvent != null) FacebookAndroidManager.dialogDidSucceedEvent();
 	}

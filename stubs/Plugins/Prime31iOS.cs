@@ -19,10 +19,8 @@ public static class SocialNetworkingManager
 public class GameCenterScore
 {
 	public string category;
-	public string playerId;
 	public long value;
 	public int rank;
-	public string formattedValue { get { return value.ToString(); } }
 }
 
 public static class GameCenterBinding
@@ -52,7 +50,7 @@ public static class GameCenterBinding
 		List<GameCenterScore> list = new List<GameCenterScore>();
 		long v;
 		if (s_Scores.TryGetValue(leaderboardId, out v))
-			list.Add(new GameCenterScore { category = leaderboardId, playerId = playerId, value = v, rank = 1 });
+			list.Add(new GameCenterScore { category = leaderboardId, value = v, rank = 1 });
 		if (GameCenterManager.scoresForPlayerIdLoaded != null) GameCenterManager.scoresForPlayerIdLoaded(list);
 	}
 	public static void showLeaderboardWithTimeScope() { Debug.Log("[GameCenter] leaderboards"); }

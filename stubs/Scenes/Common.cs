@@ -64,6 +64,25 @@ public static class Common
 		return s;
 	}
 
+	/// <summary>A popup's objectives: the set's medal and its benefit, four objective lines with their checks.</summary>
+	public static void ObjectiveContents(GameObject popup)
+	{
+		GameObject contents = Obj("Contents", popup);
+		Obj("MedalPosition", contents, -200, 100);
+		Text("Text_MedalBenefit", contents, null, 0, 150);
+		for (int i = 1; i <= 4; i++)
+		{
+			Text("Text_Objective" + i, contents, null, 0, 60 - 40 * i);
+			Add<Sprite>(Shown("ObjectiveCheck" + i, contents, -200, 60 - 40 * i));
+		}
+	}
+
+	/// <summary>The small item icon with its text that the scripts copy (Instantiate).</summary>
+	public static GameObject SmallItem()
+	{
+		return Host.Asset(() => { GameObject s = Shown("SmallItem", null); Text("Text_ItemText", s); return s; });
+	}
+
 	public static GameObject Medals(string name, GameObject parent, float x, float y, float z)
 	{
 		GameObject medals = Obj(name, parent, x, y, z);
@@ -119,14 +138,7 @@ public static class Common
 		GameObject go = Obj("Objectives", parent, 0, 500, 10);
 		Add<AudioSource>(go);
 		Text("Text_Set", go, null, 0, 250); Text("Text_Complete", go, "ingame_complete", 0, 0);
-		GameObject contents = Obj("Contents", go);
-		Obj("MedalPosition", contents, -200, 100);
-		Text("Text_MedalBenefit", contents, null, 0, 150);
-		for (int i = 1; i <= 4; i++)
-		{
-			Text("Text_Objective" + i, contents, null, 0, 60 - 40 * i);
-			Add<Sprite>(Shown("ObjectiveCheck" + i, contents, -200, 60 - 40 * i));
-		}
+		ObjectiveContents(go);
 		Button("UI_popup_Objective_quit", go, 380, 250); Button("UI_popup_gamecenter", go, 300, -250);
 		SelectObjectiveScript s = Add<SelectObjectiveScript>(go);
 		s.m_objBar = bar; s.m_sndSelect = Sound("Select");

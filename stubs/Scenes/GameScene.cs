@@ -60,9 +60,6 @@ public static class GameScene
 		Animation a = Anim(cloud, "Cloud", 0.1f);
 		a.playAutomatically = true;
 		Event(a, "Cloud", 0, "SetLeft", 3f); Event(a, "Cloud", 0, "SetRight", 3f); Event(a, "Cloud", 0, "SetMove", 20f);
-		// the sky's clip hides the zombies for a moment (a flash) and shows them again
-		Animation flash = Anim(go, "Flash", 1.0f);
-		Event(flash, "Flash", 0.5f, "View"); Event(flash, "Flash", 0.6f, "NotView");
 		return go;
 	}
 
@@ -134,8 +131,7 @@ public static class GameScene
 		GameObject fireHelp = Shown("Fire", ui, 300, -200, 100);
 		Text("Text_Fire", fireHelp, "ingame_fire");
 		GameObject uiBack = Shown("UiBackGround", ui);
-		GameObject smallItem = Host.Asset(() => { GameObject s = Shown("SmallItem", null); Text("Text_ItemText", s); return s; });
-		uiScript.m_objSmallItem = smallItem;
+		uiScript.m_objSmallItem = Common.SmallItem();
 		uiScript.m_matTextShared = Mat("Text");
 		uiScript.m_arrBossGauge = new[] { bossGauge };
 		uiScript.m_objKillInfo = killInfo;
@@ -208,22 +204,14 @@ public static class GameScene
 	{
 		GameObject go = Obj("Pause", ui, 0, 900, 0);
 		Add<AudioSource>(go);
-		GameObject contents = Obj("Contents", go);
-		Obj("MedalPosition", contents, -200, 100);
-		Text("Text_MedalBenefit", contents);
-		for (int i = 1; i <= 4; i++)
-		{
-			Text("Text_Objective" + i, contents, null, 0, 60 - 30 * i);
-			Add<Sprite>(Shown("ObjectiveCheck" + i, contents, -150, 60 - 30 * i));
-		}
+		Common.ObjectiveContents(go);
 		GameObject hell = Obj("HellMode", go);
 		Text("TextWorldKilled", hell); Text("TextKilled", hell);
 		Text("Text_NumStage", go, null, 0, 200); Text("Text_Complete", go, "ingame_complete");
 		Button("UI_pause_restart", go, -200, -200); Button("UI_pause_mission", go, 0, -200); Button("UI_pause_resume", go, 200, -200);
 		Button("UI_pause_option", go, 300, 200);
 		GameObject sound = Button("UI_pause_soundoff", go, -300, 200);
-		GameObject medals = Obj("Medals", go, 0, 150);
-		for (int s = 1; s <= 5; s++) for (int g = 1; g <= 4; g++) Shown("Medal" + s + "_" + g, medals, s * 30, g * 10);
+		GameObject medals = Common.Medals("Medals", go, 0, 150, 0);
 		PauseScript p = Add<PauseScript>(go);
 		p.m_cUiManager = uiCam;
 		p.m_objMedalGroup = medals;

@@ -50,7 +50,7 @@ public static class MissionScene
 		m.m_objMissionPlay = Host.Asset(() => Slot("MissionPlay", false));
 		m.m_objMissionCleared = Host.Asset(() => Slot("MissionCleared", true));
 		m.m_objLock = Host.Asset(() => Shown("Lock", null));
-		m.m_objSmallItem = Host.Asset(() => { GameObject s = Shown("SmallItem", null); Text("Text_ItemText", s); return s; });
+		m.m_objSmallItem = Common.SmallItem();
 		// the bar's stats and objectives, laid out as in Select and shown at half size
 		GameObject barPopups = Obj("BarPopups", camera);
 		Common.BarPopups(barPopups, bar.GetComponent<SelectMenuScript>());

@@ -7,9 +7,9 @@ public static class Popups
 {
 	public static void Install()
 	{
-		Host.Prefab("Common/Popup/StorePopup_Gp", () => Store<PopUpGpScript>("StorePopup_Gp", false));
-		Host.Prefab("Common/Popup/StorePopup_BulletTime", () => Store<PopUpBlitTimeScript>("StorePopup_BulletTime", true));
-		Host.Prefab("Common/Popup/StorePopup_Grenade", () => Store<PopUpGrenadeScript>("StorePopup_Grenade", true));
+		Host.Prefab("Common/Popup/StorePopup_Gp", () => Store<PopUpGpScript>("StorePopup_Gp", false, 4));
+		Host.Prefab("Common/Popup/StorePopup_BulletTime", () => Store<PopUpBlitTimeScript>("StorePopup_BulletTime", true, 3));
+		Host.Prefab("Common/Popup/StorePopup_Grenade", () => Store<PopUpGrenadeScript>("StorePopup_Grenade", true, 4));
 		for (int set = 1; set <= 5; set++)
 			for (int group = 1; group <= 4; group++)
 			{
@@ -18,15 +18,15 @@ public static class Popups
 			}
 	}
 
-	// Store_Buy1..4 buttons with their price texts; the item popups also have a GP offer in Store_Buy1, Charge and SmallItem
-	static GameObject Store<T>(string name, bool item) where T : MonoBehaviour
+	// Store_Buy1..count buttons with their price texts; the item popups also have a GP offer in Store_Buy1, Charge and SmallItem
+	static GameObject Store<T>(string name, bool item, int count) where T : MonoBehaviour
 	{
 		// where the store (which does not place it) shows it: the middle of its view, at half size
 		GameObject go = Obj(name, null, 240, -160, -50);
 		go.transform.localScale = new Vector3(0.5f, 0.5f, 1);
 		Add<AudioSource>(go);
 		Text("Text_NumGp", go, null, 0, 200);
-		for (int i = 1; i <= 4; i++)
+		for (int i = 1; i <= count; i++)
 		{
 			GameObject b = Button("Store_Buy" + i, go, -300 + 150 * i, 0, 0, 120, 120);
 			Text("Text_ItemPrice", b, null, 0, -40);

@@ -51,7 +51,7 @@ public static class ResultScene
 		ResultManagerScript r = Add<ResultManagerScript>(panel);
 		r.m_arrGrade = Sounds("Grade", 5); r.m_sndSelect = Sound("Select"); r.m_sndResult = Sound("Result"); r.m_sndSns = Sound("Sns");
 		r.m_objFeedBonus = Common.FeedBonus();
-		r.m_objSmallItem = Host.Asset(() => { GameObject s = Shown("SmallItem", null); Text("Text_ItemText", s); return s; });
+		r.m_objSmallItem = Common.SmallItem();
 		r.m_objObjective = objective; r.m_objPopUpObjective = popObjective; r.m_objPopUpMedal = medal; r.m_objPopUpGrade = grade;
 		r.m_objPopUpSupply = supply; r.m_objPopUpGunUpgrade = levelUp; r.m_objPopUpSetComplete = setComplete; r.m_objPopUpRate = rate;
 	}
@@ -59,14 +59,7 @@ public static class ResultScene
 	public static GameObject Objective(GameObject parent)
 	{
 		PopUpObjectiveScript p = Common.Popup<PopUpObjectiveScript>("PopUpObjective", parent, "UI_popup_ok", false);
-		GameObject contents = Obj("Contents", p.gameObject);
-		Obj("MedalPosition", contents, -200, 100);
-		Text("Text_MedalBenefit", contents, null, 0, 150);
-		for (int i = 1; i <= 4; i++)
-		{
-			Text("Text_Objective" + i, contents, null, 0, 60 - 40 * i);
-			Add<Sprite>(Shown("ObjectiveCheck" + i, contents, -200, 60 - 40 * i));
-		}
+		Common.ObjectiveContents(p.gameObject);
 		return p.gameObject;
 	}
 

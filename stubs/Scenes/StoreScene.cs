@@ -36,7 +36,7 @@ public static class StoreScene
 		StoreManagerScript s = Add<StoreManagerScript>(slots);
 		s.m_sndSelect = Sound("Select");
 		s.m_objSlot = Host.Asset(Slot);
-		s.m_objSmallItem = Host.Asset(() => { GameObject i = Shown("SmallItem", null); Text("Text_ItemText", i); return i; });
+		s.m_objSmallItem = Common.SmallItem();
 		s.m_objBarScroll = scroll;
 		s.m_objObjective = objective; s.m_objPopUpObjective = popObjective; s.m_objPopUpGunUpgrade = levelUp; s.m_objPopUpMedal = medal;
 	}

@@ -20,7 +20,7 @@ namespace UnityEngine
 		static readonly List<Timer> s_Timers = new List<Timer>();
 		static readonly List<KeyValuePair<Object, float>> s_DestroyQueue = new List<KeyValuePair<Object, float>>();
 
-		class Timer { public MonoBehaviour owner; public string name; public float at, repeat; }
+		class Timer { public MonoBehaviour owner; public string name; public float at; }
 
 		internal static void Clear()
 		{
@@ -68,7 +68,7 @@ namespace UnityEngine
 			b.m_On = on;
 			if (mb != null)
 			{
-				if (!active) StopCoroutines(mb, null);
+				if (!active) StopCoroutines(mb);
 				Call(mb, on ? "OnEnable" : "OnDisable", null, false);
 			}
 			else b.OnStateChanged(on);
@@ -214,7 +214,7 @@ namespace UnityEngine
 			}
 			if (mb != null)
 			{
-				StopCoroutines(mb, null);
+				StopCoroutines(mb);
 				CancelInvoke(mb, null);
 				if (mb.m_Awoken) Call(mb, "OnDestroy", null, false);
 			}
@@ -441,7 +441,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
 				return null;
 			}
-			Coroutine co = new Coroutine { owner = mb, name = routine.GetType().Name };
+			Coroutine co = new Coroutine { owner = mb };
 			co.stack.Push(routine);
 			Step(co);
 			if (!co.done) s_Coroutines.Add(co);
@@ -487,16 +487,16 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void StopCoroutines(MonoBehaviour mb, string name)
+		internal static void StopCoroutines(MonoBehaviour mb)
 		{
 			foreach (Coroutine co in s_Coroutines.ToArray())
-				if (co.owner == mb && (name == null || co.name.Contains("<" + name + ">"))) { co.done = true; s_Coroutines.Remove(co); }
+				if (co.owner == mb) { co.done = true; s_Coroutines.Remove(co); }
 		}
 
 		// ---- Invoke -----------------------------------------------------------------------------
-		internal static void Invoke(MonoBehaviour mb, string name, float time, float repeat)
+		internal static void Invoke(MonoBehaviour mb, string name, float time)
 		{
-			s_Timers.Add(new Timer { owner = mb, name = name, at = Time.time + time, repeat = repeat });
+			s_Timers.Add(new Timer { owner = mb, name = name, at = Time.time + time });
 		}
 		internal static void CancelInvoke(MonoBehaviour mb, string name) { s_Timers.RemoveAll(t => t.owner == mb && (name == null || t.name == name)); }
 		static void RunTimers()
@@ -505,7 +505,7 @@ namespace UnityEngine
 			{
 				if (t.owner.m_Destroyed) { s_Timers.Remove(t); continue; }
 				if (t.at > Time.time) continue;
-				if (t.repeat > 0) t.at += t.repeat; else s_Timers.Remove(t);
+				s_Timers.Remove(t);
 				Call(t.owner, t.name, null, true);
 			}
 		}
@@ -515,7 +515,6 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
-		internal string name;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal object wait;
 		internal float until;
@@ -527,7 +526,6 @@ namespace UnityEngine
 		internal float m_Seconds;
 		public WaitForSeconds(float seconds) { m_Seconds = seconds; }
 	}
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
 	public class AsyncOperation : YieldInstruction
 	{
 		public bool isDone { get; internal set; }

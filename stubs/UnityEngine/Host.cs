@@ -18,7 +18,6 @@ namespace UnityEngine
 		/// <summary>One frame's time, as the host steps frames.</summary>
 		public static float FrameTime = 1f / 60f;
 		public static string ResourcesPath = Path.Combine(AppContext.BaseDirectory, "Assets", "Resources");
-		public static string DataPath = AppContext.BaseDirectory;
 		/// <summary>Where PlayerPrefs.Save writes, if anywhere.</summary>
 		public static string PrefsFile;
 		public static bool QuitRequested;
@@ -111,7 +110,7 @@ namespace UnityEngine
 		{
 			int i = Input.s_Touches.FindIndex(t => t.fingerId == fingerId);
 			Touch old = i >= 0 ? Input.s_Touches[i] : new Touch { fingerId = fingerId, position = position };
-			Touch n = new Touch { fingerId = fingerId, position = position, deltaPosition = position - old.position, phase = phase, tapCount = 1, deltaTime = FrameTime };
+			Touch n = new Touch { fingerId = fingerId, position = position, deltaPosition = position - old.position, phase = phase, deltaTime = FrameTime };
 			if (i >= 0) Input.s_Touches[i] = n; else Input.s_Touches.Add(n);
 			if (Input.s_Touches[0].fingerId != fingerId) return;
 			Input.s_Mouse = position;

@@ -13,7 +13,6 @@ namespace UnityEngine
 		string m_Name = "";
 
 		public virtual string name { get { return m_Name; } set { m_Name = value; } }
-		public int GetInstanceID() { return m_InstanceID; }
 
 		public static implicit operator bool(Object o) { return !ReferenceEquals(o, null) && !o.m_Destroyed; }
 		public static bool operator ==(Object a, Object b)
@@ -68,7 +67,6 @@ namespace UnityEngine
 
 		public GameObject gameObject { get { return this; } }
 		public Transform transform { get { return m_Transform; } }
-		public bool activeSelf { get { return m_ActiveSelf; } }
 		public bool activeInHierarchy
 		{
 			get { return m_ActiveSelf && !m_Asset && (m_Transform.parent == null || m_Transform.parent.gameObject.activeInHierarchy); }
@@ -81,11 +79,6 @@ namespace UnityEngine
 			m_ActiveSelf = value;
 			Engine.Refresh(this);
 		}
-		public void SetActiveRecursively(bool value)
-		{
-			foreach (Transform t in m_Transform.AllInTree()) t.gameObject.m_ActiveSelf = value;
-			Engine.Refresh(this);
-		}
 		public bool CompareTag(string t) { return tag == t; }
 
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
@@ -93,7 +86,6 @@ namespace UnityEngine
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
-		public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
 
 		public T GetComponent<T>() where T : Component
 		{
@@ -175,7 +167,6 @@ namespace UnityEngine
 		public Animation animation { get { return m_GameObject.animation; } }
 		public AudioSource audio { get { return m_GameObject.audio; } }
 		public Camera camera { get { return m_GameObject.camera; } }
-		public ParticleEmitter particleEmitter { get { return m_GameObject.particleEmitter; } }
 
 		public T GetComponent<T>() where T : Component { return m_GameObject.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
@@ -224,10 +215,7 @@ namespace UnityEngine
 			object r = Engine.Call(this, methodName, value == null ? null : new object[] { value }, true);
 			return r is IEnumerator ? StartCoroutine((IEnumerator)r) : null;
 		}
-		public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, methodName); }
-		public void StopAllCoroutines() { Engine.StopCoroutines(this, null); }
-		public void Invoke(string methodName, float time) { Engine.Invoke(this, methodName, time, -1); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.Invoke(this, methodName, time, repeatRate); }
+		public void Invoke(string methodName, float time) { Engine.Invoke(this, methodName, time); }
 		public void CancelInvoke() { Engine.CancelInvoke(this, null); }
 		public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
 

@@ -12,7 +12,6 @@ namespace UnityEngine
 		public float orthographicSize = 5;
 		public float nearClipPlane = 0.3f, farClipPlane = 1000;
 		public float depth;
-		public int cullingMask = -1;
 		public float aspect { get { return Screen.height > 0 ? (float)Screen.width / Screen.height : 1; } }
 
 		public static Camera main
@@ -106,25 +105,6 @@ namespace UnityEngine
 		internal override bool Intersect(Vector3 o, Vector3 d, out float t) { return Box(o, d, center, size, out t); }
 	}
 
-	public class SphereCollider : Collider
-	{
-		public Vector3 center;
-		public float radius = 0.5f;
-		internal override bool Intersect(Vector3 o, Vector3 d, out float t)
-		{
-			Vector3 m = o - center;
-			float a = Vector3.Dot(d, d), b = Vector3.Dot(m, d), c = Vector3.Dot(m, m) - radius * radius;
-			t = 0;
-			float disc = b * b - a * c;
-			if (disc < 0) return false;
-			float s = (float)Math.Sqrt(disc);
-			t = (-b - s) / a;
-			if (t < 0) t = (-b + s) / a;
-			return t >= 0;
-		}
-	}
-
-
 	public static class Physics
 	{
 		public const int IgnoreRaycastLayer = 2;
@@ -151,7 +131,7 @@ namespace UnityEngine
 					float dist = Vector3.Distance(ray.origin, p);
 					if (dist > best) continue;
 					best = dist; any = true;
-					hitInfo = new RaycastHit { collider = c, point = p, distance = dist, normal = -ray.direction };
+					hitInfo = new RaycastHit { collider = c, point = p, distance = dist };
 				}
 			}
 			return any;

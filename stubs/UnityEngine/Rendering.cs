@@ -32,18 +32,15 @@ namespace UnityEngine
 	public class MeshRenderer : Renderer { }
 	public class ParticleRenderer : Renderer { }
 
-	public class Shader : Object { }
-
 	public class Material : Object
 	{
 		readonly Dictionary<string, Color> m_Colors = new Dictionary<string, Color>();
 		public Texture mainTexture;
-		public Shader shader;
 		public int renderQueue = 2000;
 		public Material() { name = "Default-Material"; }
 		public Material(Material source)
 		{
-			name = source.name + " (Instance)"; mainTexture = source.mainTexture; shader = source.shader; renderQueue = source.renderQueue;
+			name = source.name + " (Instance)"; mainTexture = source.mainTexture; renderQueue = source.renderQueue;
 			foreach (KeyValuePair<string, Color> kv in source.m_Colors) m_Colors[kv.Key] = kv.Value;
 		}
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
@@ -163,8 +160,6 @@ namespace UnityEngine
 			s.m_Playing = true; s.time = 0; s.m_LastTime = -1;
 			return true;
 		}
-		public bool CrossFade(string animation) { return Play(animation); }
-		public bool CrossFade(string animation, float fadeLength) { return Play(animation); }
 		public void Stop() { foreach (AnimationState s in m_States) { s.m_Playing = false; s.time = 0; } }
 		public void Stop(string name) { AnimationState s = State(name); if (s != null) { s.m_Playing = false; s.time = 0; } }
 		public bool IsPlaying(string name) { AnimationState s = State(name); return s != null && s.m_Playing; }
@@ -240,8 +235,6 @@ namespace UnityEngine
 	public class ParticleEmitter : Component
 	{
 		public bool enabled = true, emit = true;
-		public void Emit() { }
-		public void Emit(int count) { }
 	}
 
 	public class ParticleAnimator : Component

@@ -30,7 +30,6 @@ namespace UnityEngine
 		public Vector2 position { get; set; }
 		public Vector2 deltaPosition { get; set; }
 		public float deltaTime { get; set; }
-		public int tapCount { get; set; }
 		public TouchPhase phase { get; set; }
 	}
 
@@ -100,11 +99,8 @@ namespace UnityEngine
 		internal static float s_LevelLoadTime;
 		/// <summary>The stand-in is an Android device; nothing changes that.</summary>
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-		public static bool isEditor { get { return false; } }
 		public static bool isPlaying { get { return true; } }
 		public static string loadedLevelName { get { return s_LoadedLevelName; } }
-		public static string dataPath { get { return Host.DataPath; } }
-		public static string persistentDataPath { get { return Host.DataPath; } }
 		public static void LoadLevel(string name)
 		{
 			if (!Host.s_Scenes.ContainsKey(name))
@@ -145,7 +141,6 @@ namespace UnityEngine
 		public static void SetFloat(string key, float value) { s_Store[key] = value; }
 		public static void SetString(string key, string value) { s_Store[key] = value ?? ""; }
 		public static bool HasKey(string key) { return s_Store.ContainsKey(key); }
-		public static void DeleteKey(string key) { s_Store.Remove(key); }
 		public static void DeleteAll() { s_Store.Clear(); }
 		public static void Save() { if (Host.PrefsFile != null) Host.SavePrefs(Host.PrefsFile); }
 	}
@@ -153,7 +148,6 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		public string text { get; internal set; }
-		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }
 	}
 
 	public static class Resources

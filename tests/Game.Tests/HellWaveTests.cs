@@ -14,7 +14,9 @@ public class HellWaveTests
 	public void HellWavesFollowOneAnotherAndDeathKeepsTheRecords()
 	{
 		World.Reachable("Result");
-		LeaderBoardManager.instance.Init();
+		// the title signs the player in to the leaderboards
+		Host.LoadScene("Select");
+		Host.Run(2);
 		GameManager.instance.Stage = 31;
 		GameManager.instance.Grenade = 20;
 		Host.LoadScene("Game1");

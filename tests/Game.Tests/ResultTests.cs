@@ -90,7 +90,9 @@ public class ResultTests
 		Assert.Equal(bullets + 1, GameManager.instance.BlitTime);
 		Assert.Equal(grenades + 1, GameManager.instance.Grenade);
 		Assert.Equal(1, PlayerPrefs.GetInt("Supply3"));
-		Assert.Equal(2000, GameManager.instance.ClearBonusGp(1, 1));
+		// the set's first boss clear grants its bonus beside the stage's GP
+		Assert.Equal("1000 GP", GameObject.Find("PopUpSetComplete").transform.Find("Text_Benefit").GetComponent<TextMesh>().text);
+		Assert.Equal(int.Parse(Text("Result_Back2/Text_NumGpPlus").TrimStart('+')) + 1000, GameManager.instance.Gp);
 
 		// the first clear of stage 30 opened the next set: the mission says so, and its Ok goes on
 		Driver.Press(KeyCode.Escape);
@@ -159,11 +161,13 @@ public class ResultTests
 		Assert.Equal(gp + first.m_iBonus_Gp, GameManager.instance.Gp);
 		Assert.Equal(1, GameManager.instance.FacebookFeedCount);
 
-		// Twitter: the first tap signs in, the second posts
+		// Twitter: the first tap signs in, the second posts and gets Twitter's first bonus, 500 GP
 		int grenades = GameManager.instance.Grenade;
+		gp = GameManager.instance.Gp;
 		Assert.True(Driver.Tap("Twitter"));
 		Assert.True(Driver.Tap("Twitter"));
-		Assert.NotEqual(grenades + (long)gp, GameManager.instance.Grenade + (long)GameManager.instance.Gp);
+		Assert.Equal(gp + 500, GameManager.instance.Gp);
+		Assert.Equal(grenades, GameManager.instance.Grenade);
 	}
 
 	[Fact]

@@ -106,6 +106,17 @@ public class StoreTests
 		Assert.True(Driver.Tap("Store_Buy1"));
 		Host.Run(0.2f);
 		Assert.Equal(3500, GameManager.instance.Gp);
+		// paid, the pack adds its GP, once, and the popup shows the new total
+		try
+		{
+			IABAndroid.AnswerPaidForTest(true);
+			Assert.True(Driver.Tap("Store_Buy1"));
+			Host.Run(0.2f);
+		}
+		finally { IABAndroid.AnswerPaidForTest(false); }
+		int paid = 3500 + GameManager.instance.GetItem(8, 1).iPurchaseCount;
+		Assert.Equal(paid, GameManager.instance.Gp);
+		Assert.Equal(paid.ToString(), GameObject.Find("StorePopup_Gp(Clone)").transform.Find("Text_NumGp").GetComponent<TextMesh>().text);
 		Assert.True(Driver.Tap("Cancel"));
 		Assert.Null(GameObject.Find("StorePopup_Gp(Clone)"));
 		Assert.True(Driver.Tap("Cancel"));

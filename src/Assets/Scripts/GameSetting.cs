@@ -36,10 +36,6 @@ public class GameSetting
 	//달성도 관련
 	public int GunMaster = 0;
 
-	// 광고 배너 (광고 서비스는 없다: 보이는지와 위치만 가진다)
-	public bool m_bAd = false;
-	public float m_fAdY = 0.0f;
-	public bool m_bAdTop = false;
 
 	public static GameSetting instance
 	{
@@ -160,16 +156,13 @@ public class GameSetting
 
 	//---------------------------
 	//#### 광고, 리뷰, 로딩 ####
+	// 광고 배너: 광고 서비스의 대역 (광고 서비스는 여기 없다: 배너는 보이지 않는다)
 	public void Ad(float fY, bool bTop = false)
 	{
-		m_bAd = true;
-		m_fAdY = fY;
-		m_bAdTop = bTop;
 	}
 
 	public void DestoryAd()
 	{
-		m_bAd = false;
 	}
 
 	public void AskForReview()
