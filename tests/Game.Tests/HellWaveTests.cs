@@ -35,12 +35,12 @@ public class HellWaveTests
 		Assert.True(GameManager.instance.HellTotalKill >= 6);
 	}
 
-	[Fact]
-	public void ABossStageIsClearedAndTheSetsLastBossReportsItsAchievement()
+	// a boss stage with a grenade thrown each second until it is cleared; whether the boss's gauge went down
+	static bool GrenadeTheBoss(int set, int stage)
 	{
 		World.Reachable("Result");
-		GameManager.instance.Set = 2;
-		GameManager.instance.Stage = 30;
+		GameManager.instance.Set = set;
+		GameManager.instance.Stage = stage;
 		GameManager.instance.Grenade = 50;
 		Host.LoadScene("Game1");
 		Host.Run(4);
@@ -53,8 +53,14 @@ public class HellWaveTests
 			Driver.Press(KeyCode.B); Host.Run(1);
 			hurt |= gauge && gauge.transform.localScale.x < full;
 		}
-		Assert.True(hurt);
 		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "Result", 5));
+		return hurt;
+	}
+
+	[Fact]
+	public void ABossStageIsClearedAndTheSetsLastBossReportsItsAchievement()
+	{
+		Assert.True(GrenadeTheBoss(2, 30));
 		Assert.Equal(100f, GameCenterBinding.Achievements["s1"]);
 		Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors));
 	}
@@ -62,14 +68,7 @@ public class HellWaveTests
 	[Fact]
 	public void TheFirstBossOpensItsWeakPointAndFallsToGrenadesThrownAtIt()
 	{
-		World.Reachable("Result");
-		GameManager.instance.Set = 1;
-		GameManager.instance.Stage = 10;
-		GameManager.instance.Grenade = 50;
-		Host.LoadScene("Game1");
-		Host.Run(4);
-		for (int i = 0; i < 40 && Application.loadedLevelName == "Game1"; i++) { Driver.Press(KeyCode.B); Host.Run(1); }
-		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "Result", 5));
+		Assert.True(GrenadeTheBoss(1, 10));
 	}
 
 	[Fact]
