@@ -36,7 +36,6 @@ public class GameSetting
 	//달성도 관련
 	public int GunMaster = 0;
 
-
 	public static GameSetting instance
 	{
 		get
