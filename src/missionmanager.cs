@@ -349,10 +349,11 @@ public class MissionManagerScript : MonoBehaviour
 
   void OnEnable()
   {
+    GameCenterManager.scoresForPlayerIdLoaded -= SetRank;
     GameCenterManager.scoresForPlayerIdLoaded += SetRank;
   }
   
-  void OnDisable()
+  void OnDestroy()
   {
     GameCenterManager.scoresForPlayerIdLoaded -= SetRank;
     

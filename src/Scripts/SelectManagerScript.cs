@@ -329,11 +329,11 @@ public class SelectManagerScript : MonoBehaviour
 	{
 		ArrayList[] arrObjective = GameManager.instance.TotalObjective();
 		int iTotalWeapon = 0;
+		for(int iGroup = 0;iGroup < arrObjective.Length;++iGroup)
+			iTotalWeapon += GameManager.instance.GetGunPurchaseCount(iGroup);
 
 		for(int iGroup = 0;iGroup < arrObjective.Length;++iGroup)
 		{ 
-			iTotalWeapon += GameManager.instance.GetGunPurchaseCount(iGroup);
-
 			ArrayList arrObjectiveGroup = arrObjective[iGroup];	//iGroup번째 Set의 목표리스트
 			for(int iDifficuly = 0;iDifficuly < arrObjectiveGroup.Count; ++iDifficuly)
 			{

@@ -31,7 +31,7 @@ public class SimFireShellScript : MonoBehaviour {
 		m_objSimManager = objManager;
 	}
 	void Update () {
-		m_fVerticalSpeed -= GRAVITY;
+		m_fVerticalSpeed -= GRAVITY * 60.0f * Time.deltaTime;
 
 		Vector3 vTemp = transform.position;
 		transform.Rotate(new Vector3(0, 0, m_fSpeedRotate) * Time.deltaTime);

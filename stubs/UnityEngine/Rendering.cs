@@ -222,6 +222,7 @@ namespace UnityEngine
 		public void Stop() { m_Left = 0; }
 		public void PlayOneShot(AudioClip c) { }
 		public void PlayOneShot(AudioClip c, float volumeScale) { }
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
 		internal override void OnStateChanged(bool on) { if (on && playOnAwake && clip != null) Play(); else if (!on) Stop(); }
 		internal override void Tick() { if (m_Left > 0) m_Left -= Time.unscaledDeltaTime; }
 	}

@@ -36,13 +36,19 @@ public class GunToolsTests
 	[Fact]
 	public void APaintColourGoesOnTheGunIsSavedAndReadBack()
 	{
+		PlayerPrefs.SetInt("AK-47TotalKill", 30);
 		OpenGun("AK-47");
+		// the level gauge is drawn from the same full length each time the panel is shown again
+		Transform gauge = GameObject.Find("WeaponLv_guage").transform;
+		float rate = GameManager.instance.GetGunData("").ExpRate;
+		Assert.Equal(100 * rate, gauge.localScale.x, 3);
 		Assert.True(Driver.Tap("UI_popup_decal"));
 		Assert.True(Driver.Tap("ColorSlot_2"));
 		Color red = new Color(0.8f, 0.2f, 0.2f, 1);
 		Assert.Equal(new Vector3(0.8f, 0.2f, 0.2f), PlayerPrefsX.GetVector3("AK-47Color"));
 		Assert.Equal("EQUIPPED", GameObject.Find("ColorSlot_2").transform.Find("Text_Equipped").GetComponent<TextMesh>().text);
 		Assert.True(Driver.Tap("UI_popup_Decal_quit"));
+		Assert.Equal(100 * rate, gauge.localScale.x, 3);
 
 		Host.LoadScene("Select");
 		Host.Run(1);

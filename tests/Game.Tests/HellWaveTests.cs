@@ -17,6 +17,16 @@ public class HellWaveTests
 		// the title signs the player in to the leaderboards
 		Host.LoadScene("Select");
 		Host.Run(2);
+		// with the unlimited-reload item the magazine holds all the gun's bullets, and each new wave refills them
+		StoreTests.Open();
+		StoreTests.Show(2);
+		try
+		{
+			IABAndroid.AnswerPaidForTest(true);
+			Assert.True(Driver.Tap("Store_Buy"));
+			Host.Run(0.2f);
+		}
+		finally { IABAndroid.AnswerPaidForTest(false); }
 		GameManager.instance.Stage = 31;
 		GameManager.instance.Grenade = 20;
 		Host.LoadScene("Game1");
@@ -28,6 +38,8 @@ public class HellWaveTests
 		Assert.Equal(2, PlayerPrefs.GetInt("AK-47HellWave"));
 		Assert.Equal(6, PlayerPrefs.GetInt("AK-47HellWaveKill"));
 		Assert.Equal("HELL WAVE 2", GameObject.Find("txtMission").GetComponent<TextMesh>().text);
+		GunScript gun = GameObject.Find("Main Camera").GetComponent<FpsManagerScript>().m_sGunScript;
+		Assert.Equal(World.Field<GunData>(gun, "m_CurrentdataGun").iTotalBullet.ToString(), GameObject.Find("txtShell").GetComponent<TextMesh>().text);
 
 		// no more shots: the next wave wears the gun down
 		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "ResultHell", 90));

@@ -115,6 +115,14 @@ public class MissionTests
 		Assert.True(Host.RunUntil(() => tutorial.m_eState == TUTORIAL.TUTORIAL_RELOAD, 5));
 		Assert.True(Driver.Tap("reload"));
 		Host.Run(1.6f);
+		// the aiming finger (the first) is lifted while the firing finger stays down: the gun keeps firing
+		GunScript gun = GameObject.Find("Main Camera").GetComponent<FpsManagerScript>().m_sGunScript;
+		Host.Touch(0, new Vector2(200, 320), TouchPhase.Began); Host.Step();
+		Host.Touch(1, new Vector2(700, 320), TouchPhase.Began); Host.Step();
+		Host.Touch(0, new Vector2(200, 320), TouchPhase.Ended); Host.Step();
+		Assert.True(World.Field<bool>(gun, "m_bFire"));
+		Host.Touch(1, new Vector2(700, 320), TouchPhase.Ended); Host.Step();
+		Assert.False(World.Field<bool>(gun, "m_bFire"));
 		Driver.Touch(700, 320, 4);
 		Assert.True(Host.RunUntil(() => tutorial.m_eState == TUTORIAL.TUTORIAL_BLITTIME, 5));
 		Assert.True(Driver.Tap("BlitTime"));

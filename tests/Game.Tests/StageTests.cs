@@ -85,6 +85,18 @@ public class StageTests
 	}
 
 	[Fact]
+	public void AFlareTwirlsTheViewForThreeSeconds()
+	{
+		StartStage(1, 2);
+		TwirlEffect twirl = Player().GetComponent<TwirlEffect>();
+		Player().Flare();
+		Host.Run(2.5f);
+		Assert.True(twirl.enabled);
+		Host.Run(1);
+		Assert.False(twirl.enabled);
+	}
+
+	[Fact]
 	public void PauseStopsTimeAndItsButtonsResumeRestartAndLeave()
 	{
 		World.Reachable("mission");

@@ -10,14 +10,14 @@ public class StoreTests
 	static StoreManagerScript Store { get { return GameObject.Find("ItemSlots").GetComponent<StoreManagerScript>(); } }
 	static int Current { get { return World.Field<int>(Store, "m_iSelectItem"); } }
 
-	static void Open()
+	internal static void Open()
 	{
 		Host.LoadScene("store");
 		Host.Run(1);
 	}
 
 	// the arrows until the item of that type is the one shown
-	static void Show(int type)
+	internal static void Show(int type)
 	{
 		for (int n = 0; n < 20 && Current != type; n++)
 		{
@@ -135,17 +135,17 @@ public class StoreTests
 		Assert.Equal(60, PlayerPrefs.GetInt("AK-47TotalKill"));
 		Assert.True(((Behaviour)GameObject.Find("PopUpLevelUp").GetComponent<ResultLevelUpScript>()).enabled);
 		Assert.True(Driver.Tap("UI_popup_ok"));
-		Assert.True(Driver.Tap("Revenge"));
+		Assert.True(Driver.Tap("Quit"));
 		Host.Run(0.5f);
-		Assert.Equal("Game1", Application.loadedLevelName);
-		Assert.Equal(3, GameManager.instance.Stage);
+		Assert.Equal("mission", Application.loadedLevelName);
 
 		GameManager.instance.m_bMissionFailed = true;
 		Open();
 		Driver.Tap("UI_popup_ok");
-		Assert.True(Driver.Tap("Quit"));
+		Assert.True(Driver.Tap("Revenge"));
 		Host.Run(0.5f);
-		Assert.Equal("mission", Application.loadedLevelName);
+		Assert.Equal("Game1", Application.loadedLevelName);
+		Assert.Equal(3, GameManager.instance.Stage);
 	}
 
 	[Fact]

@@ -208,7 +208,8 @@ public class ControlSensitivityScript : MonoBehaviour {
 						sensitivity	= data.GameSensitivity;
 					}
 				}
-				else {
+			}
+			else {
 					// 시점이 변경된 터치입니다.
 
 					Vector2 vPressure = pos.deltaPosition;
@@ -245,7 +246,6 @@ public class ControlSensitivityScript : MonoBehaviour {
 
 					Camera.main.transform.localEulerAngles	= vLocal;
 				}
-			}
 
 
 			// 터치가 끝이 났을 경우.

@@ -212,6 +212,7 @@ public class DecalControlScript : MonoBehaviour
     //[반환] 없음
     private void PreviewDecal(GameObject objSelect, int iDecal)
     {
+		m_arrCopyDecalPurchase = GameManager.instance.myData.ArrDecalPurchase;
 		m_arrCopyDecalPurchase[iDecal] = true;
 		m_objSelectGun.SendMessage("SetDecalEquip", m_arrCopyDecalPurchase);
 	}

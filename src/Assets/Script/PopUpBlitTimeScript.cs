@@ -118,8 +118,7 @@ public class PopUpBlitTimeScript : MonoBehaviour
                         Destroy(gameObject);
                         IABAndroidManager.purchaseSucceededEvent -= AndroidPurchaseSucceededEvent;
                         m_objControl.SendMessage("SetPopUp");
-                        audio.clip = m_sndSelect;
-                        audio.Play();
+                        AudioSource.PlayClipAtPoint(m_sndSelect, transform.position);
                     }
 
                     // 구매 눌렀을떄.

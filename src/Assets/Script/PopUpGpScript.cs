@@ -65,8 +65,7 @@ public class PopUpGpScript : MonoBehaviour
 
                         IABAndroidManager.purchaseSucceededEvent -= AndroidPurchaseSucceededEvent;
 
-                        audio.clip = m_sndSelect;
-                        audio.Play();
+                        AudioSource.PlayClipAtPoint(m_sndSelect, transform.position);
                     }
 
                     // 결제

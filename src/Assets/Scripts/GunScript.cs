@@ -285,10 +285,10 @@ public class GunScript : MonoBehaviour
 	 */
 	private void		HellRefresh()
 	{		
-		m_iShellCount = (int)m_CurrentdataGun.iBullet;
+		m_iShellCount = m_bReloadFree ? (int)m_CurrentdataGun.iTotalBullet : (int)m_CurrentdataGun.iBullet;
 		if( m_txtShellCount )
 		{
-			m_txtShellCount.text = m_CurrentdataGun.iBullet.ToString();
+			m_txtShellCount.text = m_iShellCount.ToString();
 		}
 		
 		//전체 무제한이 아니고, 재장전 무제한이 체크되어 있지 않는 경우
@@ -909,6 +909,7 @@ public class GunScript : MonoBehaviour
 		if( m_fDangerDuration < m_CurrentdataGun.fDuration )
 		{
 			m_sFpsManager.IndicateBomb( false );
+			m_bDangerDuration = true;
 		}
 		
 		SetGauge();

@@ -432,7 +432,7 @@ public class StoreManagerScript : MonoBehaviour {
 		Gp.text = GameManager.instance.Gp.ToString();
 	}
 	
-	void OnDisable()
+	void OnDestroy()
 	{
 		GameManager.instance.m_bMissionFailed = false;
 

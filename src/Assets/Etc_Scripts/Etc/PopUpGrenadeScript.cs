@@ -117,8 +117,7 @@ public class PopUpGrenadeScript : MonoBehaviour {
 						IABAndroidManager.purchaseSucceededEvent -= AndroidPurchaseSucceededEvent;	
 						
 						m_objControl.SendMessage("SetPopUp");
-						audio.clip = m_sndSelect;
-						audio.Play();
+						AudioSource.PlayClipAtPoint(m_sndSelect, transform.position);
 					}
 					
 					if("Store_Buy1" == touchPos.collider.gameObject.name && GP_GREMADE < GameManager.instance.Gp)

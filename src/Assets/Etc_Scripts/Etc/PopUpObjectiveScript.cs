@@ -7,6 +7,7 @@ public class PopUpObjectiveScript : MonoBehaviour {
 	private GameObject m_objControl;
 	public AudioClip m_sndBack;
 	public AudioClip m_sndSelect;
+	private GameObject m_objMedal;
 	
 	private void Start()
 	{
@@ -49,6 +50,7 @@ public class PopUpObjectiveScript : MonoBehaviour {
 		objMedal.transform.localScale = new Vector3(1.0f,1.0f);
 		objMedal.transform.localPosition = new Vector3();
 		objMedal.gameObject.layer = 9;
+		m_objMedal = objMedal;
 		
 		ArrayList arrObjective = GameManager.instance.GetArrayObjective(GameManager.instance.Set - 1,-1);
 		ObjectiveData cGroup = (ObjectiveData)arrObjective[0];
@@ -103,6 +105,7 @@ public class PopUpObjectiveScript : MonoBehaviour {
 		
 		transform.position = new Vector3(0,300,-10);
 		SetScript(false);
+		Destroy(m_objMedal);
 		
 		m_objControl.SendMessage("SetPopUp");
 	}

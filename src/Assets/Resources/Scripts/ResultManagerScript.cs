@@ -916,6 +916,10 @@ public class ResultManagerScript : MonoBehaviour {
 						m_arrPopUp.Remove("Supply");
 					}
 				}
+				else {
+					m_arrPopUp.Remove("Supply");
+					SetPopUp();
+				}
 			}
 			
 			// Gun Level Up

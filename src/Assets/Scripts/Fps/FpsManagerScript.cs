@@ -137,6 +137,7 @@ public class FpsManagerScript : MonoBehaviour {
 		m_tGlowSciript = (GlowEffect)this.GetComponent("GlowEffect");
 		m_sZombieManager = GameObject.Find("ZombieManager").GetComponent<ZombieManagerScript>();
 		m_bFlare = false;
+		m_iTouchId_Move = -1;
 
 		if (30 < GameManager.instance.Stage)
 		{
@@ -521,7 +522,7 @@ public class FpsManagerScript : MonoBehaviour {
 		{
 			if (m_fTimeFlare < m_fTime)
 			{
-				BlurEffect cScript = (BlurEffect)this.GetComponent("BlurEffect");
+				TwirlEffect cScript = (TwirlEffect)this.GetComponent("TwirlEffect");
 				cScript.enabled = false;
 				m_bFlare = false;
 			}
@@ -663,6 +664,7 @@ public class FpsManagerScript : MonoBehaviour {
 		v.y += 0.05f;
 		m_fShakeDecrease = 0.07f;
 		this.transform.localPosition = v;
+		m_fBombTime = 0.0f;
 	}
 
 	private void ZombieBombShake()
@@ -939,6 +941,10 @@ public class FpsManagerScript : MonoBehaviour {
 					if (m_iTouchId_FIre == cTouch.fingerId)
 					{
 						m_sGunScript.EndFire();
+					}
+					if (m_iTouchId_Move == cTouch.fingerId)
+					{
+						m_iTouchId_Move = -1;
 					}
 				}
 				#endregion

@@ -18,6 +18,7 @@ public class SelectGunInformationScript : MonoBehaviour {
 	public AudioClip m_sndSelect;
 	bool			m_bTargetOn;
 	bool			m_bDecal;
+	float			m_fExpBarScale;
 	
 	void Start() {
 		GameManager.instance.SetView(m_objControlDecal, false);
@@ -124,7 +125,8 @@ public class SelectGunInformationScript : MonoBehaviour {
 			
 			 GameObject expBar = GameObject.Find("WeaponLv_guage").gameObject;
 			 Vector3 v = expBar.transform.localScale;
-			 float fx = v.x;
+			 if (0 == m_fExpBarScale) m_fExpBarScale = v.x;
+			 float fx = m_fExpBarScale;
 			 v.x = fx * a.ExpRate;
 			 expBar.transform.localScale = v;
 	}

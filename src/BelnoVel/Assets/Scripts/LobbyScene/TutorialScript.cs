@@ -83,6 +83,7 @@ public class TutorialScript : MonoBehaviour
 		m_txtTurorial.renderer.enabled = false;
 		m_iStep = 0;
 		m_fTime = 0.0f;
+		m_iTouchId_Move = -1;
 		UpdateInput = NonMove;
 		SetOption ();
 	}
@@ -579,7 +580,14 @@ public class TutorialScript : MonoBehaviour
 					}
 				}else if(tTouch.phase == TouchPhase.Ended)
 				{
-					m_sFpsManager.m_sGunScript.SendMessage("EndFire");
+					if(m_iTouchId_FIre == tTouch.fingerId)
+					{
+						m_sFpsManager.m_sGunScript.SendMessage("EndFire");
+					}
+					if(m_iTouchId_Move == tTouch.fingerId)
+					{
+						m_iTouchId_Move = -1;
+					}
 				}
 
 				if (tTouch.phase == TouchPhase.Moved || tTouch.phase == TouchPhase.Stationary)
@@ -747,7 +755,14 @@ public class TutorialScript : MonoBehaviour
 					}
 				}else if(tTouch.phase == TouchPhase.Ended)
 				{
-					m_sFpsManager.m_sGunScript.SendMessage("EndFire");
+					if(m_iTouchId_FIre == tTouch.fingerId)
+					{
+						m_sFpsManager.m_sGunScript.SendMessage("EndFire");
+					}
+					if(m_iTouchId_Move == tTouch.fingerId)
+					{
+						m_iTouchId_Move = -1;
+					}
 				}
 				
 				if (tTouch.phase == TouchPhase.Moved || tTouch.phase == TouchPhase.Stationary)
@@ -927,7 +942,14 @@ public class TutorialScript : MonoBehaviour
 					}
 				}else if(tTouch.phase == TouchPhase.Ended)
 				{
-					m_sFpsManager.m_sGunScript.SendMessage("EndFire");
+					if(m_iTouchId_FIre == tTouch.fingerId)
+					{
+						m_sFpsManager.m_sGunScript.SendMessage("EndFire");
+					}
+					if(m_iTouchId_Move == tTouch.fingerId)
+					{
+						m_iTouchId_Move = -1;
+					}
 				}
 				
 				if (tTouch.phase == TouchPhase.Moved || tTouch.phase == TouchPhase.Stationary)
