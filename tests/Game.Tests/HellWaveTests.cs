@@ -78,6 +78,23 @@ public class HellWaveTests
 	}
 
 	[Fact]
+	public void TheUltraBigBossPicksEachOfItsThreeAttacks()
+	{
+		GameManager.instance.Set = 2;
+		GameManager.instance.Stage = 30;
+		Host.LoadScene("Game1");
+		Host.Run(4);
+		ZombieBossUltraBigScript boss = Host.Objects().Find(o => o.GetComponent<ZombieBossUltraBigScript>() != null).GetComponent<ZombieBossUltraBigScript>();
+		int[] picked = new int[3];
+		for (int i = 0; i < 30; i++)
+		{
+			boss.SendMessage("SetAttack");
+			picked[System.Convert.ToInt32(World.Field<object>(boss, "m_eAttack"))]++;
+		}
+		Assert.All(picked, n => Assert.True(n >= 5, string.Join(" ", picked)));
+	}
+
+	[Fact]
 	public void TheFirstBossOpensItsWeakPointAndFallsToGrenadesThrownAtIt()
 	{
 		Assert.True(GrenadeTheBoss(1, 10));

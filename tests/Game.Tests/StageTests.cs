@@ -28,14 +28,21 @@ public class StageTests
 	{
 		World.Reachable("Result");
 		GameManager.instance.TotalKill = 47;
-		StartStage(1, 1);
-		for (int i = 0; i < 3 && Application.loadedLevelName == "Game1"; i++)
+		// on a phone that writes decimal commas the stage's data reads the same
+		System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+		try
 		{
-			Driver.Hold(5, KeyCode.K, KeyCode.W);
-			Driver.Press(KeyCode.R);
-			Host.Run(1.6f);
+			StartStage(1, 1);
+			for (int i = 0; i < 3 && Application.loadedLevelName == "Game1"; i++)
+			{
+				Driver.Hold(5, KeyCode.K, KeyCode.W);
+				Driver.Press(KeyCode.R);
+				Host.Run(1.6f);
+			}
+			Assert.True(Host.RunUntil(() => Application.loadedLevelName == "Result", 3));
 		}
-		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "Result", 3));
+		finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
 
 		GameData data = GameManager.instance.m_DataGame;
 		Assert.Equal(3, data.iCountZombieKill);

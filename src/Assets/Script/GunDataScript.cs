@@ -248,7 +248,7 @@ public class GunDataScript
 						gunData.iDifficulty = Convert.ToInt32(tinyXmlReader.content);   
 					
 					if(tinyXmlReader.tagName == "damage" && true == tinyXmlReader.isOpeningTag)
-						gunData.fDamage = (float)Convert.ToDouble(tinyXmlReader.content);
+						gunData.fDamage = (float)Convert.ToDouble(tinyXmlReader.content, System.Globalization.CultureInfo.InvariantCulture);
 					
 					if(tinyXmlReader.tagName == "bullet" && true == tinyXmlReader.isOpeningTag)
 						gunData.iBullet = Convert.ToInt32(tinyXmlReader.content); 
@@ -257,22 +257,22 @@ public class GunDataScript
 						gunData.iTotalBullet = Convert.ToInt32(tinyXmlReader.content);
 					
 					if(tinyXmlReader.tagName == "shootingspeed" && true == tinyXmlReader.isOpeningTag)
-						gunData.Speed = (float)Convert.ToDouble(tinyXmlReader.content);
+						gunData.Speed = (float)Convert.ToDouble(tinyXmlReader.content, System.Globalization.CultureInfo.InvariantCulture);
 					
 					if(tinyXmlReader.tagName == "duration" && true == tinyXmlReader.isOpeningTag)
-						gunData.fDuration = (float)Convert.ToDouble(tinyXmlReader.content);
+						gunData.fDuration = (float)Convert.ToDouble(tinyXmlReader.content, System.Globalization.CultureInfo.InvariantCulture);
 					
 					if(tinyXmlReader.tagName == "UpgradeDamage" && true == tinyXmlReader.isOpeningTag)
-						gunData.fUpgradeDamage = (float)Convert.ToDouble(tinyXmlReader.content);
+						gunData.fUpgradeDamage = (float)Convert.ToDouble(tinyXmlReader.content, System.Globalization.CultureInfo.InvariantCulture);
 					
 					if(tinyXmlReader.tagName == "UpgradeBullet" && true == tinyXmlReader.isOpeningTag)
 						gunData.iUpgradeBullet = Convert.ToInt32(tinyXmlReader.content);
 					
 					if(tinyXmlReader.tagName == "UpgradeSpeed" && true == tinyXmlReader.isOpeningTag)
-						gunData.fUpgradeShootingSpeed = (float)Convert.ToDouble(tinyXmlReader.content);
+						gunData.fUpgradeShootingSpeed = (float)Convert.ToDouble(tinyXmlReader.content, System.Globalization.CultureInfo.InvariantCulture);
 					
 					if(tinyXmlReader.tagName == "UpgradeDuration" && true == tinyXmlReader.isOpeningTag)
-						gunData.fUpgradeDuration = (float)Convert.ToDouble(tinyXmlReader.content);
+						gunData.fUpgradeDuration = (float)Convert.ToDouble(tinyXmlReader.content, System.Globalization.CultureInfo.InvariantCulture);
 					
 					if(tinyXmlReader.tagName == "UpgradeTotalBullet" && true == tinyXmlReader.isOpeningTag)
 						gunData.iUpgradeTotalBullet = Convert.ToInt32(tinyXmlReader.content);

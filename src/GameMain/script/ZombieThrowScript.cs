@@ -110,7 +110,7 @@ public class ZombieThrowScript : ZombieScript
 		
 		if ( m_bMoveEnd )
 		{
-			if ( MAX_THROW_ZOMBIE < m_iThrowZombie )
+			if ( MAX_THROW_ZOMBIE <= m_iThrowZombie )
 			{
 				return;	
 			}

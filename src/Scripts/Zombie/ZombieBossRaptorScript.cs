@@ -191,7 +191,7 @@ public class ZombieBossRaptorScript : ZombieScript
 	protected void UpgradeBossEnergy()
 	{
 		this.Energy *= 1f + this.m_objZombieManager.DifficultyEnergy();
-		Mathf.Floor(this.Energy);
+		this.Energy = Mathf.Floor(this.Energy);
 	}
 
 	private void SetUpdateBase()
@@ -293,7 +293,7 @@ public class ZombieBossRaptorScript : ZombieScript
 
 	public override void ProcessDie(bool bHead)
 	{
-		if (0f > this.Energy && !this.m_bDie)
+		if (0f >= this.Energy && !this.m_bDie)
 		{
 			this.Energy = 0f;
 			this.SetGauge();
@@ -532,6 +532,7 @@ public class ZombieBossRaptorScript : ZombieScript
 			this.animation.Play("Zombie_raptor_fail");
 			this.SetDamage(false);
 			this.UpdateMove = new ZombieBossRaptorScript.ProcessMove(this.UpdateFail);
+			return;
 		}
 		if (this.m_fAttackWaitTime < this.m_fTime)
 		{
@@ -616,6 +617,7 @@ public class ZombieBossRaptorScript : ZombieScript
 			this.animation.Play("Zombie_raptor_fail");
 			this.SetDamage(false);
 			this.UpdateMove = new ZombieBossRaptorScript.ProcessMove(this.UpdateFail);
+			return;
 		}
 		Vector3 position = base.transform.position;
 		position.z -= this.m_fFrontSpeed * Time.deltaTime;

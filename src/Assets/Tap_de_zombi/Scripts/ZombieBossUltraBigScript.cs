@@ -172,7 +172,7 @@ public class ZombieBossUltraBigScript : ZombieScript
         float fRate = m_objZombieManager.DifficultyEnergy();
 
         Energy *= (1.0f + fRate);
-        Mathf.Floor(Energy);    // 최대 정수
+        Energy = Mathf.Floor(Energy);    // 최대 정수
     }
 
     private void SetUpdateMove()
@@ -546,7 +546,7 @@ public class ZombieBossUltraBigScript : ZombieScript
     private void SetAttack()
     {
         m_fTime = 0;
-        int iRand = Random.RandomRange(0, 100);
+        int iRand = Random.RandomRange(0, 10);
 
         if (iRand < 3)
         {

@@ -241,7 +241,7 @@ public class ItemDataScript
 					}
 					if(xml.tagName == "rate" && xml.isOpeningTag)
 					{
-						sItem.fRate = (float)System.Convert.ToDouble(xml.content);
+						sItem.fRate = (float)System.Convert.ToDouble(xml.content, System.Globalization.CultureInfo.InvariantCulture);
 					}
 
 				}

@@ -123,11 +123,11 @@ public class LevelDataScript
 					}
 					if(xml.tagName == "PlusExp" && xml.isOpeningTag)
 					{
-						lData.fPlusExp = (float)System.Convert.ToDouble(xml.content);
+						lData.fPlusExp = (float)System.Convert.ToDouble(xml.content, System.Globalization.CultureInfo.InvariantCulture);
 					}
 					if(xml.tagName == "PlusHealth" && xml.isOpeningTag)
 					{
-						lData.fPlusHealth = (float)System.Convert.ToDouble(xml.content);
+						lData.fPlusHealth = (float)System.Convert.ToDouble(xml.content, System.Globalization.CultureInfo.InvariantCulture);
 					}
 				}
 				arrLevelData.Add(lData);

@@ -353,7 +353,7 @@ public class ZombieManagerScript : MonoBehaviour {
 						}
 						if(XmlR.tagName == "ZombieRate" && XmlR.isOpeningTag)
 						{
-							fZombieRate = (float)Convert.ToDouble(XmlR.content);
+							fZombieRate = (float)Convert.ToDouble(XmlR.content, System.Globalization.CultureInfo.InvariantCulture);
 						}
 					}
 				}
@@ -1298,7 +1298,7 @@ public class ZombieManagerScript : MonoBehaviour {
 					
 					if(XmlR.tagName=="Time" && XmlR.isOpeningTag)
 					{
-						idata.fTime = (float)Convert.ToDouble(XmlR.content);
+						idata.fTime = (float)Convert.ToDouble(XmlR.content, System.Globalization.CultureInfo.InvariantCulture);
 						
 						if(STAGE_HELLMODE)
 						{
@@ -1338,12 +1338,12 @@ public class ZombieManagerScript : MonoBehaviour {
 					
 					if(XmlR.tagName == "PosX" && XmlR.isOpeningTag)
 					{
-						idata.fPosX =  (float)Convert.ToDouble(XmlR.content);
+						idata.fPosX =  (float)Convert.ToDouble(XmlR.content, System.Globalization.CultureInfo.InvariantCulture);
 					}
 					
 					if(XmlR.tagName == "Speed" && XmlR.isOpeningTag)
 					{
-						idata.fSpeed = (float)Convert.ToDouble(XmlR.content);
+						idata.fSpeed = (float)Convert.ToDouble(XmlR.content, System.Globalization.CultureInfo.InvariantCulture);
 						if(STAGE_HELLMODE)
 						{
 							int iStage = m_iCntHellWave - 1;
@@ -1391,17 +1391,17 @@ public class ZombieManagerScript : MonoBehaviour {
 					
 					if(XmlR.tagName == "PosZ" && XmlR.isOpeningTag)
 					{
-						idata.fPosZ =  (float)Convert.ToDouble(XmlR.content);
+						idata.fPosZ =  (float)Convert.ToDouble(XmlR.content, System.Globalization.CultureInfo.InvariantCulture);
 					}
 					
 					if(XmlR.tagName == "AttackTime" && XmlR.isOpeningTag)
 					{
-						idata.fAttackTime =  (float)Convert.ToDouble(XmlR.content);
+						idata.fAttackTime =  (float)Convert.ToDouble(XmlR.content, System.Globalization.CultureInfo.InvariantCulture);
 					}
 					
 					if(XmlR.tagName == "FlyHeight" && XmlR.isOpeningTag)
 					{
-						idata.fFlyHeight =  (float)Convert.ToDouble(XmlR.content);
+						idata.fFlyHeight =  (float)Convert.ToDouble(XmlR.content, System.Globalization.CultureInfo.InvariantCulture);
 					}	
 					
 				}

@@ -387,6 +387,7 @@ public class ZombieBossBigScript : ZombieScript {
             {
                 m_vMoveTarget.z = m_vecFirstPos.z;
             }
+            return;
         }
 
         if(m_fAttackWaitTime < m_fTime)

@@ -54,7 +54,7 @@ public class MoveDownScript : MonoBehaviour {
 		
 		if(transform.position.y < m_fHeight)
 		{
-			Vector3	vecPosition	= transform.localPosition;
+			Vector3	vecPosition	= transform.position;
 			vecPosition.y		= m_fHeight;
 			transform.position	= vecPosition;
 			m_bDown				= true;

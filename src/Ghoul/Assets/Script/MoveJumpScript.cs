@@ -106,7 +106,7 @@ public class MoveJumpScript : MonoBehaviour {
 			
 			if(m_bMoveFront)
 			{
-				SetScript(false);
+				enabled	= false;
 				return;
 			}	
 

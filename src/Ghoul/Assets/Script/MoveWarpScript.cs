@@ -24,6 +24,7 @@ public class MoveWarpScript : MonoBehaviour {
 		bEnd			= false;
 		m_fWarpTime		= 0.0f;
 		m_vecPosition	= transform.position;
+		m_vecWarp		= m_vecPosition;
 		if(0 < transform.GetChildCount())
 		{
 			m_objHeadShot	= transform.FindChild("Animation").gameObject;

@@ -444,7 +444,7 @@ void	SetSpeed(float fSpeed)
 public 	override void	ProcessDie(bool bHead)
 {
 	
-	if( 0 > Energy && !m_bDie )
+	if( 0 >= Energy && !m_bDie )
 	{
 		Energy = 0;
 		SetGauge();
@@ -452,7 +452,7 @@ public 	override void	ProcessDie(bool bHead)
 		m_bDie = true;
 		
 		int iIndex = Random.RandomRange(0, m_arrBossOut.Length);
-		audio.clip = sndDie;
+		audio.clip = m_arrBossOut[iIndex];
 		audio.Play();
 		
 		EndDamageView();

@@ -292,7 +292,7 @@ public class ZombieBossCreatureScript : ZombieScript
     }
     public override void ProcessDie(bool bHead)
     {
-        if (0f > this.Energy && !this.m_bDie)
+        if (0f >= this.Energy && !this.m_bDie)
         {
             this.Energy = 0f;
             this.SetGauge();
