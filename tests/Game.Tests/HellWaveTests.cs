@@ -20,13 +20,7 @@ public class HellWaveTests
 		// with the unlimited-reload item the magazine holds all the gun's bullets, and each new wave refills them
 		StoreTests.Open();
 		StoreTests.Show(2);
-		try
-		{
-			IABAndroid.AnswerPaidForTest(true);
-			Assert.True(Driver.Tap("Store_Buy"));
-			Host.Run(0.2f);
-		}
-		finally { IABAndroid.AnswerPaidForTest(false); }
+		StoreTests.TapPaid("Store_Buy");
 		GameManager.instance.Stage = 31;
 		GameManager.instance.Grenade = 20;
 		Host.LoadScene("Game1");

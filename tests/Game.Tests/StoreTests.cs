@@ -27,6 +27,18 @@ public class StoreTests
 		Assert.Equal(type, Current);
 	}
 
+	/// <summary>A tap on a buy button while billing answers paid.</summary>
+	internal static void TapPaid(string button)
+	{
+		try
+		{
+			IABAndroid.AnswerPaidForTest(true);
+			Assert.True(Driver.Tap(button));
+			Host.Run(0.2f);
+		}
+		finally { IABAndroid.AnswerPaidForTest(false); }
+	}
+
 	static string SlotText(int type, string child)
 	{
 		Transform slot = GameObject.Find("ItemSlots").transform.GetChild(type);
@@ -59,13 +71,7 @@ public class StoreTests
 		Assert.False(World.Field<bool>(Store, "m_bPurchase"));
 		Assert.Contains("[Billing] not paid " + damage.strProductID, string.Join("\n", Host.Log));
 
-		try
-		{
-			IABAndroid.AnswerPaidForTest(true);
-			Assert.True(Driver.Tap("Store_Buy"));
-			Host.Run(0.2f);
-		}
-		finally { IABAndroid.AnswerPaidForTest(false); }
+		TapPaid("Store_Buy");
 		Assert.True(damage.Purchased);
 		Assert.True(damage.Equip);
 		Assert.Equal("UNEQUIP", SlotText(4, "Store_Equip/Text_Equip"));
@@ -107,13 +113,7 @@ public class StoreTests
 		Host.Run(0.2f);
 		Assert.Equal(3500, GameManager.instance.Gp);
 		// paid, the pack adds its GP, once, and the popup shows the new total
-		try
-		{
-			IABAndroid.AnswerPaidForTest(true);
-			Assert.True(Driver.Tap("Store_Buy1"));
-			Host.Run(0.2f);
-		}
-		finally { IABAndroid.AnswerPaidForTest(false); }
+		TapPaid("Store_Buy1");
 		int paid = 3500 + GameManager.instance.GetItem(8, 1).iPurchaseCount;
 		Assert.Equal(paid, GameManager.instance.Gp);
 		Assert.Equal(paid.ToString(), GameObject.Find("StorePopup_Gp(Clone)").transform.Find("Text_NumGp").GetComponent<TextMesh>().text);
