@@ -83,7 +83,7 @@ public class ZombieBossCreatureScript : ZombieScript
     public float m_fMoveSpeed_Width = 0.5f;
     public float m_fMoveSpeed_Deep = 4f;
     private float m_fFrontSpeed;
-    private ZombieBossCreatureScript.BossCreatureATTACK m_eAttack;
+    private BossCreatureATTACK m_eAttack;
     private float[] m_arrAttackRate = new float[]
     {
         50f,
@@ -92,146 +92,139 @@ public class ZombieBossCreatureScript : ZombieScript
     private float m_fAttack1_Time = 3f;
     private float m_fAttack2_Time = 3f;
     private Renderer[] m_arrTargetTimer;
-    private ZombieBossCreatureScript.ProcessMove UpdateMove;
+    private ProcessMove UpdateMove;
     public override void Awake()
     {
         base.Awake();
-        this.m_obtTarget = (GameObject)Object.Instantiate(this.m_objWeakPoint);
-        this.m_obtTarget.transform.parent = base.transform;
-        this.m_obtTarget.transform.localPosition = default(Vector3);
-        this.m_obtTarget.renderer.material.renderQueue++;
-        this.m_arrTargetTimer = this.m_obtTarget.GetComponentsInChildren<Renderer>();
-        for (int i = 0; i < this.m_arrTargetTimer.Length; i++)
+        m_obtTarget = (GameObject)Object.Instantiate(m_objWeakPoint);
+        m_obtTarget.transform.parent = transform;
+        m_obtTarget.transform.localPosition = Vector3.zero;
+        m_obtTarget.renderer.material.renderQueue++;
+        m_arrTargetTimer = m_obtTarget.GetComponentsInChildren<Renderer>();
+        for (int i = 0; i < m_arrTargetTimer.Length; i++)
         {
-            this.m_arrTargetTimer[i].sharedMaterial = this.m_obtTarget.renderer.material;
-            this.m_arrTargetTimer[i].material.renderQueue++;
+            m_arrTargetTimer[i].sharedMaterial = m_obtTarget.renderer.material;
+            m_arrTargetTimer[i].material.renderQueue++;
         }
-        this.TargetHide();
+        TargetHide();
     }
     private void SetScript(bool bOn)
     {
     }
     public override void Start()
     {
-        this.m_vecFirstPos = base.transform.position;
-        this.m_cColor = this.m_sprite.color;
-        this.DefaultAnimation();
-        this.m_bRespawn = true;
-        this.m_bJump = true;
-        this.m_bUp = false;
-        this.SetDamage(false);
-        this.SetElement();
-        this.m_fTime = 0f;
-        this.UpdateMove = new ZombieBossCreatureScript.ProcessMove(this.UpdateWait);
-        this.TargetHide();
-        this.MoveRand();
-        this.m_objHpGage = GameObject.Find("BossGuage").gameObject;
-        this.m_fGaugeSize = this.m_objHpGage.transform.localScale.x;
-        this.m_fTotalHp = this.Energy;
+        m_vecFirstPos = transform.position;
+        m_cColor = m_sprite.color;
+        DefaultAnimation();
+        m_bRespawn = true;
+        m_bJump = true;
+        m_bUp = false;
+        SetDamage(false);
+        SetElement();
+        m_fTime = 0f;
+        UpdateMove = UpdateWait;
+        TargetHide();
+        MoveRand();
+        m_objHpGage = GameObject.Find("BossGuage").gameObject;
+        m_fGaugeSize = m_objHpGage.transform.localScale.x;
+        m_fTotalHp = Energy;
     }
     private void SetElement()
     {
-        int num = 0;
+        int iLevel = 0;
         if (GameManager.instance.Stage == 10)
         {
-            this.m_arrRespawn = this.m_arrRespawn10;
-            num = 0;
+            m_arrRespawn = m_arrRespawn10;
+            iLevel = 0;
         }
-        else
+        else if (GameManager.instance.Stage == 20)
         {
-            if (GameManager.instance.Stage == 20)
-            {
-                this.m_arrRespawn = this.m_arrRespawn20;
-                num = 1;
-            }
-            else
-            {
-                if (GameManager.instance.Stage == 30)
-                {
-                    this.m_arrRespawn = this.m_arrRespawn30;
-                    num = 2;
-                }
-            }
+            m_arrRespawn = m_arrRespawn20;
+            iLevel = 1;
         }
-        this.m_fMovingTime = this.ArrMovingTime[num];
-        this.Energy = this.ArrEnergy[num];
-        this.UpgradeBossEnergy();
-        this.m_fTargetRespawnTime = this.ArrRespawnTime[num];
-        this.m_arrAttackRate[0] = this.ArrAttack[num].x;
-        this.m_arrAttackRate[1] = this.ArrAttack[num].y;
-        this.m_fAttack1_Time = this.ArrAttck1_WaitTime[num];
-        this.m_fAttack2_Time = this.ArrAttck2_WaitTime[num];
-        this.m_iAttack1_Count = this.ArrAttck1_AttackCount[num];
-        this.m_iAttack2_Count = this.ArrAttck2_AttackCount[num];
+        else if (GameManager.instance.Stage == 30)
+        {
+            m_arrRespawn = m_arrRespawn30;
+            iLevel = 2;
+        }
+        m_fMovingTime = ArrMovingTime[iLevel];
+        Energy = ArrEnergy[iLevel];
+        UpgradeBossEnergy();
+        m_fTargetRespawnTime = ArrRespawnTime[iLevel];
+        m_arrAttackRate[0] = ArrAttack[iLevel].x;
+        m_arrAttackRate[1] = ArrAttack[iLevel].y;
+        m_fAttack1_Time = ArrAttck1_WaitTime[iLevel];
+        m_fAttack2_Time = ArrAttck2_WaitTime[iLevel];
+        m_iAttack1_Count = ArrAttck1_AttackCount[iLevel];
+        m_iAttack2_Count = ArrAttck2_AttackCount[iLevel];
     }
     protected void UpgradeBossEnergy()
     {
-        this.Energy *= 1f + this.m_objZombieManager.DifficultyEnergy();
-        this.Energy = Mathf.Floor(this.Energy);
+        Energy *= 1f + m_objZombieManager.DifficultyEnergy();
+        Energy = Mathf.Floor(Energy);
     }
     private void SetUpdateMove()
     {
-        this.m_fTime = 0f;
-        this.UpdateMove = new ZombieBossCreatureScript.ProcessMove(this.UpdateJump);
+        m_fTime = 0f;
+        UpdateMove = UpdateJump;
     }
     protected void TargetHide()
     {
-        this.m_obtTarget.renderer.enabled = false;
-        this.m_obtTarget.layer = 2;
-        for (int i = 0; i < this.m_arrTargetTimer.Length; i++)
+        m_obtTarget.renderer.enabled = false;
+        m_obtTarget.layer = 2;
+        for (int i = 0; i < m_arrTargetTimer.Length; i++)
         {
-            this.m_arrTargetTimer[i].enabled = false;
+            m_arrTargetTimer[i].enabled = false;
         }
     }
     protected void TargetShow()
     {
-        this.m_obtTarget.renderer.enabled = true;
-        this.m_obtTarget.layer = 0;
-        this.m_fTime = 0f;
-        if (this.m_eAttack == ZombieBossCreatureScript.BossCreatureATTACK.CREATURE_ATTACK_1)
+        m_obtTarget.renderer.enabled = true;
+        m_obtTarget.layer = 0;
+        m_fTime = 0f;
+        if (m_eAttack == BossCreatureATTACK.CREATURE_ATTACK_1)
         {
-            this.m_iAttackCount = this.m_iAttack1_Count;
+            m_iAttackCount = m_iAttack1_Count;
         }
         else
         {
-            this.m_iAttackCount = this.m_iAttack2_Count;
+            m_iAttackCount = m_iAttack2_Count;
         }
-        for (int i = 0; i < this.m_arrTargetTimer.Length; i++)
+        for (int i = 0; i < m_arrTargetTimer.Length; i++)
         {
-            this.m_arrTargetTimer[i].enabled = true;
+            m_arrTargetTimer[i].enabled = true;
         }
     }
     private IEnumerator JumpUp()
     {
         yield return new WaitForSeconds(0.2f);
-        if (this.m_fMovingTime < this.m_fTime)
+        if (m_fMovingTime < m_fTime)
         {
-            this.m_bJump = true;
-            this.SetAttack();
+            m_bJump = true;
+            SetAttack();
         }
         else
         {
-            this.m_fVerticalSpeed = this.fNormalJump;
-            if (!this.GetDead())
+            m_fVerticalSpeed = fNormalJump;
+            if (!GetDead())
             {
-                this.m_bJump = true;
-                this.m_bUp = false;
-                this.fJumpTime = Random.RandomRange(0.6f, 0.9f);
-                this.fDistanceUp = this.fJumpTime * Random.RandomRange(1f, 2f);
-                this.m_fUpY = this.m_vecFirstPos.y + this.fDistanceUp;
-                this.m_fUpSpeed = this.fDistanceUp * 2f / this.fJumpTime;
-                this.MoveRand();
-                this.UpdateMove = new ZombieBossCreatureScript.ProcessMove(this.UpdateJump);
-                base.animation.Play(this.m_strAniMove);
+                m_bJump = true;
+                m_bUp = false;
+                fJumpTime = Random.RandomRange(0.6f, 0.9f);
+                fDistanceUp = fJumpTime * Random.RandomRange(1f, 2f);
+                m_fUpY = m_vecFirstPos.y + fDistanceUp;
+                m_fUpSpeed = fDistanceUp * 2f / fJumpTime;
+                MoveRand();
+                UpdateMove = UpdateJump;
+                animation.Play(m_strAniMove);
             }
         }
     }
     private void Respawn()
     {
-        int num = Random.RandomRange(0, this.m_arrRespawn.Length);
-        GameObject gameObject = this.m_arrRespawn[num];
-        Vector3 position = gameObject.transform.position;
-        position.x = base.transform.position.x;
+        GameObject objPrefab = m_arrRespawn[Random.RandomRange(0, m_arrRespawn.Length)];
+        Vector3 position = objPrefab.transform.position;
+        position.x = transform.position.x;
         if (0.75f < position.x)
         {
             position.x = 0.75f;
@@ -240,51 +233,51 @@ public class ZombieBossCreatureScript : ZombieScript
         {
             position.x = -0.75f;
         }
-        GameObject gameObject2 = (GameObject)Object.Instantiate(gameObject, position, gameObject.transform.rotation);
-        gameObject2.transform.parent = this.m_objZombieManager.transform;
-        gameObject2.SendMessage("SetManager", this.m_objZombieManager);
-        gameObject2.SendMessage("SetiD", 1);
-        gameObject2.SendMessage("SetMove", this.m_zMove);
-        gameObject2.SendMessage("SetUser", this.m_objUser);
-        gameObject2.SendMessage("ViewProcess");
-        this.m_objZombieManager.SendMessage("RespawnZombie", 1);
+        GameObject objZombie = (GameObject)Object.Instantiate(objPrefab, position, objPrefab.transform.rotation);
+        objZombie.transform.parent = m_objZombieManager.transform;
+        objZombie.SendMessage("SetManager", m_objZombieManager);
+        objZombie.SendMessage("SetiD", 1);
+        objZombie.SendMessage("SetMove", m_zMove);
+        objZombie.SendMessage("SetUser", m_objUser);
+        objZombie.SendMessage("ViewProcess");
+        m_objZombieManager.SendMessage("RespawnZombie", 1);
     }
     public override void Show()
     {
         base.Show();
-        int num = Random.RandomRange(0, this.m_arrBossIn.Length);
-        base.audio.clip = this.m_arrBossIn[num];
-        base.audio.Play();
-        this.TargetHide();
+        int iClip = Random.RandomRange(0, m_arrBossIn.Length);
+        audio.clip = m_arrBossIn[iClip];
+        audio.Play();
+        TargetHide();
     }
     private void SetGauge()
     {
-        float num = this.Energy / this.m_fTotalHp;
-        Vector3 localScale = this.m_objHpGage.transform.localScale;
-        localScale.x = this.m_fGaugeSize * num;
-        this.m_objHpGage.transform.localScale = localScale;
+        float fRate = Energy / m_fTotalHp;
+        Vector3 localScale = m_objHpGage.transform.localScale;
+        localScale.x = m_fGaugeSize * fRate;
+        m_objHpGage.transform.localScale = localScale;
     }
     public override void LateUpdate()
     {
         base.LateUpdate();
-        this.m_fRespawnTime += Time.deltaTime;
-        if (this.m_bRespawn && this.m_fRespawnTime > this.m_fTargetRespawnTime)
+        m_fRespawnTime += Time.deltaTime;
+        if (m_bRespawn && m_fRespawnTime > m_fTargetRespawnTime)
         {
-            this.Respawn();
-            this.m_fRespawnTime = 0f;
+            Respawn();
+            m_fRespawnTime = 0f;
         }
     }
     protected void SetDamage(bool bDamage)
     {
-        this.m_bBossDamage = bDamage;
-        this.m_bRespawn = !bDamage;
-        if (this.m_bBossDamage)
+        m_bBossDamage = bDamage;
+        m_bRespawn = !bDamage;
+        if (m_bBossDamage)
         {
-            this.TargetShow();
+            TargetShow();
         }
         else
         {
-            this.TargetHide();
+            TargetHide();
         }
     }
     private void SetSpeed(float fSpeed)
@@ -292,22 +285,22 @@ public class ZombieBossCreatureScript : ZombieScript
     }
     public override void ProcessDie(bool bHead)
     {
-        if (0f >= this.Energy && !this.m_bDie)
+        if (0f >= Energy && !m_bDie)
         {
-            this.Energy = 0f;
-            this.SetGauge();
-            this.m_bDie = true;
-            int num = Random.RandomRange(0, this.m_arrBossOut.Length);
-            base.audio.clip = this.m_arrBossOut[num];
-            base.audio.Play();
-            this.EndDamageView();
-            this.TargetHide();
-            base.animation.Play("Zombie_creature_die1");
-            this.m_bRespawn = false;
-            for (int i = 0; i < this.m_objZombieManager.transform.GetChildCount(); i++)
+            Energy = 0f;
+            SetGauge();
+            m_bDie = true;
+            int iClip = Random.RandomRange(0, m_arrBossOut.Length);
+            audio.clip = m_arrBossOut[iClip];
+            audio.Play();
+            EndDamageView();
+            TargetHide();
+            animation.Play("Zombie_creature_die1");
+            m_bRespawn = false;
+            for (int i = 0; i < m_objZombieManager.transform.GetChildCount(); i++)
             {
-                GameObject gameObject = this.m_objZombieManager.transform.GetChild(i).gameObject;
-                ZombieScript zombieScript = gameObject.GetComponent("ZombieScript") as ZombieScript;
+                GameObject objChild = m_objZombieManager.transform.GetChild(i).gameObject;
+                ZombieScript zombieScript = objChild.GetComponent("ZombieScript") as ZombieScript;
                 if (!zombieScript.OnHide())
                 {
                     zombieScript.Damage(10000f);
@@ -317,330 +310,325 @@ public class ZombieBossCreatureScript : ZombieScript
     }
     public void DeadBoss()
     {
-        base.gameObject.layer = 2;
-        if (0 < base.transform.GetChildCount())
+        gameObject.layer = 2;
+        if (0 < transform.GetChildCount())
         {
-            base.transform.GetChild(0).gameObject.layer = 2;
+            transform.GetChild(0).gameObject.layer = 2;
         }
-        this.m_bDie = true;
+        m_bDie = true;
     }
     public override void ViewDamage()
     {
-        if (this.m_bDamage)
+        if (m_bDamage)
         {
-            this.m_fCalulateTime += Time.deltaTime;
-            Vector3 offset = this.m_sprite.offset;
-            float num = Mathf.Abs(offset.x);
-            num -= Time.deltaTime * this.m_fDamageMoveDecrease;
+            m_fCalulateTime += Time.deltaTime;
+            Vector3 offset = m_sprite.offset;
+            float fOffsetX = Mathf.Abs(offset.x);
+            fOffsetX -= Time.deltaTime * m_fDamageMoveDecrease;
             if (0f < offset.x)
             {
-                num *= -1f;
+                fOffsetX *= -1f;
             }
-            offset.x = num;
-            this.m_sprite.SetOffset(offset);
-            this.m_sprite.SetColor(Color.red);
-            if (this.m_fDamageTime < this.m_fCalulateTime)
+            offset.x = fOffsetX;
+            m_sprite.SetOffset(offset);
+            m_sprite.SetColor(Color.red);
+            if (m_fDamageTime < m_fCalulateTime)
             {
-                this.m_fCalulateTime = 0f;
-                this.EndDamageView();
-                this.m_sprite.SetColor(this.m_cColor);
+                m_fCalulateTime = 0f;
+                EndDamageView();
+                m_sprite.SetColor(m_cColor);
             }
         }
     }
     private void UpdateJump()
     {
-        Vector3 position = base.transform.position;
-        if (!this.m_bUp)
+        Vector3 position = transform.position;
+        if (!m_bUp)
         {
-            position.y += this.m_fUpSpeed * Time.deltaTime;
-            if (this.m_fUpY < position.y)
+            position.y += m_fUpSpeed * Time.deltaTime;
+            if (m_fUpY < position.y)
             {
-                this.m_bUp = true;
+                m_bUp = true;
             }
         }
         else
         {
-            position.y -= this.m_fUpSpeed * Time.deltaTime;
-            if (this.m_vecFirstPos.y > base.transform.position.y)
+            position.y -= m_fUpSpeed * Time.deltaTime;
+            if (m_vecFirstPos.y > transform.position.y)
             {
-                position.y = this.m_vecFirstPos.y;
-                base.animation.Play("Zombie_creature_landing");
-                Vector3 position2 = base.transform.position;
-                base.transform.position = position2;
-                this.UpdateMove = new ZombieBossCreatureScript.ProcessMove(this.UpdateWait);
+                position.y = m_vecFirstPos.y;
+                animation.Play("Zombie_creature_landing");
+                UpdateMove = UpdateWait;
             }
         }
-        base.transform.position = position;
-        this.Move();
+        transform.position = position;
+        Move();
     }
     private void UpdateWait()
     {
-        this.m_bJump = false;
-        base.StartCoroutine(this.JumpUp());
+        m_bJump = false;
+        StartCoroutine(JumpUp());
     }
     private void UpdateDie()
     {
-        if (!base.animation.IsPlaying("Zombie_creature_die1"))
+        if (!animation.IsPlaying("Zombie_creature_die1"))
         {
-            this.m_objZombieManager.ZombieDead(true, false);
-            Object.Destroy(base.gameObject);
+            m_objZombieManager.ZombieDead(true, false);
+            Object.Destroy(gameObject);
         }
     }
     public override void Update()
     {
-        if (!this.m_bOn)
+        if (!m_bOn)
         {
             return;
         }
-        if (this.m_bDie)
+        if (m_bDie)
         {
-            this.UpdateDie();
+            UpdateDie();
             return;
         }
-        if (this.m_bHide)
+        if (m_bHide)
         {
-            if (this.m_objZombieManager.GetZombieTiem() > this.m_fViewTime)
+            if (m_objZombieManager.GetZombieTiem() > m_fViewTime)
             {
-                this.Show();
+                Show();
             }
             return;
         }
-        base.Appearance();
-        this.m_fTime += Time.deltaTime;
-        if (!this.m_bJump)
+        Appearance();
+        m_fTime += Time.deltaTime;
+        if (!m_bJump)
         {
             return;
         }
-        this.UpdateMove();
+        UpdateMove();
     }
     public override bool Damage(float fDamage)
     {
-        if (this.m_bDie)
+        if (m_bDie)
         {
             return false;
         }
-        if (this.m_bHide)
+        if (m_bHide)
         {
             return false;
         }
-        this.Energy -= fDamage * 0.01f;
-        this.SetGauge();
-        if (0f > this.Energy)
+        Energy -= fDamage * 0.01f;
+        SetGauge();
+        if (0f > Energy)
         {
-            this.ProcessDie(false);
+            ProcessDie(false);
         }
         else
         {
-            this.StartDamage();
-            base.audio.clip = this.sndHitBody;
-            base.audio.Play();
+            StartDamage();
+            audio.clip = sndHitBody;
+            audio.Play();
         }
         return true;
     }
     public override void HeadShot(float fDamage)
     {
-        if (!this.m_bBossDamage)
+        if (!m_bBossDamage)
         {
             return;
         }
-        this.m_iAttackCount--;
-        this.Energy -= fDamage;
-        this.SetGauge();
-        this.StartDamage();
-        if (0f >= this.Energy)
+        m_iAttackCount--;
+        Energy -= fDamage;
+        SetGauge();
+        StartDamage();
+        if (0f >= Energy)
         {
-            this.ProcessDie(true);
+            ProcessDie(true);
         }
         else
         {
-            base.audio.clip = this.sndHitHeadShot;
-            base.audio.Play();
+            audio.clip = sndHitHeadShot;
+            audio.Play();
         }
     }
     private void TargetView(float fWaitTime)
     {
-        int num = (int)(this.m_fTime / fWaitTime * (float)this.m_arrTargetTimer.Length);
-        for (int i = 0; i < this.m_arrTargetTimer.Length; i++)
+        int iOffCount = (int)(m_fTime / fWaitTime * m_arrTargetTimer.Length);
+        for (int i = 0; i < m_arrTargetTimer.Length; i++)
         {
-            if (num >= i && this.m_arrTargetTimer[i].enabled)
+            if (iOffCount >= i && m_arrTargetTimer[i].enabled)
             {
-                this.m_arrTargetTimer[i].enabled = false;
+                m_arrTargetTimer[i].enabled = false;
             }
         }
     }
     private void Move()
     {
-        Vector3 position = base.transform.position;
-        position.x += this.m_fMoveSpeed_Width * Time.deltaTime * this.m_fDirX;
-        position.z += this.m_fMoveSpeed_Deep * Time.deltaTime * this.m_fDirZ;
-        base.transform.position = position;
+        Vector3 position = transform.position;
+        position.x += m_fMoveSpeed_Width * Time.deltaTime * m_fDirX;
+        position.z += m_fMoveSpeed_Deep * Time.deltaTime * m_fDirZ;
+        transform.position = position;
     }
     private void MoveRand()
     {
-        this.m_vMoveTarget.x = Random.RandomRange(-0.75f, 0.75f);
-        this.m_vMoveTarget.z = Random.RandomRange(this.m_vecFirstPos.z, END_ZOMBIE_LINE);
-        Vector3 position = base.transform.position;
-        this.m_fDirX = ((position.x > this.m_vMoveTarget.x) ? -1f : 1f);
-        this.m_fDirZ = ((position.z > this.m_vMoveTarget.z) ? -1f : 1f);
-        this.m_fMoveSpeed_Width = Mathf.Abs(this.m_vMoveTarget.x - position.x) / this.fJumpTime;
-        this.m_fMoveSpeed_Deep = Mathf.Abs(this.m_vMoveTarget.z - position.z) / this.fJumpTime;
+        m_vMoveTarget.x = Random.RandomRange(-0.75f, 0.75f);
+        m_vMoveTarget.z = Random.RandomRange(m_vecFirstPos.z, END_ZOMBIE_LINE);
+        Vector3 position = transform.position;
+        m_fDirX = ((position.x > m_vMoveTarget.x) ? -1f : 1f);
+        m_fDirZ = ((position.z > m_vMoveTarget.z) ? -1f : 1f);
+        m_fMoveSpeed_Width = Mathf.Abs(m_vMoveTarget.x - position.x) / fJumpTime;
+        m_fMoveSpeed_Deep = Mathf.Abs(m_vMoveTarget.z - position.z) / fJumpTime;
     }
     private void SetAttack()
     {
-        this.m_fTime = 0f;
-        float num = this.m_arrAttackRate[0] + this.m_arrAttackRate[1];
-        float num2 = Random.RandomRange(0f, num);
-        if (this.m_arrAttackRate[0] > num2)
+        m_fTime = 0f;
+        float fTotalRate = m_arrAttackRate[0] + m_arrAttackRate[1];
+        float fRand = Random.RandomRange(0f, fTotalRate);
+        if (m_arrAttackRate[0] > fRand)
         {
-            this.m_eAttack = ZombieBossCreatureScript.BossCreatureATTACK.CREATURE_ATTACK_1;
+            m_eAttack = BossCreatureATTACK.CREATURE_ATTACK_1;
         }
         else
         {
-            this.m_eAttack = ZombieBossCreatureScript.BossCreatureATTACK.CREATURE_ATTACK_2;
+            m_eAttack = BossCreatureATTACK.CREATURE_ATTACK_2;
         }
-        if (this.m_eAttack == ZombieBossCreatureScript.BossCreatureATTACK.CREATURE_ATTACK_1)
+        if (m_eAttack == BossCreatureATTACK.CREATURE_ATTACK_1)
         {
-            this.SetDamage(true);
-            base.animation.Play("Zombie_creature_attack1ready");
-            this.UpdateMove = new ZombieBossCreatureScript.ProcessMove(this.UpdateAttack1_One);
-            this.m_fTime = 0f;
+            SetDamage(true);
+            animation.Play("Zombie_creature_attack1ready");
+            UpdateMove = UpdateAttack1_One;
+            m_fTime = 0f;
         }
-        else
+        else if (m_eAttack == BossCreatureATTACK.CREATURE_ATTACK_2)
         {
-            if (this.m_eAttack == ZombieBossCreatureScript.BossCreatureATTACK.CREATURE_ATTACK_2)
-            {
-                this.UpdateMove = new ZombieBossCreatureScript.ProcessMove(this.UpdateAttackMove_One);
-            }
+            UpdateMove = UpdateAttackMove_One;
         }
     }
     private void UpdateAttack1_One()
     {
-        this.TargetView(this.m_fAttack1_Time);
-        if (0 >= this.m_iAttackCount)
+        TargetView(m_fAttack1_Time);
+        if (0 >= m_iAttackCount)
         {
-            base.animation.Play("Zombie_creature_fail");
-            this.SetDamage(false);
-            this.UpdateMove = new ZombieBossCreatureScript.ProcessMove(this.UpdateFail);
+            animation.Play("Zombie_creature_fail");
+            SetDamage(false);
+            UpdateMove = UpdateFail;
             return;
         }
-        if (this.m_fTime > this.m_fAttack1_Time)
+        if (m_fTime > m_fAttack1_Time)
         {
-            this.UpdateMove = new ZombieBossCreatureScript.ProcessMove(this.UpdateAttack1_Two);
-            this.SetDamage(false);
-            this.m_fUpY = this.m_vecFirstPos.y + 1.5f;
-            this.m_fUpSpeed = this.fDistanceUp * 2f / 0.5f;
-            this.m_fFrontSpeed = (base.transform.position.z - END_ZOMBIE_LINE) / 0.5f;
-            base.animation.Play(this.m_strAniMove);
-            this.m_bUp = false;
+            UpdateMove = UpdateAttack1_Two;
+            SetDamage(false);
+            m_fUpY = m_vecFirstPos.y + 1.5f;
+            m_fUpSpeed = fDistanceUp * 2f / 0.5f;
+            m_fFrontSpeed = (transform.position.z - END_ZOMBIE_LINE) / 0.5f;
+            animation.Play(m_strAniMove);
+            m_bUp = false;
         }
     }
     private void UpdateFail()
     {
-        if (!base.animation.IsPlaying("Zombie_creature_fail"))
+        if (!animation.IsPlaying("Zombie_creature_fail"))
         {
-            this.SetUpdateMove();
+            SetUpdateMove();
         }
     }
     private void UpdateAttack1_Two()
     {
-        Vector3 position = base.transform.position;
-        if (!this.m_bUp)
+        Vector3 position = transform.position;
+        if (!m_bUp)
         {
-            position.y += this.m_fUpSpeed * Time.deltaTime;
-            if (this.m_fUpY < position.y)
+            position.y += m_fUpSpeed * Time.deltaTime;
+            if (m_fUpY < position.y)
             {
-                this.m_bUp = true;
+                m_bUp = true;
             }
         }
         else
         {
-            position.y -= this.m_fUpSpeed * Time.deltaTime;
-            if (this.m_vecFirstPos.y > base.transform.position.y)
+            position.y -= m_fUpSpeed * Time.deltaTime;
+            if (m_vecFirstPos.y > transform.position.y)
             {
-                position.y = this.m_vecFirstPos.y;
-                base.animation.Play("Zombie_creature_attack1");
-                this.UpdateMove = new ZombieBossCreatureScript.ProcessMove(this.UpdateAttack1_Three);
+                position.y = m_vecFirstPos.y;
+                animation.Play("Zombie_creature_attack1");
+                UpdateMove = UpdateAttack1_Three;
                 position.z = END_ZOMBIE_LINE;
             }
         }
-        position.z -= this.m_fFrontSpeed * Time.deltaTime;
+        position.z -= m_fFrontSpeed * Time.deltaTime;
         if (END_ZOMBIE_LINE > position.z)
         {
             position.z = END_ZOMBIE_LINE;
         }
-        base.transform.position = position;
+        transform.position = position;
     }
     private void UpdateAttack1_Three()
     {
-        if (!base.animation.IsPlaying("Zombie_creature_attack1"))
+        if (!animation.IsPlaying("Zombie_creature_attack1"))
         {
-            base.animation.Play(this.m_strAniMove);
-            this.SetUpdateMove();
+            animation.Play(m_strAniMove);
+            SetUpdateMove();
         }
     }
     private void UpdateAttackMove_One()
     {
-        this.m_fUpY = this.m_vecFirstPos.y + 3f;
-        this.m_fUpSpeed = 6f;
-        this.m_fFrontSpeed = (base.transform.position.z - END_ZOMBIE_LINE) / 1f;
-        base.animation.Play(this.m_strAniMove);
-        this.m_bUp = false;
-        this.UpdateMove = new ZombieBossCreatureScript.ProcessMove(this.UpdateAttackMove_Two);
+        m_fUpY = m_vecFirstPos.y + 3f;
+        m_fUpSpeed = 6f;
+        m_fFrontSpeed = (transform.position.z - END_ZOMBIE_LINE) / 1f;
+        animation.Play(m_strAniMove);
+        m_bUp = false;
+        UpdateMove = UpdateAttackMove_Two;
     }
     private void UpdateAttackMove_Two()
     {
-        Vector3 position = base.transform.position;
-        if (!this.m_bUp)
+        Vector3 position = transform.position;
+        if (!m_bUp)
         {
-            position.y += this.m_fUpSpeed * Time.deltaTime;
-            if (this.m_fUpY < position.y)
+            position.y += m_fUpSpeed * Time.deltaTime;
+            if (m_fUpY < position.y)
             {
-                this.m_bUp = true;
+                m_bUp = true;
             }
         }
         else
         {
-            position.y -= this.m_fUpSpeed * Time.deltaTime;
-            if (this.m_vecFirstPos.y > base.transform.position.y)
+            position.y -= m_fUpSpeed * Time.deltaTime;
+            if (m_vecFirstPos.y > transform.position.y)
             {
-                position.y = this.m_vecFirstPos.y;
-                base.animation.Play("Zombie_creature_attack2ready");
-                this.m_fTime = 0f;
-                this.SetDamage(true);
-                this.UpdateMove = new ZombieBossCreatureScript.ProcessMove(this.UpdateAttackMove_Three);
+                position.y = m_vecFirstPos.y;
+                animation.Play("Zombie_creature_attack2ready");
+                m_fTime = 0f;
+                SetDamage(true);
+                UpdateMove = UpdateAttackMove_Three;
                 position.z = END_ZOMBIE_LINE;
             }
         }
-        position.z -= this.m_fFrontSpeed * Time.deltaTime;
+        position.z -= m_fFrontSpeed * Time.deltaTime;
         if (END_ZOMBIE_LINE > position.z)
         {
             position.z = END_ZOMBIE_LINE;
         }
-        base.transform.position = position;
+        transform.position = position;
     }
     private void UpdateAttackMove_Three()
     {
-        this.TargetView(this.m_fAttack2_Time);
-        if (0 >= this.m_iAttackCount)
+        TargetView(m_fAttack2_Time);
+        if (0 >= m_iAttackCount)
         {
-            base.animation.Play("Zombie_creature_fail");
-            this.SetDamage(false);
-            this.UpdateMove = new ZombieBossCreatureScript.ProcessMove(this.UpdateFail);
+            animation.Play("Zombie_creature_fail");
+            SetDamage(false);
+            UpdateMove = UpdateFail;
             return;
         }
-        if (this.m_fTime > this.m_fAttack2_Time && !base.animation.isPlaying)
+        if (m_fTime > m_fAttack2_Time && !animation.isPlaying)
         {
-            this.SetDamage(false);
-            base.animation.Play("Zombie_creature_attack2");
-            this.UpdateMove = new ZombieBossCreatureScript.ProcessMove(this.UpdateAttackMove_Four);
+            SetDamage(false);
+            animation.Play("Zombie_creature_attack2");
+            UpdateMove = UpdateAttackMove_Four;
         }
     }
     private void UpdateAttackMove_Four()
     {
-        if (!base.animation.isPlaying)
+        if (!animation.isPlaying)
         {
-            base.animation.Play(this.m_strAniMove);
-            this.SetUpdateMove();
+            animation.Play(m_strAniMove);
+            SetUpdateMove();
         }
     }
     private delegate void ProcessMove();

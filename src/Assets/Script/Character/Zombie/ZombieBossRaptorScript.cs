@@ -94,7 +94,7 @@ public class ZombieBossRaptorScript : ZombieScript
 
 	private float m_fDirZ;
 
-	private ZombieBossRaptorScript.BossRaptorATTACK m_eAttack;
+	private BossRaptorATTACK m_eAttack;
 
 	private bool m_bUp;
 
@@ -108,22 +108,22 @@ public class ZombieBossRaptorScript : ZombieScript
 
 	private float m_fDamageTime = 0.5f;
 
-	private ZombieBossRaptorScript.ProcessMove UpdateMove;
+	private ProcessMove UpdateMove;
 
 	public override void Awake()
 	{
 		base.Awake();
-		this.m_obtTarget = (GameObject)UnityEngine.Object.Instantiate(this.m_objWeakPoint);
-		this.m_obtTarget.transform.parent = base.transform;
-		this.m_obtTarget.transform.localPosition = default(Vector3);
-		this.m_obtTarget.renderer.material.renderQueue++;
-		this.m_arrTargetTimer = this.m_obtTarget.GetComponentsInChildren<Renderer>();
-		for (int i = 0; i < this.m_arrTargetTimer.Length; i++)
+		m_obtTarget = (GameObject)Object.Instantiate(m_objWeakPoint);
+		m_obtTarget.transform.parent = transform;
+		m_obtTarget.transform.localPosition = Vector3.zero;
+		m_obtTarget.renderer.material.renderQueue++;
+		m_arrTargetTimer = m_obtTarget.GetComponentsInChildren<Renderer>();
+		for (int i = 0; i < m_arrTargetTimer.Length; i++)
 		{
-			this.m_arrTargetTimer[i].sharedMaterial = this.m_obtTarget.renderer.material;
-			this.m_arrTargetTimer[i].material.renderQueue++;
+			m_arrTargetTimer[i].sharedMaterial = m_obtTarget.renderer.material;
+			m_arrTargetTimer[i].material.renderQueue++;
 		}
-		this.TargetHide();
+		TargetHide();
 	}
 
 	protected override void View(bool bView)
@@ -131,14 +131,14 @@ public class ZombieBossRaptorScript : ZombieScript
 		base.View(bView);
 		if (bView)
 		{
-			if (this.m_bBossDamage)
+			if (m_bBossDamage)
 			{
-				this.TargetShow();
+				TargetShow();
 			}
 		}
 		else
 		{
-			this.TargetHide();
+			TargetHide();
 		}
 	}
 
@@ -148,85 +148,85 @@ public class ZombieBossRaptorScript : ZombieScript
 
 	public override void Start()
 	{
-		this.m_vecFirstPos = base.transform.position;
-		this.m_cColor = this.m_sprite.color;
-		this.DefaultAnimation();
-		this.m_bRespawn = true;
-		this.SetDamage(false);
-		this.SetElement();
-		this.TargetHide();
-		this.MoveRand();
-		this.SetUpdateBase();
-		this.m_objHpGage = GameObject.Find("BossGuage").gameObject;
-		this.m_fGaugeSize = this.m_objHpGage.transform.localScale.x;
-		this.m_fTotalHp = this.Energy;
+		m_vecFirstPos = transform.position;
+		m_cColor = m_sprite.color;
+		DefaultAnimation();
+		m_bRespawn = true;
+		SetDamage(false);
+		SetElement();
+		TargetHide();
+		MoveRand();
+		SetUpdateBase();
+		m_objHpGage = GameObject.Find("BossGuage").gameObject;
+		m_fGaugeSize = m_objHpGage.transform.localScale.x;
+		m_fTotalHp = Energy;
 	}
 
 	private void SetElement()
 	{
-		this.m_iAttackCount = this.AttackCount;
+		m_iAttackCount = AttackCount;
 		int iLevel = 0;
 		if (GameManager.instance.Stage == 10)
 		{
-			this.m_arrRespawn = this.m_arrRespawn10;
+			m_arrRespawn = m_arrRespawn10;
 			iLevel = 0;
 		}
 		else if (GameManager.instance.Stage == 20)
 		{
-			this.m_arrRespawn = this.m_arrRespawn20;
+			m_arrRespawn = m_arrRespawn20;
 			iLevel = 1;
 		}
 		else if (GameManager.instance.Stage == 30)
 		{
-			this.m_arrRespawn = this.m_arrRespawn30;
+			m_arrRespawn = m_arrRespawn30;
 			iLevel = 2;
 		}
-		this.m_fAttackWaitTime = this.ArrAttckWaitTime[iLevel];
-		this.m_fMovingTime = this.ArrMovingTime[iLevel];
-		this.Energy = this.ArrEnergy[iLevel];
-		this.UpgradeBossEnergy();
-		this.m_fTargetRespawnTime = this.ArrRespawnTime[iLevel];
+		m_fAttackWaitTime = ArrAttckWaitTime[iLevel];
+		m_fMovingTime = ArrMovingTime[iLevel];
+		Energy = ArrEnergy[iLevel];
+		UpgradeBossEnergy();
+		m_fTargetRespawnTime = ArrRespawnTime[iLevel];
 	}
 
 	protected void UpgradeBossEnergy()
 	{
-		this.Energy *= 1f + this.m_objZombieManager.DifficultyEnergy();
-		this.Energy = Mathf.Floor(this.Energy);
+		Energy *= 1f + m_objZombieManager.DifficultyEnergy();
+		Energy = Mathf.Floor(Energy);
 	}
 
 	private void SetUpdateBase()
 	{
-		this.m_fTime = 0f;
-		this.UpdateMove = new ZombieBossRaptorScript.ProcessMove(this.UpdateBase);
+		m_fTime = 0f;
+		UpdateMove = UpdateBase;
 	}
 
 	public void TargetHide()
 	{
-		this.m_obtTarget.renderer.enabled = false;
-		this.m_obtTarget.layer = 2;
-		for (int i = 0; i < this.m_arrTargetTimer.Length; i++)
+		m_obtTarget.renderer.enabled = false;
+		m_obtTarget.layer = 2;
+		for (int i = 0; i < m_arrTargetTimer.Length; i++)
 		{
-			this.m_arrTargetTimer[i].enabled = false;
+			m_arrTargetTimer[i].enabled = false;
 		}
 	}
 
 	public void TargetShow()
 	{
-		this.m_obtTarget.renderer.enabled = true;
-		this.m_obtTarget.layer = 0;
-		this.m_fTime = 0f;
-		this.m_iAttackCount = this.AttackCount;
-		for (int i = 0; i < this.m_arrTargetTimer.Length; i++)
+		m_obtTarget.renderer.enabled = true;
+		m_obtTarget.layer = 0;
+		m_fTime = 0f;
+		m_iAttackCount = AttackCount;
+		for (int i = 0; i < m_arrTargetTimer.Length; i++)
 		{
-			this.m_arrTargetTimer[i].enabled = true;
+			m_arrTargetTimer[i].enabled = true;
 		}
 	}
 
 	private void Respawn()
 	{
-		GameObject objPrefab = this.m_arrRespawn[UnityEngine.Random.RandomRange(0, this.m_arrRespawn.Length)];
+		GameObject objPrefab = m_arrRespawn[Random.RandomRange(0, m_arrRespawn.Length)];
 		Vector3 position = objPrefab.transform.position;
-		position.x = base.transform.position.x;
+		position.x = transform.position.x;
 		if (position.x > 0.75f)
 		{
 			position.x = 0.75f;
@@ -235,55 +235,55 @@ public class ZombieBossRaptorScript : ZombieScript
 		{
 			position.x = -0.75f;
 		}
-		GameObject objZombie = (GameObject)UnityEngine.Object.Instantiate(objPrefab, position, objPrefab.transform.rotation);
-		objZombie.transform.parent = this.m_objZombieManager.transform;
-		objZombie.SendMessage("SetManager", this.m_objZombieManager);
+		GameObject objZombie = (GameObject)Object.Instantiate(objPrefab, position, objPrefab.transform.rotation);
+		objZombie.transform.parent = m_objZombieManager.transform;
+		objZombie.SendMessage("SetManager", m_objZombieManager);
 		objZombie.SendMessage("SetiD", 1);
-		objZombie.SendMessage("SetMove", this.m_zMove);
-		objZombie.SendMessage("SetUser", this.m_objUser);
+		objZombie.SendMessage("SetMove", m_zMove);
+		objZombie.SendMessage("SetUser", m_objUser);
 		objZombie.SendMessage("ViewProcess");
-		this.m_objZombieManager.SendMessage("RespawnZombie", 1);
+		m_objZombieManager.SendMessage("RespawnZombie", 1);
 	}
 
 	public override void Show()
 	{
 		base.Show();
-		int iClip = UnityEngine.Random.RandomRange(0, this.m_arrBossIn.Length);
-		this.audio.clip = this.m_arrBossIn[iClip];
-		this.audio.Play();
-		this.TargetHide();
+		int iClip = Random.RandomRange(0, m_arrBossIn.Length);
+		audio.clip = m_arrBossIn[iClip];
+		audio.Play();
+		TargetHide();
 	}
 
 	private void SetGauge()
 	{
-		float fRate = this.Energy / this.m_fTotalHp;
-		Vector3 localScale = this.m_objHpGage.transform.localScale;
-		localScale.x = this.m_fGaugeSize * fRate;
-		this.m_objHpGage.transform.localScale = localScale;
+		float fRate = Energy / m_fTotalHp;
+		Vector3 localScale = m_objHpGage.transform.localScale;
+		localScale.x = m_fGaugeSize * fRate;
+		m_objHpGage.transform.localScale = localScale;
 	}
 
 	public override void LateUpdate()
 	{
 		base.LateUpdate();
-		this.m_fRespawnTime += Time.deltaTime;
-		if (this.m_bRespawn && this.m_fRespawnTime > this.m_fTargetRespawnTime)
+		m_fRespawnTime += Time.deltaTime;
+		if (m_bRespawn && m_fRespawnTime > m_fTargetRespawnTime)
 		{
-			this.Respawn();
-			this.m_fRespawnTime = 0f;
+			Respawn();
+			m_fRespawnTime = 0f;
 		}
 	}
 
 	protected void SetDamage(bool bDamage)
 	{
-		this.m_bBossDamage = bDamage;
-		this.m_bRespawn = !bDamage;
-		if (this.m_bBossDamage)
+		m_bBossDamage = bDamage;
+		m_bRespawn = !bDamage;
+		if (m_bBossDamage)
 		{
-			this.TargetShow();
+			TargetShow();
 		}
 		else
 		{
-			this.TargetHide();
+			TargetHide();
 		}
 	}
 
@@ -293,349 +293,349 @@ public class ZombieBossRaptorScript : ZombieScript
 
 	public override void ProcessDie(bool bHead)
 	{
-		if (0f >= this.Energy && !this.m_bDie)
+		if (0f >= Energy && !m_bDie)
 		{
-			this.Energy = 0f;
-			this.SetGauge();
-			this.m_bDie = true;
-			int iClip = UnityEngine.Random.RandomRange(0, this.m_arrBossOut.Length);
-			this.audio.PlayOneShot(this.m_arrBossOut[iClip]);
-			this.EndDamageView();
-			this.TargetHide();
-			this.animation.Play("Zombie_raptor_die");
-			this.m_bRespawn = false;
-			for (int i = 0; i < this.m_objZombieManager.transform.GetChildCount(); i++)
+			Energy = 0f;
+			SetGauge();
+			m_bDie = true;
+			int iClip = Random.RandomRange(0, m_arrBossOut.Length);
+			audio.PlayOneShot(m_arrBossOut[iClip]);
+			EndDamageView();
+			TargetHide();
+			animation.Play("Zombie_raptor_die");
+			m_bRespawn = false;
+			for (int i = 0; i < m_objZombieManager.transform.GetChildCount(); i++)
 			{
-				GameObject objChild = this.m_objZombieManager.transform.GetChild(i).gameObject;
+				GameObject objChild = m_objZombieManager.transform.GetChild(i).gameObject;
 				ZombieScript zombieScript = objChild.GetComponent("ZombieScript") as ZombieScript;
 				if (!zombieScript.OnHide())
 				{
 					zombieScript.Damage(10000f);
 				}
 			}
-			this.DeadBoss();
+			DeadBoss();
 		}
 	}
 
 	public void DeadBoss()
 	{
-		base.gameObject.layer = 2;
-		if (0 < base.transform.GetChildCount())
+		gameObject.layer = 2;
+		if (0 < transform.GetChildCount())
 		{
-			base.transform.GetChild(0).gameObject.layer = 2;
+			transform.GetChild(0).gameObject.layer = 2;
 		}
-		this.m_bDie = true;
+		m_bDie = true;
 	}
 
 	public override void ViewDamage()
 	{
-		if (this.m_bDamage)
+		if (m_bDamage)
 		{
-			this.m_fCalulateTime += Time.deltaTime;
-			Vector3 offset = this.m_sprite.offset;
+			m_fCalulateTime += Time.deltaTime;
+			Vector3 offset = m_sprite.offset;
 			float fOffsetX = Mathf.Abs(offset.x);
-			fOffsetX -= Time.deltaTime * this.m_fDamageMoveDecrease;
+			fOffsetX -= Time.deltaTime * m_fDamageMoveDecrease;
 			if (0f < offset.x)
 			{
 				fOffsetX *= -1f;
 			}
 			offset.x = fOffsetX;
-			this.m_sprite.SetOffset(offset);
-			this.m_sprite.SetColor(Color.red);
-			if (this.m_fDamageTime < this.m_fCalulateTime)
+			m_sprite.SetOffset(offset);
+			m_sprite.SetColor(Color.red);
+			if (m_fDamageTime < m_fCalulateTime)
 			{
-				this.m_fCalulateTime = 0f;
-				this.EndDamageView();
-				this.m_sprite.SetColor(this.m_cColor);
+				m_fCalulateTime = 0f;
+				EndDamageView();
+				m_sprite.SetColor(m_cColor);
 			}
 		}
 	}
 
 	public override void Update()
 	{
-		if (!this.m_bOn)
+		if (!m_bOn)
 		{
 			return;
 		}
-		if (this.m_bDie)
+		if (m_bDie)
 		{
-			this.UpdateDie();
+			UpdateDie();
 			return;
 		}
-		if (this.m_bHide)
+		if (m_bHide)
 		{
-			if (this.m_objZombieManager.GetZombieTiem() > this.m_fViewTime)
+			if (m_objZombieManager.GetZombieTiem() > m_fViewTime)
 			{
-				this.Show();
+				Show();
 			}
 			return;
 		}
-		this.Appearance();
-		this.m_fTime += Time.deltaTime;
-		this.UpdateMove.Invoke();
+		Appearance();
+		m_fTime += Time.deltaTime;
+		UpdateMove();
 	}
 
 	private void UpdateDie()
 	{
-		if (!this.animation.IsPlaying("Zombie_raptor_die"))
+		if (!animation.IsPlaying("Zombie_raptor_die"))
 		{
-			this.m_objZombieManager.ZombieDead(true, false);
-			UnityEngine.Object.Destroy(base.gameObject);
+			m_objZombieManager.ZombieDead(true, false);
+			Object.Destroy(gameObject);
 		}
 	}
 
 	public override bool Damage(float fDamage)
 	{
-		if (this.m_bDie)
+		if (m_bDie)
 		{
 			return false;
 		}
-		if (this.m_bHide)
+		if (m_bHide)
 		{
 			return false;
 		}
-		this.Energy -= fDamage * 0.01f;
-		this.SetGauge();
-		if (0f > this.Energy)
+		Energy -= fDamage * 0.01f;
+		SetGauge();
+		if (0f > Energy)
 		{
-			this.ProcessDie(false);
+			ProcessDie(false);
 		}
 		else
 		{
-			this.StartDamage();
-			this.audio.clip = this.sndHitBody;
-			this.audio.Play();
+			StartDamage();
+			audio.clip = sndHitBody;
+			audio.Play();
 		}
 		return true;
 	}
 
 	public override void HeadShot(float fDamage)
 	{
-		if (!this.m_bBossDamage)
+		if (!m_bBossDamage)
 		{
 			return;
 		}
-		this.m_iAttackCount--;
-		this.Energy -= fDamage;
-		this.SetGauge();
-		this.StartDamage();
-		if (0f >= this.Energy)
+		m_iAttackCount--;
+		Energy -= fDamage;
+		SetGauge();
+		StartDamage();
+		if (0f >= Energy)
 		{
-			this.ProcessDie(true);
+			ProcessDie(true);
 		}
 		else
 		{
-			this.audio.clip = this.sndHitHeadShot;
-			this.audio.Play();
+			audio.clip = sndHitHeadShot;
+			audio.Play();
 		}
 	}
 
 	private void TargetView(float fWaitTime)
 	{
-		int iOffCount = (int)(this.m_fTime / fWaitTime * (float)this.m_arrTargetTimer.Length);
-		for (int i = 0; i < this.m_arrTargetTimer.Length; i++)
+		int iOffCount = (int)(m_fTime / fWaitTime * m_arrTargetTimer.Length);
+		for (int i = 0; i < m_arrTargetTimer.Length; i++)
 		{
-			if (iOffCount >= i && this.m_arrTargetTimer[i].enabled)
+			if (iOffCount >= i && m_arrTargetTimer[i].enabled)
 			{
-				this.m_arrTargetTimer[i].enabled = false;
+				m_arrTargetTimer[i].enabled = false;
 			}
 		}
 	}
 
 	private void Move()
 	{
-		Vector3 position = base.transform.position;
-		position.x += this.m_fMoveSpeed_Width * Time.deltaTime * this.m_fDirX;
-		position.z += this.m_fMoveSpeed_Deep * Time.deltaTime * this.m_fDirZ;
+		Vector3 position = transform.position;
+		position.x += m_fMoveSpeed_Width * Time.deltaTime * m_fDirX;
+		position.z += m_fMoveSpeed_Deep * Time.deltaTime * m_fDirZ;
 		bool bArriveX = false;
 		bool bArriveZ = false;
-		if (this.m_fDirX == 1f)
+		if (m_fDirX == 1f)
 		{
-			if (position.x > this.m_vMoveTarget.x)
+			if (position.x > m_vMoveTarget.x)
 			{
-				position.x = this.m_vMoveTarget.x;
+				position.x = m_vMoveTarget.x;
 				bArriveX = true;
 			}
 		}
-		else if (position.x < this.m_vMoveTarget.x)
+		else if (position.x < m_vMoveTarget.x)
 		{
-			position.x = this.m_vMoveTarget.x;
+			position.x = m_vMoveTarget.x;
 			bArriveX = true;
 		}
-		if (this.m_fDirZ == 1f)
+		if (m_fDirZ == 1f)
 		{
-			if (position.z > this.m_vMoveTarget.z)
+			if (position.z > m_vMoveTarget.z)
 			{
-				position.z = this.m_vMoveTarget.z;
+				position.z = m_vMoveTarget.z;
 				bArriveZ = true;
 			}
 		}
-		else if (position.z < this.m_vMoveTarget.z)
+		else if (position.z < m_vMoveTarget.z)
 		{
-			position.z = this.m_vMoveTarget.z;
+			position.z = m_vMoveTarget.z;
 			bArriveZ = true;
 		}
-		base.transform.position = position;
+		transform.position = position;
 		if (bArriveX && bArriveZ)
 		{
-			this.MoveRand();
+			MoveRand();
 		}
 	}
 
 	private void MoveRand()
 	{
-		this.m_vMoveTarget.x = UnityEngine.Random.RandomRange(-0.75f, 0.75f);
-		this.m_vMoveTarget.z = UnityEngine.Random.RandomRange(this.m_vecFirstPos.z, END_ZOMBIE_LINE);
-		Vector3 position = base.transform.position;
-		this.m_fDirX = ((position.x <= this.m_vMoveTarget.x) ? 1f : -1f);
-		this.m_fDirZ = ((position.z <= this.m_vMoveTarget.z) ? 1f : -1f);
+		m_vMoveTarget.x = Random.RandomRange(-0.75f, 0.75f);
+		m_vMoveTarget.z = Random.RandomRange(m_vecFirstPos.z, END_ZOMBIE_LINE);
+		Vector3 position = transform.position;
+		m_fDirX = ((position.x <= m_vMoveTarget.x) ? 1f : -1f);
+		m_fDirZ = ((position.z <= m_vMoveTarget.z) ? 1f : -1f);
 	}
 
 	private void UpdateBase()
 	{
-		this.Move();
-		if (this.m_fMovingTime < this.m_fTime)
+		Move();
+		if (m_fMovingTime < m_fTime)
 		{
-			this.SetAttack();
+			SetAttack();
 		}
 	}
 
 	private void SetAttack()
 	{
-		this.m_fTime = 0f;
-		this.m_eAttack = ((UnityEngine.Random.RandomRange(0, 50) < 25) ? ZombieBossRaptorScript.BossRaptorATTACK.RAPTOR_ATTACK_DASH : ZombieBossRaptorScript.BossRaptorATTACK.RAPTOR_ATTACK_POWERDASH);
-		if (ZombieBossRaptorScript.BossRaptorATTACK.RAPTOR_ATTACK_DASH == this.m_eAttack)
+		m_fTime = 0f;
+		m_eAttack = ((Random.RandomRange(0, 50) < 25) ? BossRaptorATTACK.RAPTOR_ATTACK_DASH : BossRaptorATTACK.RAPTOR_ATTACK_POWERDASH);
+		if (BossRaptorATTACK.RAPTOR_ATTACK_DASH == m_eAttack)
 		{
-			this.UpdateMove = new ZombieBossRaptorScript.ProcessMove(this.UpdateAttackDash_One);
-			this.SetDamage(true);
-			this.SetJumpAni(0);
+			UpdateMove = UpdateAttackDash_One;
+			SetDamage(true);
+			SetJumpAni(0);
 		}
-		else if (ZombieBossRaptorScript.BossRaptorATTACK.RAPTOR_ATTACK_POWERDASH == this.m_eAttack)
+		else if (BossRaptorATTACK.RAPTOR_ATTACK_POWERDASH == m_eAttack)
 		{
-			this.UpdateMove = new ZombieBossRaptorScript.ProcessMove(this.UpdateAttackPowerDash_One);
+			UpdateMove = UpdateAttackPowerDash_One;
 		}
 	}
 
 	private void UpdateFail()
 	{
-		if (!this.animation.IsPlaying("Zombie_raptor_fail"))
+		if (!animation.IsPlaying("Zombie_raptor_fail"))
 		{
-			this.SetUpdateBase();
+			SetUpdateBase();
 		}
 	}
 
 	private void UpdateAttackDash_One()
 	{
-		this.TargetView(this.m_fAttackWaitTime);
-		if (0 >= this.m_iAttackCount)
+		TargetView(m_fAttackWaitTime);
+		if (0 >= m_iAttackCount)
 		{
-			this.animation.Play("Zombie_raptor_fail");
-			this.SetDamage(false);
-			this.UpdateMove = new ZombieBossRaptorScript.ProcessMove(this.UpdateFail);
+			animation.Play("Zombie_raptor_fail");
+			SetDamage(false);
+			UpdateMove = UpdateFail;
 			return;
 		}
-		if (this.m_fAttackWaitTime < this.m_fTime)
+		if (m_fAttackWaitTime < m_fTime)
 		{
-			this.SetDamage(false);
-			this.DefaultAnimation();
-			this.UpdateMove = new ZombieBossRaptorScript.ProcessMove(this.UpdateAttackDash_Two);
+			SetDamage(false);
+			DefaultAnimation();
+			UpdateMove = UpdateAttackDash_Two;
 		}
 	}
 
 	private void UpdateAttackDash_Two()
 	{
-		Vector3 position = base.transform.position;
+		Vector3 position = transform.position;
 		if (position.z == END_ZOMBIE_LINE)
 		{
 			return;
 		}
-		position.z -= this.m_fMoveSpeed_Dash * Time.deltaTime;
+		position.z -= m_fMoveSpeed_Dash * Time.deltaTime;
 		if (END_ZOMBIE_LINE >= position.z)
 		{
 			position.z = END_ZOMBIE_LINE;
-			base.animation.Play(this.m_strAniAttack);
-			this.UpdateMove = new ZombieBossRaptorScript.ProcessMove(this.UpdateAttackDash_Three);
+			animation.Play(m_strAniAttack);
+			UpdateMove = UpdateAttackDash_Three;
 		}
-		base.transform.position = position;
+		transform.position = position;
 	}
 
 	private void UpdateAttackDash_Three()
 	{
-		if (!base.animation.IsPlaying(this.m_strAniAttack))
+		if (!animation.IsPlaying(m_strAniAttack))
 		{
-			this.SetUpdateBase();
+			SetUpdateBase();
 		}
 	}
 
 	private void UpdateAttackPowerDash_One()
 	{
-		this.m_fUpY = this.m_vecFirstPos.y + 1f;
-		this.m_fUpSpeed = 3.33333325f;
-		this.m_fFrontSpeed = (this.m_vecFirstPos.z - base.transform.position.z) / 0.6f;
-		base.animation.Play("Zombie_raptor_jump");
-		this.m_bUp = false;
-		this.UpdateMove = new ZombieBossRaptorScript.ProcessMove(this.UpdateAttackPowerDash_Two);
+		m_fUpY = m_vecFirstPos.y + 1f;
+		m_fUpSpeed = 3.33333325f;
+		m_fFrontSpeed = (m_vecFirstPos.z - transform.position.z) / 0.6f;
+		animation.Play("Zombie_raptor_jump");
+		m_bUp = false;
+		UpdateMove = UpdateAttackPowerDash_Two;
 	}
 
 	private void UpdateAttackPowerDash_Two()
 	{
-		Vector3 position = base.transform.position;
-		if (!this.m_bUp)
+		Vector3 position = transform.position;
+		if (!m_bUp)
 		{
-			position.y += this.m_fUpSpeed * Time.deltaTime;
-			if (this.m_fUpY < position.y)
+			position.y += m_fUpSpeed * Time.deltaTime;
+			if (m_fUpY < position.y)
 			{
-				this.m_bUp = true;
+				m_bUp = true;
 			}
 		}
 		else
 		{
-			position.y -= this.m_fUpSpeed * Time.deltaTime;
-			if (this.m_vecFirstPos.y > base.transform.position.y)
+			position.y -= m_fUpSpeed * Time.deltaTime;
+			if (m_vecFirstPos.y > transform.position.y)
 			{
-				position.y = this.m_vecFirstPos.y;
-				this.DefaultAnimation();
-				this.UpdateMove = new ZombieBossRaptorScript.ProcessMove(this.UpdateAttackPowerDash_Three);
-				position.z = this.m_vecFirstPos.z;
-				this.m_fFrontSpeed = (this.m_vecFirstPos.z - END_ZOMBIE_LINE) / 1f;
-				this.SetDamage(true);
+				position.y = m_vecFirstPos.y;
+				DefaultAnimation();
+				UpdateMove = UpdateAttackPowerDash_Three;
+				position.z = m_vecFirstPos.z;
+				m_fFrontSpeed = (m_vecFirstPos.z - END_ZOMBIE_LINE) / m_fPowerDashTime;
+				SetDamage(true);
 			}
 		}
-		position.z += this.m_fFrontSpeed * Time.deltaTime;
-		if (this.m_vecFirstPos.z < position.z)
+		position.z += m_fFrontSpeed * Time.deltaTime;
+		if (m_vecFirstPos.z < position.z)
 		{
-			position.z = this.m_vecFirstPos.z;
+			position.z = m_vecFirstPos.z;
 		}
-		base.transform.position = position;
+		transform.position = position;
 	}
 
 	private void UpdateAttackPowerDash_Three()
 	{
-		this.TargetView(1f);
-		if (0 >= this.m_iAttackCount)
+		TargetView(m_fPowerDashTime);
+		if (0 >= m_iAttackCount)
 		{
-			this.animation.Play("Zombie_raptor_fail");
-			this.SetDamage(false);
-			this.UpdateMove = new ZombieBossRaptorScript.ProcessMove(this.UpdateFail);
+			animation.Play("Zombie_raptor_fail");
+			SetDamage(false);
+			UpdateMove = UpdateFail;
 			return;
 		}
-		Vector3 position = base.transform.position;
-		position.z -= this.m_fFrontSpeed * Time.deltaTime;
+		Vector3 position = transform.position;
+		position.z -= m_fFrontSpeed * Time.deltaTime;
 		if (END_ZOMBIE_LINE >= position.z)
 		{
 			position.z = END_ZOMBIE_LINE;
-			base.animation.Play("Zombie_raptor_attack2");
-			this.UpdateMove = new ZombieBossRaptorScript.ProcessMove(this.UpdateAttackPowerDash_Four);
-			this.SetDamage(false);
+			animation.Play("Zombie_raptor_attack2");
+			UpdateMove = UpdateAttackPowerDash_Four;
+			SetDamage(false);
 		}
-		base.transform.position = position;
+		transform.position = position;
 	}
 
 	private void UpdateAttackPowerDash_Four()
 	{
-		if (!base.animation.IsPlaying("Zombie_raptor_attack2"))
+		if (!animation.IsPlaying("Zombie_raptor_attack2"))
 		{
-			this.SetUpdateBase();
+			SetUpdateBase();
 		}
 	}
 }
