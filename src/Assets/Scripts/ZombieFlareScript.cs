@@ -14,8 +14,7 @@ public class ZombieFlareScript : ZombieScript
 
     private void EffectBomb()
     {
-        Vector3 vecPos = transform.position;
-        vecPos = new Vector3(0, 0, 3.5f);
+        Vector3 vecPos = new Vector3(0, 0, 3.5f);
 
         Instantiate(m_effBomb, vecPos, transform.rotation);
         m_sUser.Flare();

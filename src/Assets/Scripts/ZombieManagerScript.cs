@@ -486,9 +486,9 @@ public class ZombieManagerScript : MonoBehaviour {
 		{
 			txtMission.SetText(Language.Get("mission_tutorial"));
 		}
-		else if(0 == (GameManager.instance.Stage % 10) )
+		else if(0 == (GameManager.instance.Stage % BOSS_STAGE) )
 		{
-			int iLevel = GameManager.instance.Stage / 10 - 1;
+			int iLevel = GameManager.instance.Stage / BOSS_STAGE - 1;
 
 			txtMission.SetText(Language.Get(strBoss[iLevel]));	
 		}
@@ -809,7 +809,7 @@ public class ZombieManagerScript : MonoBehaviour {
 
 		SaveGameData();
 		m_objGameManager.SendMessage("EndGame",m_objGameManager);
-		if(GameManager.instance.Stage % 10 == 0)
+		if(GameManager.instance.Stage % BOSS_STAGE == 0)
 		{
 			if(ZombieManagerScript.STAGE_TUTORIAL)
 			{
@@ -1325,11 +1325,11 @@ public class ZombieManagerScript : MonoBehaviour {
 								idata.fTime *= fTemp;
 							}
 						}
-						else if(0 != (GameManager.instance.Stage % 10))
+						else if(0 != (GameManager.instance.Stage % BOSS_STAGE))
 						{	
 
 							int iLevel = GameManager.instance.Set - 1;
-							int iBossLevel = GameManager.instance.Stage / 10;
+							int iBossLevel = GameManager.instance.Stage / BOSS_STAGE;
 							
 							idata.fTime *= (1 -  LEVEL_VALENCE[iLevel, iBossLevel]);
 							idata.fTime *= (1 -  MISSION_DIFFICULTY[iLevel, m_iMissionDifficulty]);
@@ -1371,10 +1371,10 @@ public class ZombieManagerScript : MonoBehaviour {
 							}
 
 						}
-						else if(0 != (GameManager.instance.Stage % 10))
+						else if(0 != (GameManager.instance.Stage % BOSS_STAGE))
 						{	
 							int iLevel = GameManager.instance.Set - 1;
-							int iBossLevel = GameManager.instance.Stage / 10;
+							int iBossLevel = GameManager.instance.Stage / BOSS_STAGE;
 
 							idata.fSpeed *= (1 -  LEVEL_VALENCE[iLevel, iBossLevel] );
 							idata.fSpeed *= (1 -  MISSION_DIFFICULTY[iLevel, m_iMissionDifficulty]);

@@ -31,14 +31,14 @@ public class ZombieRespawnScript : ZombieScript
             vTemp.x = vTemp.x + (Random.RandomRange(-0.3f, 0.3f));
             vTemp.z = vTemp.z + (Random.RandomRange(-0.3f, 0.3f));
 
-            if (vTemp.x > 0.75f)
+            if (vTemp.x > ZombieManagerScript.MAX_SIDE)
             {
-                vTemp.x = 0.75f;
+                vTemp.x = ZombieManagerScript.MAX_SIDE;
             }
 
-            if (vTemp.x < -0.75f)
+            if (vTemp.x < -ZombieManagerScript.MAX_SIDE)
             {
-                vTemp.x = -0.75f;
+                vTemp.x = -ZombieManagerScript.MAX_SIDE;
             }
 
             GameObject objTemp = (GameObject)Instantiate(m_objRespawnZombie, vTemp, m_objRespawnZombie.transform.rotation);

@@ -21,11 +21,11 @@ public class MoveSideScript : MonoBehaviour {
 		m_fRightx		= m_vecFirstPos.x + 0.75f;
 		m_fLeftx		= m_vecFirstPos.x - 0.75f;
 	
-		if(0.75f < m_fRightx)
-			m_fRightx	= 0.75f;
+		if(ZombieManagerScript.MAX_SIDE < m_fRightx)
+			m_fRightx	= ZombieManagerScript.MAX_SIDE;
 	
-		if(-0.75f > m_fLeftx)
-			m_fLeftx	= -0.75f;
+		if(-ZombieManagerScript.MAX_SIDE > m_fLeftx)
+			m_fLeftx	= -ZombieManagerScript.MAX_SIDE;
 
 		m_bLeft			= (Random.RandomRange(0,50) < 25 ? true : false);
 		

@@ -53,7 +53,7 @@ public class ZombieBombScript : ZombieScript
 			animation.Play(strAniDie);
 		}
 
-		if(8.0f > Vector3.Distance(transform.position, m_objUser.transform.position))
+		if(ZombieManagerScript.ZOMBIE_BOMB_DISTANCE > Vector3.Distance(transform.position, m_objUser.transform.position))
 		{
 			m_sUser.Damage(ZOMBIEBOMB_DAMAGE, transform.position, ZOMBIEGROUP.ZOMBIE_BASE);
 		}

@@ -73,7 +73,7 @@ public class ZombieScript : MonoBehaviour{
 		// iOrganic 체크
 		m_iOrganic = 0;
 		
-		SItem itemTemp		= (SItem)GameManager.instance.ItemData[0];
+		SItem itemTemp		= GameManager.instance.ItemData[0];
 		m_bIronBullet		= itemTemp.Equip;	
 		
 		m_fWaitTimeAttack	= 0.0f;
@@ -225,7 +225,7 @@ public class ZombieScript : MonoBehaviour{
 		}
 		
 		SendMessage( "SetScript", false );
-		gameObject.layer = 2;
+		gameObject.layer = (int)LAYERGROUP.DEFUALT_LAYER;
 		
 		SetManagerScript( false );
 		
@@ -238,7 +238,7 @@ public class ZombieScript : MonoBehaviour{
 			if ( sprite.collider )
 			{
 				sprite.collider.enabled	= false;
-				sprite.gameObject.layer	= 2;
+				sprite.gameObject.layer	= (int)LAYERGROUP.DEFUALT_LAYER;
 			}
 		}
 		
@@ -248,7 +248,7 @@ public class ZombieScript : MonoBehaviour{
 			if ( trans.collider )
 			{
 				trans.collider.enabled	= false;
-				trans.gameObject.layer	= 2;
+				trans.gameObject.layer	= (int)LAYERGROUP.DEFUALT_LAYER;
 			}
 		}
 		
@@ -268,7 +268,7 @@ public class ZombieScript : MonoBehaviour{
 		}
 		
 		SendMessage( "SetScript", true );
-		gameObject.layer = 0;
+		gameObject.layer = (int)LAYERGROUP.ZOMBIE_BODY;
 		
 		if ( m_zMove == ZOMBIE_MOVE.MOVE_JUMP || m_zMove == ZOMBIE_MOVE.MOVE_ONEJUMP )
 		{
@@ -288,7 +288,7 @@ public class ZombieScript : MonoBehaviour{
 			if ( sprite.collider )
 			{
 				sprite.collider.enabled	= true;
-				sprite.gameObject.layer	= 0;
+				sprite.gameObject.layer	= (int)LAYERGROUP.ZOMBIE_BODY;
 			}
 		}
 		
@@ -298,7 +298,7 @@ public class ZombieScript : MonoBehaviour{
 			if ( trans.collider )
 			{
 				trans.collider.enabled	= true;
-				trans.gameObject.layer	= 0;
+				trans.gameObject.layer	= (int)LAYERGROUP.ZOMBIE_BODY;
 			}
 		}
 		
@@ -420,11 +420,11 @@ public class ZombieScript : MonoBehaviour{
 	
 	public virtual IEnumerator DeadZombie( bool bHeadShot, bool bComboShot = false )
 	{
-		gameObject.layer	= 2;
+		gameObject.layer	= (int)LAYERGROUP.DEFUALT_LAYER;
 		
 		if ( 0 < transform.GetChildCount() )
 		{
-			transform.GetChild( 0 ).gameObject.layer	= 2;
+			transform.GetChild( 0 ).gameObject.layer	= (int)LAYERGROUP.DEFUALT_LAYER;
 		}
 		animation.Stop();
 		
@@ -469,7 +469,7 @@ public class ZombieScript : MonoBehaviour{
 		{
 			int iRand = Random.RandomRange( 0, m_arrSndJump.Length );
 			
-			audio.clip = (AudioClip)m_arrSndJump[iRand];
+			audio.clip = m_arrSndJump[iRand];
 			audio.Play();
 		}
 	}

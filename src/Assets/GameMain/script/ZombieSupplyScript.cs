@@ -47,14 +47,14 @@ public class ZombieSupplyScript : MonoBehaviour
 		Vector3 vecPos	= transform.position;
 		vecPos.x        += m_iDir * Time.deltaTime;
 		
-		if ( -0.75f > vecPos.x )
+		if ( -ZombieManagerScript.MAX_SIDE > vecPos.x )
 		{
-			vecPos.x = -0.75f;
+			vecPos.x = -ZombieManagerScript.MAX_SIDE;
 			m_iDir	 *= -1;
 		}
-		else if ( 0.75f < vecPos.x )
+		else if ( ZombieManagerScript.MAX_SIDE < vecPos.x )
 		{
-			vecPos.x = 0.75f;
+			vecPos.x = ZombieManagerScript.MAX_SIDE;
 			m_iDir	 *= -1;
 		}
 		

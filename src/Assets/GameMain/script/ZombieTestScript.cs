@@ -10,7 +10,7 @@ public class ZombieTestScript : ZombieScript
 		m_fTime				= 0.0f;
 		m_bAppearance		= true;
 		
-		SItem itemTemp		= (SItem)GameManager.instance.ItemData[0];
+		SItem itemTemp		= GameManager.instance.ItemData[0];
 		m_bIronBullet		= itemTemp.Equip;	
 		
 		m_fWaitTimeAttack	= 0.0f;

@@ -156,7 +156,7 @@ public class ZombieBossBigScript : ZombieScript {
     public void TargetHide()
     {
         m_obtTarget.renderer.enabled = false;
-        m_obtTarget.layer = 2;
+        m_obtTarget.layer = (int)LAYERGROUP.DEFUALT_LAYER;
         for(int i = 0; i < m_arrTargetTimer.Length; ++i)
         {
             m_arrTargetTimer[i].enabled = false;
@@ -166,7 +166,7 @@ public class ZombieBossBigScript : ZombieScript {
     public void TargetShow()
     {
         m_obtTarget.renderer.enabled = true;
-        m_obtTarget.layer = 0;
+        m_obtTarget.layer = (int)LAYERGROUP.ZOMBIE_BODY;
         m_fTime = 0.0f;
         m_iAttackCount = AttackCount;
         for(int i = 0; i < m_arrTargetTimer.Length; ++i)
@@ -181,10 +181,10 @@ public class ZombieBossBigScript : ZombieScript {
 
         Vector3 vecPos = objRespawn.transform.position;
         vecPos.x = transform.position.x;
-        if(0.75f < vecPos.x)
-            vecPos.x = 0.75f;
-        if(-0.75f > vecPos.x)
-            vecPos.x = -0.75f;
+        if(ZombieManagerScript.MAX_SIDE < vecPos.x)
+            vecPos.x = ZombieManagerScript.MAX_SIDE;
+        if(-ZombieManagerScript.MAX_SIDE > vecPos.x)
+            vecPos.x = -ZombieManagerScript.MAX_SIDE;
 
         GameObject obtSpawn = Instantiate(objRespawn, vecPos, objRespawn.transform.rotation) as GameObject;
         obtSpawn.transform.parent = m_objZombieManager.transform;
@@ -269,9 +269,9 @@ public class ZombieBossBigScript : ZombieScript {
     public void DeadBoss()
     {
         Time.timeScale = 0.5f;
-        gameObject.layer = 2;
+        gameObject.layer = (int)LAYERGROUP.DEFUALT_LAYER;
         if(0 < transform.GetChildCount())
-            transform.GetChild(0).gameObject.layer = 2;
+            transform.GetChild(0).gameObject.layer = (int)LAYERGROUP.DEFUALT_LAYER;
         m_bDie = true;   
         m_objZombieManager.SendMessage("AllKill");
     }
@@ -369,7 +369,7 @@ public class ZombieBossBigScript : ZombieScript {
         m_fTime = 0f;
         UpdateMove = UpdateWait;
         SetDamage(true);
-        SetJumpAni(0);
+        SetJumpAni((int)JUMPANI.IDLE);
     }
 
     void UpdateWait()
@@ -459,7 +459,7 @@ public class ZombieBossBigScript : ZombieScript {
         if(m_bHide)
             return false;
 
-        Energy -= fDamage * 0.01f;
+        Energy -= fDamage * ZombieManagerScript.ZOMBIEBOSS_DAMAGE_RATE;
         SetGauge();
         if(0f > Energy)
         {
@@ -577,7 +577,7 @@ public class ZombieBossBigScript : ZombieScript {
     {
         m_bBossMoveEnd = false;
 
-        m_vMoveTarget.x = UnityEngine.Random.RandomRange(-0.75f, 0.75f);
+        m_vMoveTarget.x = UnityEngine.Random.RandomRange(-ZombieManagerScript.MAX_SIDE, ZombieManagerScript.MAX_SIDE);
         m_vMoveTarget.z = UnityEngine.Random.RandomRange(m_vecFirstPos.z, END_ZOMBIE_LINE);
         Vector3 vecPos = transform.position;
         m_fDirX = vecPos.x > m_vMoveTarget.x ? -1f : 1f;

@@ -171,7 +171,7 @@ public class ZombieBossCreatureScript : ZombieScript
     protected void TargetHide()
     {
         m_obtTarget.renderer.enabled = false;
-        m_obtTarget.layer = 2;
+        m_obtTarget.layer = (int)LAYERGROUP.DEFUALT_LAYER;
         for (int i = 0; i < m_arrTargetTimer.Length; i++)
         {
             m_arrTargetTimer[i].enabled = false;
@@ -180,7 +180,7 @@ public class ZombieBossCreatureScript : ZombieScript
     protected void TargetShow()
     {
         m_obtTarget.renderer.enabled = true;
-        m_obtTarget.layer = 0;
+        m_obtTarget.layer = (int)LAYERGROUP.ZOMBIE_BODY;
         m_fTime = 0f;
         if (m_eAttack == BossCreatureATTACK.CREATURE_ATTACK_1)
         {
@@ -225,13 +225,13 @@ public class ZombieBossCreatureScript : ZombieScript
         GameObject objPrefab = m_arrRespawn[Random.RandomRange(0, m_arrRespawn.Length)];
         Vector3 position = objPrefab.transform.position;
         position.x = transform.position.x;
-        if (0.75f < position.x)
+        if (ZombieManagerScript.MAX_SIDE < position.x)
         {
-            position.x = 0.75f;
+            position.x = ZombieManagerScript.MAX_SIDE;
         }
-        if (-0.75f > position.x)
+        if (-ZombieManagerScript.MAX_SIDE > position.x)
         {
-            position.x = -0.75f;
+            position.x = -ZombieManagerScript.MAX_SIDE;
         }
         GameObject objZombie = (GameObject)Object.Instantiate(objPrefab, position, objPrefab.transform.rotation);
         objZombie.transform.parent = m_objZombieManager.transform;
@@ -310,10 +310,10 @@ public class ZombieBossCreatureScript : ZombieScript
     }
     public void DeadBoss()
     {
-        gameObject.layer = 2;
+        gameObject.layer = (int)LAYERGROUP.DEFUALT_LAYER;
         if (0 < transform.GetChildCount())
         {
-            transform.GetChild(0).gameObject.layer = 2;
+            transform.GetChild(0).gameObject.layer = (int)LAYERGROUP.DEFUALT_LAYER;
         }
         m_bDie = true;
     }
@@ -414,7 +414,7 @@ public class ZombieBossCreatureScript : ZombieScript
         {
             return false;
         }
-        Energy -= fDamage * 0.01f;
+        Energy -= fDamage * ZombieManagerScript.ZOMBIEBOSS_DAMAGE_RATE;
         SetGauge();
         if (0f > Energy)
         {
@@ -468,7 +468,7 @@ public class ZombieBossCreatureScript : ZombieScript
     }
     private void MoveRand()
     {
-        m_vMoveTarget.x = Random.RandomRange(-0.75f, 0.75f);
+        m_vMoveTarget.x = Random.RandomRange(-ZombieManagerScript.MAX_SIDE, ZombieManagerScript.MAX_SIDE);
         m_vMoveTarget.z = Random.RandomRange(m_vecFirstPos.z, END_ZOMBIE_LINE);
         Vector3 position = transform.position;
         m_fDirX = ((position.x > m_vMoveTarget.x) ? -1f : 1f);

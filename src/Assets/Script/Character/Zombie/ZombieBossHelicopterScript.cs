@@ -314,7 +314,7 @@ void	SetUpdateMove()
 protected	void	TargetHide()
 {
 	m_obtTarget.renderer.enabled = false;
-	m_obtTarget.layer = 2;
+	m_obtTarget.layer = (int)LAYERGROUP.DEFUALT_LAYER;
 	m_bMissile = true;
 	
 	// 타이머 hide
@@ -327,7 +327,7 @@ protected	void	TargetHide()
 protected	void	TargetShow()
 {
 	m_obtTarget.renderer.enabled = true;
-	m_obtTarget.layer = 0;
+	m_obtTarget.layer = (int)LAYERGROUP.ZOMBIE_BODY;
 	m_fTime = 0;
 	m_bMissile = false;	// 미사일 발사는 막아놓는다.
 	m_iAttackCount = AttackCount;
@@ -349,10 +349,10 @@ void	Respawn()
 	GameObject obj = m_arrRespawn[ iIndex];
 	Vector3 vPos = obj.transform.position;
 	vPos.x = transform.position.x;
-	if( vPos.x > 0.75f )
-		vPos.x = 0.75f;
-	if( vPos.x < -0.75f )
-		vPos.x = -0.75f;
+	if( vPos.x > ZombieManagerScript.MAX_SIDE )
+		vPos.x = ZombieManagerScript.MAX_SIDE;
+	if( vPos.x < -ZombieManagerScript.MAX_SIDE )
+		vPos.x = -ZombieManagerScript.MAX_SIDE;
 	
 	GameObject objTemp = Instantiate( obj, vPos, obj.transform.rotation ) as GameObject;
 	
@@ -570,7 +570,7 @@ public	override bool	Damage(float fDamage)
 	if (m_bHide) 
 		return false;
 	
-	Energy -= fDamage * 0.01f;
+	Energy -= fDamage * ZombieManagerScript.ZOMBIEBOSS_DAMAGE_RATE;
 	
 	SetGauge();
 	
@@ -705,7 +705,7 @@ public	override void	HeadShot(float fDamage)
 		
 		m_eAttack = BossHelicopterATTACK.HELICOPTER_ATTACK_MISSILE;
 		
-		if( (int)m_eAttack ==(int) BossHelicopterATTACK.HELICOPTER_ATTACK_MISSILE )
+		if( m_eAttack == BossHelicopterATTACK.HELICOPTER_ATTACK_MISSILE )
 		{
 			SetDamage(true);
 			UpdateMove = UpdateAttackMissile_One;

@@ -203,7 +203,7 @@ public class ZombieBossRaptorScript : ZombieScript
 	public void TargetHide()
 	{
 		m_obtTarget.renderer.enabled = false;
-		m_obtTarget.layer = 2;
+		m_obtTarget.layer = (int)LAYERGROUP.DEFUALT_LAYER;
 		for (int i = 0; i < m_arrTargetTimer.Length; i++)
 		{
 			m_arrTargetTimer[i].enabled = false;
@@ -213,7 +213,7 @@ public class ZombieBossRaptorScript : ZombieScript
 	public void TargetShow()
 	{
 		m_obtTarget.renderer.enabled = true;
-		m_obtTarget.layer = 0;
+		m_obtTarget.layer = (int)LAYERGROUP.ZOMBIE_BODY;
 		m_fTime = 0f;
 		m_iAttackCount = AttackCount;
 		for (int i = 0; i < m_arrTargetTimer.Length; i++)
@@ -227,13 +227,13 @@ public class ZombieBossRaptorScript : ZombieScript
 		GameObject objPrefab = m_arrRespawn[Random.RandomRange(0, m_arrRespawn.Length)];
 		Vector3 position = objPrefab.transform.position;
 		position.x = transform.position.x;
-		if (position.x > 0.75f)
+		if (position.x > ZombieManagerScript.MAX_SIDE)
 		{
-			position.x = 0.75f;
+			position.x = ZombieManagerScript.MAX_SIDE;
 		}
-		if (position.x < -0.75f)
+		if (position.x < -ZombieManagerScript.MAX_SIDE)
 		{
-			position.x = -0.75f;
+			position.x = -ZombieManagerScript.MAX_SIDE;
 		}
 		GameObject objZombie = (GameObject)Object.Instantiate(objPrefab, position, objPrefab.transform.rotation);
 		objZombie.transform.parent = m_objZombieManager.transform;
@@ -319,10 +319,10 @@ public class ZombieBossRaptorScript : ZombieScript
 
 	public void DeadBoss()
 	{
-		gameObject.layer = 2;
+		gameObject.layer = (int)LAYERGROUP.DEFUALT_LAYER;
 		if (0 < transform.GetChildCount())
 		{
-			transform.GetChild(0).gameObject.layer = 2;
+			transform.GetChild(0).gameObject.layer = (int)LAYERGROUP.DEFUALT_LAYER;
 		}
 		m_bDie = true;
 	}
@@ -394,7 +394,7 @@ public class ZombieBossRaptorScript : ZombieScript
 		{
 			return false;
 		}
-		Energy -= fDamage * 0.01f;
+		Energy -= fDamage * ZombieManagerScript.ZOMBIEBOSS_DAMAGE_RATE;
 		SetGauge();
 		if (0f > Energy)
 		{
@@ -484,7 +484,7 @@ public class ZombieBossRaptorScript : ZombieScript
 
 	private void MoveRand()
 	{
-		m_vMoveTarget.x = Random.RandomRange(-0.75f, 0.75f);
+		m_vMoveTarget.x = Random.RandomRange(-ZombieManagerScript.MAX_SIDE, ZombieManagerScript.MAX_SIDE);
 		m_vMoveTarget.z = Random.RandomRange(m_vecFirstPos.z, END_ZOMBIE_LINE);
 		Vector3 position = transform.position;
 		m_fDirX = ((position.x <= m_vMoveTarget.x) ? 1f : -1f);
@@ -508,7 +508,7 @@ public class ZombieBossRaptorScript : ZombieScript
 		{
 			UpdateMove = UpdateAttackDash_One;
 			SetDamage(true);
-			SetJumpAni(0);
+			SetJumpAni((int)JUMPANI.IDLE);
 		}
 		else if (BossRaptorATTACK.RAPTOR_ATTACK_POWERDASH == m_eAttack)
 		{

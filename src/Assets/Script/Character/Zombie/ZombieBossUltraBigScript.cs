@@ -184,7 +184,7 @@ public class ZombieBossUltraBigScript : ZombieScript
     protected void TargetHide()
     {
         m_obtTarget.renderer.enabled = false;
-        m_obtTarget.layer = 2;
+        m_obtTarget.layer = (int)LAYERGROUP.DEFUALT_LAYER;
 
         for (int i = 0; i < m_arrTargetTimer.Length; i++)
         {
@@ -195,7 +195,7 @@ public class ZombieBossUltraBigScript : ZombieScript
     protected void TargetShow()
     {
         m_obtTarget.renderer.enabled = true;
-        m_obtTarget.layer = 0;
+        m_obtTarget.layer = (int)LAYERGROUP.ZOMBIE_BODY;
         m_fTime = 0;
 
         if (m_eAttack == BossUltraATTACK.ATTACK_1)
@@ -225,14 +225,14 @@ public class ZombieBossUltraBigScript : ZombieScript
 
         vecTemp.x = this.transform.position.x;
 
-        if (vecTemp.x > 0.75f)
+        if (vecTemp.x > ZombieManagerScript.MAX_SIDE)
         {
-            vecTemp.x = 0.75f;
+            vecTemp.x = ZombieManagerScript.MAX_SIDE;
         }
 
-        if (vecTemp.x < -0.75f)
+        if (vecTemp.x < -ZombieManagerScript.MAX_SIDE)
         {
-            vecTemp.x = -0.75f;
+            vecTemp.x = -ZombieManagerScript.MAX_SIDE;
         }
 
         GameObject objTemp = (GameObject)Instantiate(ojbTemp, vecTemp, ojbTemp.transform.rotation);
@@ -261,7 +261,7 @@ public class ZombieBossUltraBigScript : ZombieScript
 
     private void SetGauge()
     {
-        float fValue = (float)Energy / m_fTotalHp;
+        float fValue = Energy / m_fTotalHp;
         Vector3 vTemp = m_objHpGage.transform.localScale;
         vTemp.x = m_fGaugeSize * fValue;
         m_objHpGage.transform.localScale = vTemp;
@@ -364,10 +364,10 @@ public class ZombieBossUltraBigScript : ZombieScript
 
     public void DeadBoss()
     {
-        gameObject.layer = 2;
+        gameObject.layer = (int)LAYERGROUP.DEFUALT_LAYER;
         if (transform.GetChildCount() > 0)
         {
-            transform.GetChild(0).gameObject.layer = 2;
+            transform.GetChild(0).gameObject.layer = (int)LAYERGROUP.DEFUALT_LAYER;
         }
         m_bDie = true;
     }
@@ -423,7 +423,7 @@ public class ZombieBossUltraBigScript : ZombieScript
             return false;
         }
 
-        Energy -= (fDamage * 0.01f);
+        Energy -= (fDamage * ZombieManagerScript.ZOMBIEBOSS_DAMAGE_RATE);
         SetGauge();
         if (Energy <= 0)
         {
@@ -535,7 +535,7 @@ public class ZombieBossUltraBigScript : ZombieScript
 
     private void MoveRand()
     {
-        m_vMoveTarget.x = Random.RandomRange(-0.75f, 0.75f);
+        m_vMoveTarget.x = Random.RandomRange(-ZombieManagerScript.MAX_SIDE, ZombieManagerScript.MAX_SIDE);
         m_vMoveTarget.z = Random.RandomRange(m_vecFirstPos.z, END_ZOMBIE_LINE);
 
         Vector3 vTemp = transform.position;
