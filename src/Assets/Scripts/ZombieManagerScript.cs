@@ -1196,7 +1196,7 @@ public class ZombieManagerScript : MonoBehaviour {
 		m_arrZombieList.Clear();
 		
 		
-		for(int i=0;i < BOSS_STAGE;i++)
+		for(int i=0;i < MAX_ORGANIZATION;i++)
 		{
 			ArrayList arrData = new ArrayList();
 			m_arrZombieList.Add(arrData);
@@ -1244,7 +1244,7 @@ public class ZombieManagerScript : MonoBehaviour {
 	
 		m_arrZombieList.Clear();
 
-		for(int i=0;i < BOSS_STAGE;i++)
+		for(int i=0;i < MAX_ORGANIZATION;i++)
 		{
 			ArrayList arrData = new ArrayList();
 			m_arrZombieList.Add(arrData);
