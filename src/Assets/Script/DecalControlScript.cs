@@ -42,7 +42,7 @@ public class DecalControlScript : MonoBehaviour
         string[] arrColorNameTemp = { "ColorSlot_1", "ColorSlot_2", "ColorSlot_3" };
 		m_arrColorName = arrColorNameTemp;
 
-		m_gParentColor = (GameObject)this.transform.FindChild("ColorSlot").gameObject;
+		m_gParentColor = this.transform.FindChild("ColorSlot").gameObject;
 	}
 	
     //////////////////////////////////////////////////////////////////////////

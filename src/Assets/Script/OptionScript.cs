@@ -178,25 +178,25 @@ public class OptionScript : MonoBehaviour
     {
         if (bOn)
         {
-            arrButton[0].GetComponent<ExText>()._defaultColor = OFFCOLOR;
-            arrButton[1].GetComponent<ExText>()._defaultColor = ONCOLOR;
+            arrButton[OFF_BUTTON].GetComponent<ExText>()._defaultColor = OFFCOLOR;
+            arrButton[ON_BUTTON].GetComponent<ExText>()._defaultColor = ONCOLOR;
             
-            arrButton[0].GetComponent<ExText>().SetLanguageText();
-            arrButton[1].GetComponent<ExText>().SetLanguageText();
+            arrButton[OFF_BUTTON].GetComponent<ExText>().SetLanguageText();
+            arrButton[ON_BUTTON].GetComponent<ExText>().SetLanguageText();
 
-            arrButton[2].renderer.enabled = false;
-            arrButton[3].renderer.enabled = true;
+            arrButton[OFF_ON].renderer.enabled = false;
+            arrButton[ON_ON].renderer.enabled = true;
         }
         else
         {
-            arrButton[0].GetComponent<ExText>()._defaultColor = ONCOLOR;
-            arrButton[1].GetComponent<ExText>()._defaultColor = OFFCOLOR;
+            arrButton[OFF_BUTTON].GetComponent<ExText>()._defaultColor = ONCOLOR;
+            arrButton[ON_BUTTON].GetComponent<ExText>()._defaultColor = OFFCOLOR;
 
-            arrButton[0].GetComponent<ExText>().SetLanguageText();
-            arrButton[1].GetComponent<ExText>().SetLanguageText();
+            arrButton[OFF_BUTTON].GetComponent<ExText>().SetLanguageText();
+            arrButton[ON_BUTTON].GetComponent<ExText>().SetLanguageText();
           
-            arrButton[2].renderer.enabled = true;
-            arrButton[3].renderer.enabled = false;
+            arrButton[OFF_ON].renderer.enabled = true;
+            arrButton[ON_ON].renderer.enabled = false;
         }
     }
 

@@ -125,7 +125,7 @@ public class PageScript : MonoBehaviour
 
                 int iTemp = iBossClearCount + 1;
                 ((TextMesh)gGp.transform.FindChild("Text_Gp").GetComponent<TextMesh>()).text = iGp.ToString() + "GP";
-                ((ExText)gGp.transform.FindChild("Text_GpBonus").GetComponent<ExText>()).SetText(Language.Get("select_gpbonus" + iTemp.ToString()));
+                gGp.transform.FindChild("Text_GpBonus").GetComponent<ExText>().SetText(Language.Get("select_gpbonus" + iTemp.ToString()));
             }
         }
     }

@@ -29,8 +29,8 @@ public class SupplyPopUpScript : MonoBehaviour
 	//초기 셋팅
 	private void Awake()
 	{
-        m_objFaceBook = (GameObject)this.transform.FindChild("Facebook").transform.FindChild("Facebook").gameObject;
-        m_objTwitter = (GameObject)this.transform.FindChild("Twitter").transform.FindChild("Twitter").gameObject;
+        m_objFaceBook = this.transform.FindChild("Facebook").transform.FindChild("Facebook").gameObject;
+        m_objTwitter = this.transform.FindChild("Twitter").transform.FindChild("Twitter").gameObject;
 
 		SetScript(false);
 	}

@@ -220,10 +220,10 @@ public class GunScript : MonoBehaviour
 	private void		SetGunAbility( int iLevel )
 	{
 		m_CurrentdataGun.fDamage = m_RefdataGun.fDamage + m_RefdataGun.fUpgradeDamage * iLevel;
-		m_CurrentdataGun.iBullet = (int)(m_RefdataGun.iBullet + m_RefdataGun.iUpgradeBullet * iLevel);
+		m_CurrentdataGun.iBullet = m_RefdataGun.iBullet + m_RefdataGun.iUpgradeBullet * iLevel;
 		m_CurrentdataGun.Speed = m_RefdataGun.Speed - iLevel * m_RefdataGun.fUpgradeShootingSpeed;
 		m_CurrentdataGun.fDuration = m_RefdataGun.fDuration + iLevel * m_RefdataGun.fUpgradeDuration;
-		m_CurrentdataGun.iTotalBullet = (int)(m_RefdataGun.iTotalBullet + iLevel * m_RefdataGun.iUpgradeTotalBullet);
+		m_CurrentdataGun.iTotalBullet = m_RefdataGun.iTotalBullet + iLevel * m_RefdataGun.iUpgradeTotalBullet;
 		
 		SItem	itemMaxBullet = GameManager.instance.ItemData[ 4 ];
 		itemMaxBullet = GameManager.instance.GetLevelUpItem( itemMaxBullet );
@@ -257,11 +257,11 @@ public class GunScript : MonoBehaviour
 			//재장전 무제한이 true면 전체 탄으로 남은 탄수 변경
 			if( m_bReloadFree )
 			{
-				m_iShellCount = (int)m_CurrentdataGun.iTotalBullet;
+				m_iShellCount = m_CurrentdataGun.iTotalBullet;
 			}
 			else
 			{
-				m_iShellCount = (int)m_CurrentdataGun.iBullet;
+				m_iShellCount = m_CurrentdataGun.iBullet;
 			}
 			
 			m_txtShellCount.text = m_iShellCount.ToString();
@@ -271,7 +271,7 @@ public class GunScript : MonoBehaviour
 		m_bDangerDuration = true;
 		
 		//남은 탄창수
-		ChangeTotalShell( (int)m_CurrentdataGun.iTotalBullet );
+		ChangeTotalShell( m_CurrentdataGun.iTotalBullet );
 		
 		//최대 체력 변경
 		m_fTotalHp = Mathf.Floor( m_CurrentdataGun.fDuration );
@@ -285,14 +285,14 @@ public class GunScript : MonoBehaviour
 	 */
 	private void		HellRefresh()
 	{		
-		m_iShellCount = m_bReloadFree ? (int)m_CurrentdataGun.iTotalBullet : (int)m_CurrentdataGun.iBullet;
+		m_iShellCount = m_bReloadFree ? m_CurrentdataGun.iTotalBullet : m_CurrentdataGun.iBullet;
 		if( m_txtShellCount )
 		{
 			m_txtShellCount.text = m_iShellCount.ToString();
 		}
 		
 		//전체 무제한이 아니고, 재장전 무제한이 체크되어 있지 않는 경우
-		ChangeTotalShell( (int)m_CurrentdataGun.iTotalBullet );
+		ChangeTotalShell( m_CurrentdataGun.iTotalBullet );
 		
 		audio.clip = sndReload;
 		audio.Play();
@@ -605,9 +605,9 @@ public class GunScript : MonoBehaviour
 			int		iTT = m_iShellTotalCount;
 			
 			//해당되는 총에 대한 장전수를 구해서
-			int		iCal = (int)m_CurrentdataGun.iBullet - m_iShellCount;
+			int		iCal = m_CurrentdataGun.iBullet - m_iShellCount;
 			iTT -= iCal;
-			m_iShellCount = (int)m_CurrentdataGun.iBullet;
+			m_iShellCount = m_CurrentdataGun.iBullet;
 			//총탄수가 부족하는 경우
 			if( 0 > iTT )
 			{
@@ -621,7 +621,7 @@ public class GunScript : MonoBehaviour
 		}
 		else
 		{
-			m_iShellCount = (int)m_CurrentdataGun.iBullet;
+			m_iShellCount = m_CurrentdataGun.iBullet;
 		}
 		
 		//남은 탄수
@@ -877,7 +877,7 @@ public class GunScript : MonoBehaviour
 				
 				//남은 총탄수
 				int		iTS = m_iShellTotalCount;
-				iTS += (int)m_CurrentdataGun.iTotalBullet * 2;
+				iTS += m_CurrentdataGun.iTotalBullet * 2;
 				
 				ChangeTotalShell( iTS );
 				

@@ -185,24 +185,24 @@ public class ResultManagerScript : MonoBehaviour {
 		
 		// Facebook Bonus
 		if(GameManager.instance.FacebookBonusDailyCount - 1 == 3) {
-			if(4 <= (int)m_eGrade) {
+			if(GRADE.GRADE_S <= m_eGrade) {
 				GameManager.instance.CanFaceBook = true;
 			}
 		}
 		else {
-			if(3 <= (int)m_eGrade) {
+			if(GRADE.GRADE_A <= m_eGrade) {
 				GameManager.instance.CanFaceBook = true;
 			}
 		}
 		
 		// Twitter Bonus
 		if(GameManager.instance.TwitterBonusDailyCount - 1 == 3) {
-			if(4 <= (int)m_eGrade) {
+			if(GRADE.GRADE_S <= m_eGrade) {
 				GameManager.instance.CanTwitter = true;
 			}
 		}
 		else {
-			if(3 <= (int)m_eGrade) {
+			if(GRADE.GRADE_A <= m_eGrade) {
 				GameManager.instance.CanTwitter = true;
 			}
 		}

@@ -123,7 +123,7 @@ public class PopUpGrenadeScript : MonoBehaviour {
 					if("Store_Buy1" == touchPos.collider.gameObject.name && GP_GREMADE < GameManager.instance.Gp)
 					{
 						GameManager.instance.Gp -= GP_GREMADE;
-						GameManager.instance.Grenade += 5;
+						GameManager.instance.Grenade += GRENADE_COUNT;
 						ChangeGrenade();
 						ChangeGp();
 						audio.clip = m_sndSelect;

@@ -41,10 +41,10 @@ public class SelectGunInformationScript : MonoBehaviour {
 			 a.LoadKill();
 			 int iLevel = a.Level;
 	         a.fDamage += a.fUpgradeDamage * iLevel;
-			 a.iBullet += (int)a.iUpgradeBullet * iLevel;
-			 a.Speed -= (int)iLevel * a.fUpgradeShootingSpeed;
+			 a.iBullet += a.iUpgradeBullet * iLevel;
+			 a.Speed -= iLevel * a.fUpgradeShootingSpeed;
 			 a.fDuration += iLevel * a.fUpgradeDuration;
-			 a.iTotalBullet += (int)iLevel * a.iUpgradeTotalBullet;
+			 a.iTotalBullet += iLevel * a.iUpgradeTotalBullet;
 			 ChangeInfoMation();
 			 GameManager.instance.SetView(m_objControlDecal, false);
 			 GameManager.instance.SetView(m_objControlSim, false); 

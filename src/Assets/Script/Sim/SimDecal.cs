@@ -8,9 +8,9 @@ public class SimDecal : MonoBehaviour {
 	private Texture2D texture;
 
 	void Start () {
-		Texture2D ows = new Texture2D (colorPicker.width, colorPicker.height, TextureFormat.ARGB32, false);
-		ows.SetPixels (colorPicker.GetPixels ()); 
-		ows.Apply ();
+		Texture2D picker = new Texture2D (colorPicker.width, colorPicker.height, TextureFormat.ARGB32, false);
+		picker.SetPixels (colorPicker.GetPixels ()); 
+		picker.Apply ();
 
 		colorPicker.Compress (false);
 
@@ -19,11 +19,11 @@ public class SimDecal : MonoBehaviour {
 
 		texture.SetPixels (BaseTexture.GetPixels ());
 
-		for(int i = 0; i < ows.width; ++i) {
-			for(int j = 0; j < ows.height; ++j) {
+		for(int i = 0; i < picker.width; ++i) {
+			for(int j = 0; j < picker.height; ++j) {
 				if(0 < texture.GetPixel(i + iXpos, j + iYpos).a) {
-					if(0 < ows.GetPixel(i, j).a) {
-						texture.SetPixel(i + iXpos, j + iYpos, ows.GetPixel(i, j));
+					if(0 < picker.GetPixel(i, j).a) {
+						texture.SetPixel(i + iXpos, j + iYpos, picker.GetPixel(i, j));
 					}
 				}
 			}

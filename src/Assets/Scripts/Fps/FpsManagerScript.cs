@@ -224,16 +224,16 @@ public class FpsManagerScript : MonoBehaviour {
 	public void CrossHairFire()
 	{
 		Vector3 v = m_gCrossHair_Lt.transform.localPosition;
-		v.x = -3.0f;
+		v.x = -MAX_DISTANCE;
 		m_gCrossHair_Lt.transform.localPosition = v;
 		v = m_gCrossHair_Rt.transform.localPosition;
-		v.x = 3.0f;
+		v.x = MAX_DISTANCE;
 		m_gCrossHair_Rt.transform.localPosition = v;
 		v = m_gCrossHair_Up.transform.localPosition;
-		v.y = 3.0f;
+		v.y = MAX_DISTANCE;
 		m_gCrossHair_Up.transform.localPosition = v;
 		v = m_gCrossHair_Dn.transform.localPosition;
-		v.y = -3.0f;
+		v.y = -MAX_DISTANCE;
 		m_gCrossHair_Dn.transform.localPosition = v;
 
 		m_fCrossSpeed = SpeedReturn;
@@ -674,7 +674,7 @@ public class FpsManagerScript : MonoBehaviour {
 		Vector3 v = m_vOffSetBase;
 		v.y += BOMB_MOVE;
 		this.transform.localPosition = v;
-		m_fShakeTime = 0.5f;
+		m_fShakeTime = BOMB_TIME;
 		m_fShakeDecrease = BOMB_MOVE_DECREASE;
 		m_fBombTime = 0.0f;
 	}
@@ -694,7 +694,7 @@ public class FpsManagerScript : MonoBehaviour {
 		Vector3 v = m_vOffSetBase;
 		v.y += BOMB_MOVE;
 		this.transform.localPosition = v;
-		m_fShakeTime = 0.5f;
+		m_fShakeTime = BOMB_TIME;
 		m_fShakeDecrease = BOMB_MOVE_DECREASE;
 		m_fBombTime = 0.0f;
 	}
