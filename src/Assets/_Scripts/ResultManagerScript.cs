@@ -588,7 +588,7 @@ public class ResultManagerScript : MonoBehaviour {
 			return;
 		}
 		
-		int iStage	= GameManager.instance.Stage % 10;
+		int iStage	= GameManager.instance.Stage % BOSS_STAGE;
 		
 		if(0 < GameManager.instance.Stage && 0 == iStage) {
 			if(false == m_arrPopUp.ContainsKey("Rate")) {
