@@ -1,11 +1,11 @@
 using UnityEngine;
 using Xunit;
 
-// The game's own classes written for the gaps: the rules the jobs rest on.
+// GameSetting's own rules: the English rank endings of the clear bonus messages.
 [Collection("World")]
-public class OwnClassesTests
+public class GameSettingTests
 {
-	public OwnClassesTests() { World.Fresh(); }
+	public GameSettingTests() { World.Fresh(); }
 
 	[Fact]
 	public void RankEndings()
